@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class AnimBool  {
+
+	public string boolName;
+	public bool value;
+
+}

@@ -1,0 +1,42 @@
+/*
+ * Shows and hides a bug-report overlay and mails the typed text, with a fixed subject, to a fixed
+ * help-desk address.
+ */
+using UnityEngine;
+using UnityEngine.UI;
+using System.Net.Mail;
+
+public class BugReporter : MonoBehaviour 
+{
+	[SerializeField]
+	private GameObject m_BugReportOverlay;
+
+	[SerializeField]
+	private InputField m_Input;
+
+    private MailAddress m_ToMail = new MailAddress("helpdesk@studio.example", "Help Desk");
+    private MailAddress m_FromMail = new MailAddress("helpdesk@studio.example", "Crash Reporter");
+
+	public void SendReport()
+	{
+		MailMessage mail = new MailMessage(m_FromMail, m_ToMail);
+
+        mail.Subject = "Owie Owei Bug Report";
+        mail.Body = m_Input.text;
+
+		SmtpClient smtpServer = new SmtpClient("smtp.cogeco.ca");
+
+		// Send waits for the server, and if it throws, the text is not cleared and the overlay
+		// stays open.
+		smtpServer.Send(mail);
+
+		m_Input.text = string.Empty;
+
+        ToggleReportArea();
+	}
+
+	public void ToggleReportArea()
+	{
+		m_BugReportOverlay.SetActive(!m_BugReportOverlay.activeSelf);
+	}
+}

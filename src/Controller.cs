@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class Controller : MonoBehaviour {
+	public bool unlock;
+	public bool started;
+}

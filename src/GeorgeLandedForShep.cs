@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class GeorgeLandedForShep : StateMachineBehaviour
+{
+	// OnStateUpdate is called on each Update frame between OnStateEnter and OnStateExit callbacks
+	override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+	{
+        if (animator.GetComponent<Player_FSM_Handler>()._playerData.hip.activeSelf)
+        {
+            animator.SetBool("shepGrab",true);
+        }
+	}
+}

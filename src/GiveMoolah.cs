@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GiveMoolah : MonoBehaviour {
+
+    public void GiveBugs()
+    {
+        GameManager.Instance.EarnBugs(1000000);
+    }
+}

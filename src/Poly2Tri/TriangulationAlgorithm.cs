@@ -1,0 +1,10 @@
+/*
+ * Poly2Tri triangulation algorithm choice; DTSweep is the only value.
+ */
+namespace Poly2Tri
+{
+	public enum TriangulationAlgorithm
+	{
+		DTSweep
+	}
+}
