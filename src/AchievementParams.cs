@@ -1,14 +1,22 @@
+/*
+ * The counters the achievements are measured by. The AchievementMonitor holds one and the save keeps
+ * the same object in UserData.AParams. Lifetime totals (bugs, feet climbed and fallen, seconds spent
+ * infected, minutes played), the best height reached in each level, the powers collected in the
+ * current run and the first share / purchase flags. ResetPergame clears the per-run counter.
+ */
 using System;
-using System.Collections.Generic;
-using UnityEngine;
 
 [Serializable]
 public class AchievementParams
 {
 	public int PowersThisRun;
 	public int totalMinutesPlayed;
-	public float[] LevelCompletions;									 // 4 entries
+	public float[] LevelCompletions = new float[4];	// best height per level, indexed by LevelArt
 	public float TotalHeight, TotalFall, HighestFall, TotalInfection, TotalBugs;
 	public bool firstShare, firstPurchase, realMoney;
-	public void ResetPergame() { }
+
+	public void ResetPergame()
+	{
+		PowersThisRun = 0;
+	}
 }
