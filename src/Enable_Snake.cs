@@ -16,7 +16,7 @@ public class Enable_Snake : MonoBehaviour {
     {
         if (!myCol.enabled)
         {
-            if (GameManager.Instance._playerState.currentState == PlayerStateData.PlayerState.Track
+            if (GameManager.Instance._playerState.currentState == PlayerStateData.PlayerState.Grounded
                 && GameManager.Instance._playerState.GetComponent<CanLand>().currentTrigger != _vine ) {
                 myCol.enabled = true;
             }

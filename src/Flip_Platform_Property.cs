@@ -60,7 +60,7 @@ public class Flip_Platform_Property : Trigger_Properties
     public void InitializePlatform()
     {
         float time = 0.0f;
-        if (TerrainGeneration.Instance.gameMode == TerrainGeneration.GameMode.Normal)
+        if (TerrainGeneration.Instance.gameMode == TerrainGeneration.GameMode.FreePlay)
         {
             if (Time.timeSinceLevelLoad > 0.0f)
                 time = Time.timeSinceLevelLoad % cycleTime;

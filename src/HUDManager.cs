@@ -665,7 +665,7 @@ public class HUDManager : MonoBehaviour {
     {
         if(GameManager.Instance._playerState.currentState != PlayerStateData.PlayerState.Dead)
         {
-            GameManager.Instance.googleAnalytics.LogEvent("Game", "Bugs Collected", "Restart", GameManager.Instance.bugsCollected);
+            GameManager.Instance.googleAnalytics.LogEvent("Game", "Bugs Collected", "Restart", (long)GameManager.Instance.bugsCollected);
         }
 		TimeAtDeath = 0.0f;
 		PositionAtDeath = Vector2.zero;

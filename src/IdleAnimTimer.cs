@@ -26,7 +26,7 @@ public class IdleAnimTimer : StateMachineBehaviour
         }
         if (timer > idleTime)
             animator.SetBool(boolToChange, true);
-        else if(GameManager.Instance.timeMode == GameManager.TimeMode.Night && (HUDManager.Instance.GetState() == HUDManager.HUDState.MainMenu || HUDManager.Instance.GetState() == HUDManager.HUDState.PreGame))
+        else if(GameManager.Instance.timeMode == GameManager.TimeMode.Night && (HUDManager.Instance.GetState() == HUDManager.HUDState.Loading || HUDManager.Instance.GetState() == HUDManager.HUDState.PreGame))
         {
             animator.SetBool(boolToChange, true);
         }

@@ -9,7 +9,7 @@ public class IdleReplacer : StateMachineBehaviour {
     //OnStateEnter is called when a transition starts and the state machine starts to evaluate this state
     override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        if(GameManager.Instance.timeMode == GameManager.TimeMode.Night && (HUDManager.Instance.GetState() == HUDManager.HUDState.MainMenu || HUDManager.Instance.GetState() == HUDManager.HUDState.PreGame))
+        if(GameManager.Instance.timeMode == GameManager.TimeMode.Night && (HUDManager.Instance.GetState() == HUDManager.HUDState.Loading || HUDManager.Instance.GetState() == HUDManager.HUDState.PreGame))
         {
             animator.runtimeAnimatorController = idleCtrl[2];
             animator.GetComponent<Player_FSM_Handler>().waitingSound = animSound[2];

@@ -137,13 +137,13 @@ public class InAirBehavior : StateMachineBehaviour
 
             for (int i = endIndex - 1; i < startIndex + 1; i++)
             {
-                Vector3 instantiationPos = IthTrajectoryPoint(i, _handler._playerData) + _handler._playerData.transform.position;
+                Vector3 instantiationPos = (Vector3)IthTrajectoryPoint(i, _handler._playerData) + _handler._playerData.transform.position;
 
                 if (Mathf.Abs(instantiationPos.x) < 4.7f)
                 {
                     if (instantiationPos.y > GameManager.Instance.bugLineIndicator.position.y + 0.2f)
                     {
-                        GameObject obj = (GameObject)Instantiate(_handler.bug, IthTrajectoryPoint(i, _handler._playerData) + _handler._playerData.transform.position, Quaternion.identity);
+                        GameObject obj = (GameObject)Instantiate(_handler.bug, (Vector3)IthTrajectoryPoint(i, _handler._playerData) + _handler._playerData.transform.position, Quaternion.identity);
                         obj.transform.GetChild(1).GetComponent<SpriteRenderer>().color = Color.magenta;
                         TerrainGeneration.Instance.AddToBlock(obj.transform);
                     }

@@ -46,7 +46,7 @@ public class Moving_Platform_Property : Trigger_Properties
 		// time where it should be
 		float timeToPlay = 0.0f;
 
-		if (TerrainGeneration.Instance.gameMode == TerrainGeneration.GameplayMode.REPLAY)
+		if (TerrainGeneration.Instance.gameMode == TerrainGeneration.GameMode.Replay)
 		{	
 			// gives a time value between 0 and 2 * totalTime
 			timeToPlay = (Time.timeSinceLevelLoad + TerrainGeneration.Instance.replayTime) % (totalTime * 2);	

@@ -49,7 +49,7 @@ public class NotificationObject : MonoBehaviour
     {
         if (BugPush == false)
         {
-            if (GameManager.Instance.GetState() == GameManager.GameState.Game)
+            if (GameManager.Instance.GetState() == GameManager.GameState.Menu)
             {
                 ShopMenuHandler.Instance.PurchaseOrUndo(Buy);
             }
@@ -61,7 +61,7 @@ public class NotificationObject : MonoBehaviour
         }
         else
         {
-            if (GameManager.Instance.GetState() == GameManager.GameState.Game)
+            if (GameManager.Instance.GetState() == GameManager.GameState.Menu)
             {
                 StatusBarHandler.Instance.BugsButton();
             }

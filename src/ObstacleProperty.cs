@@ -113,7 +113,7 @@ public class ObstacleProperty : MonoBehaviour
 			float timeToPlay = 0.0f;
 
 			// scaled to between 0 and totalTime - if true, then the platform is on its way to targetPoint, else otherwise
-			if (TerrainGeneration.Instance.gameMode == TerrainGeneration.GameplayMode.REPLAY) {	
+			if (TerrainGeneration.Instance.gameMode == TerrainGeneration.GameMode.Replay) {	
 				// gives a time value between 0 and 2 * totalTime
 				timeToPlay = (Time.timeSinceLevelLoad + TerrainGeneration.Instance.replayTime) % (totalTime * 2);	
 			} else {
@@ -160,7 +160,7 @@ public class ObstacleProperty : MonoBehaviour
 			float timeToPlay = 0.0f;
 
 			// rotation angle the obstacle should have reached by now
-			if (TerrainGeneration.Instance.gameMode == TerrainGeneration.GameplayMode.REPLAY) {	
+			if (TerrainGeneration.Instance.gameMode == TerrainGeneration.GameMode.Replay) {	
 				// gives an angle between 0 and 360
 				timeToPlay = (Time.timeSinceLevelLoad + TerrainGeneration.Instance.replayTime) *angularSpeed % 360;
 			} else {

@@ -165,7 +165,7 @@ public class OverlayObject : MonoBehaviour
         {
             Destroy(NotificationManager.Instance.CurrentOverlay);
             SoundManager.Instance.DynamicSourceMute(true);
-            if(GameManager.Instance.GetState() != GameManager.GameState.PreLevel)
+            if(GameManager.Instance.GetState() != GameManager.GameState.Menu)
             {
                 InputManager.Instance.isSwipe = false;
                 HUDHandler.Instance.StartTimer();
@@ -227,7 +227,7 @@ public class OverlayObject : MonoBehaviour
 
                     GameSaveSystem.Instance.SaveGame();
 
-                    if (GameManager.Instance.GetState() != GameManager.GameState.PreLevel)
+                    if (GameManager.Instance.GetState() != GameManager.GameState.Menu)
                     {
                         PreGameScreenHandler.Instance.ApeButton.UpdateCounter();
                         PreGameScreenHandler.Instance.ShepButton.UpdateCounter();
@@ -394,7 +394,7 @@ public class OverlayObject : MonoBehaviour
         PowerUpManager.Instance.AddTempPower(PowerUpManager.Instance.ShopListings[ListingIndex].Literal);
         GameManager.saveData.LastFreebie = DateTime.Now;
         GameSaveSystem.Instance.SaveGame();
-        if (GameManager.Instance.GetState() != GameManager.GameState.PreLevel)
+        if (GameManager.Instance.GetState() != GameManager.GameState.Menu)
         {
             PreGameScreenHandler.Instance.ApeButton.UpdateCounter();
             PreGameScreenHandler.Instance.ShepButton.UpdateCounter();

@@ -450,7 +450,7 @@ public class PlayerData : MonoBehaviour
         float maxHeight = TerrainGeneration.Instance.levelDifficulty.difficultyLevels[2].maxLevelHeight;
         float dotAlpha = 0;
         
-        if (TerrainGeneration.Instance.currentDifficulty <= TerrainGeneration.LevelDifficulty.Ungodly)
+        if (TerrainGeneration.Instance.currentDifficulty <= LevelDifficulty.Difficulty.Hard)
         {
             dotAlpha = 1 - 0.5f * (transform.position.y * (GameManager.Instance.heightPerWorldUnit / 30f) / maxHeight);
         }

@@ -39,7 +39,7 @@ public class PreGamePowerButton : MonoBehaviour
         switch (m_CurrentState)
         {
             case ButtonState.On:
-                if (ShopListing.PowerUpType == ShopItem.PowerType.Permanent)
+                if (ShopListing.PowerUpType == ShopItem.PowerType.Perma)
                 {
                     ShopListing.On = false;
                     PowerUpManager.Instance.ShopListings[PreGameShopHandler.Instance.SelectedItemIndex].On = false;
@@ -66,7 +66,7 @@ public class PreGamePowerButton : MonoBehaviour
                 }
                 break;
             case ButtonState.Off:
-                if (ShopListing.PowerUpType == ShopItem.PowerType.Permanent)
+                if (ShopListing.PowerUpType == ShopItem.PowerType.Perma)
                 {
                     if (PowerUpManager.Instance.CurrentUsedPowers < PowerUpManager.Instance.TotalPowers)
                     {
@@ -119,7 +119,7 @@ public class PreGamePowerButton : MonoBehaviour
                 {
                     if (PowerUpManager.Instance.CurrentUsedPowers < PowerUpManager.Instance.TotalPowers)
                     {
-                        if (PowerUpManager.Instance.CurrentUsedPowers < PowerUpManager.Instance.TotalPowers || ShopListing.PowerUpType != ShopItem.PowerType.Permanent)
+                        if (PowerUpManager.Instance.CurrentUsedPowers < PowerUpManager.Instance.TotalPowers || ShopListing.PowerUpType != ShopItem.PowerType.Perma)
                         {
                             NotificationManager.Instance.AddOverlay(
         OverlayObject.OverlayType.InGameShop,

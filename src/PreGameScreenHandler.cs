@@ -160,7 +160,7 @@ public class PreGameScreenHandler : MonoBehaviour
 
     public void StartButton()
     {
-        if (GameManager.Instance.replayCoroutineDone && GameManager.Instance._playerState.currentState == PlayerStateManager.PlayerState.Intro)
+        if (GameManager.Instance.replayCoroutineDone && GameManager.Instance._playerState.currentState == PlayerStateData.PlayerState.Grounded)
         {
             TerrainGeneration.Instance.permPowerUps = PowerUpManager.Instance.PermPowerUps;
 
@@ -224,12 +224,12 @@ public class PreGameScreenHandler : MonoBehaviour
 
         for (int i = 0; i < PowerUpManager.Instance.ShopListings.Count; i++)
         {
-            if (PowerUpManager.Instance.ShopListings[i].PowerUpType == ShopItem.PowerType.Permanent && PowerUpManager.Instance.ShopListings[i].On)
+            if (PowerUpManager.Instance.ShopListings[i].PowerUpType == ShopItem.PowerType.Perma && PowerUpManager.Instance.ShopListings[i].On)
             {
                 m_BottomPowerImages[powerCount].color = Color.white;
                 powerCount++;
             }
-            else if (PowerUpManager.Instance.ShopListings[i].PowerUpType == ShopItem.PowerType.Permanent && !PowerUpManager.Instance.ShopListings[i].On)
+            else if (PowerUpManager.Instance.ShopListings[i].PowerUpType == ShopItem.PowerType.Perma && !PowerUpManager.Instance.ShopListings[i].On)
             {
                 m_BottomPowerImages[powerCount].color = Color.gray;
                 powerCount++;
@@ -283,7 +283,7 @@ public class PreGameScreenHandler : MonoBehaviour
             {
                 if (!m_PowerImages[j].gameObject.activeSelf) 
                 {
-    				if (PowerUpManager.Instance.ShopListings[i].PowerUpType == ShopItem.PowerType.Permanent 
+    				if (PowerUpManager.Instance.ShopListings[i].PowerUpType == ShopItem.PowerType.Perma 
                         && !PowerUpManager.Instance.ShopListings[i].Owned 
                         && PowerUpManager.Instance.ShopListings[i].Cost <= GameManager.Instance.TotalBugs)
                     {

@@ -15,7 +15,7 @@ public class ShepSuperSpit : PowerUpBehavior {
 	protected override void Execute ()
 	{
 		_data.characterController.enabled = false;
-		if( _data._state.currentState == PlayerStateData.PlayerState.OnLatch && !done){
+		if( _data._state.currentState == PlayerStateData.PlayerState.Grounded && !done){
 			_data.flickForce = _data.totalMass * RequiredVelocity();
 
 			GetComponent<CanJump>().reset = false;

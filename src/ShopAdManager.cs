@@ -177,7 +177,7 @@ public class ShopAdManager : MonoBehaviour {
     {
         foreach (ShopItem item in PowerUpManager.Instance.ShopListings)
         {
-            if (item.PowerUpType == ShopItem.ItemType.Power)
+            if (item.PowerUpType == ShopItem.PowerType.Perma)
             {
                 if (!item.Owned)
                 {

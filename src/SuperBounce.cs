@@ -34,7 +34,7 @@ public class SuperBounce : LevelPowerUpBehavior
     private float tJump;
 
     /// <summary>
-    /// Set true once the player is seen in the Jumping state, and cleared by Exit; the jet and
+    /// Set true once the player is seen in the InAir state, and cleared by Exit; the jet and
     /// collider changes in Execute wait for it.
     /// </summary>
     public bool landed;
@@ -64,7 +64,7 @@ public class SuperBounce : LevelPowerUpBehavior
     {
         playSound = false;     
         GameManager.Instance._playerState.Invincibility(true);
-        if (GameManager.Instance._playerState.currentState == PlayerStateData.PlayerState.Jumping)
+        if (GameManager.Instance._playerState.currentState == PlayerStateData.PlayerState.InAir)
         {
             landed = true;
         }
@@ -100,7 +100,7 @@ public class SuperBounce : LevelPowerUpBehavior
 
     protected override void Execute()
     {
-        if (GameManager.Instance._playerState.currentState == PlayerStateData.PlayerState.Jumping)
+        if (GameManager.Instance._playerState.currentState == PlayerStateData.PlayerState.InAir)
         {
             landed = true;
         }

@@ -449,7 +449,7 @@ public class TerrainGeneration : MonoBehaviour
 	public float AssesDifficulty(float yPosition)
 	{
 		if (yPosition * GameManager.Instance.heightPerWorldUnit / 30f
-		> difficultyInfo.maxLevelHeight && currentDifficulty < LevelDifficulty.Difficulty.Impossible)
+		> difficultyInfo.maxLevelHeight && currentDifficulty < LevelDifficulty.Difficulty.Insanity)
 		{
 			chunksDrawn = 0;
 			currentDifficulty++;
@@ -1706,7 +1706,7 @@ public class TerrainGeneration : MonoBehaviour
 				{
 					foreach (Chunk c in ChunkContainer.Instance.levelChunks)
 					{
-						if (c.chunkType == Chunk.ChunkType.Normal && ((c.chunkDifficulty == currentDifficulty ||
+						if (c.chunkType == Chunk.ChunkType.Game && ((c.chunkDifficulty == currentDifficulty ||
 							c.secondaryDifficulty == currentDifficulty) &&
 							(c.chunkArt == gameArt || c.chunkArt == LevelManager.LevelArt.Mystery)))
 						{

@@ -1,6 +1,6 @@
 /*
  * Collectible power-up whose locked flag, once set, is cleared during Execute the first time the
- * player is in the Jumping state.
+ * player is in the InAir state.
  */
 using UnityEngine;
 
@@ -19,7 +19,7 @@ public class ThicketShield : CollectiblePowerUps
     {
         if (locked)
         {
-            if (GameManager.Instance._playerState.currentState == PlayerStateData.PlayerState.Jumping)
+            if (GameManager.Instance._playerState.currentState == PlayerStateData.PlayerState.InAir)
             {
                 locked = false;
             }

@@ -20,7 +20,7 @@ public class Vine_Disable_Property : Trigger_Properties
     }
     public override void OnUpdate()
     {
-        if(!onMe && !GetComponent<Collider2D>().enabled && GameManager.Instance._playerState.currentState == PlayerStateData.PlayerState.OnLatch)
+        if(!onMe && !GetComponent<Collider2D>().enabled && GameManager.Instance._playerState.currentState == PlayerStateData.PlayerState.Grounded)
         {
             GetComponent<Collider2D>().enabled = true;
         }

@@ -1,0 +1,7 @@
+// Stands in for the Game scene (build index 1).
+public static class GameScene
+{
+	public static void Build()
+	{
+	}
+}

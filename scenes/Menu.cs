@@ -1,0 +1,7 @@
+// Stands in for the Menu scene (build index 0).
+public static class MenuScene
+{
+	public static void Build()
+	{
+	}
+}

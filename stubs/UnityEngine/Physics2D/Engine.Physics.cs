@@ -1,0 +1,118 @@
+// Stand-in for Unity's 2D physics step: integrate bodies, then overlap-test collider boxes and send
+// OnTrigger*2D / OnCollision*2D Enter, Stay and Exit messages. Bodies pass through each other.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.StandIn
+{
+	public static partial class Engine
+	{
+		sealed class Contact
+		{
+			public Collider2D A, B;
+			public Rigidbody2D BodyA, BodyB;
+			public bool Trigger;
+			public Vector2 Point, Normal;
+		}
+
+		static Dictionary<(int, int), Contact> s_Contacts = new Dictionary<(int, int), Contact>();
+
+		static partial void StepPhysics(float dt)
+		{
+			foreach (Rigidbody2D rb in Live<Rigidbody2D>())
+				if (rb && rb.simulated) rb.Step(dt);
+
+			HashSet<(Rigidbody2D, Rigidbody2D)> joined = new HashSet<(Rigidbody2D, Rigidbody2D)>();
+			foreach (Joint2D j in Live<Joint2D>())
+			{
+				Rigidbody2D own = j.GetComponent<Rigidbody2D>(), other = j.connectedBody;
+				if (j.enabled && !j.enableCollision && own != null && other != null)
+				{
+					joined.Add((own, other));
+					joined.Add((other, own));
+				}
+			}
+
+			List<(Collider2D c, Rigidbody2D rb, Vector2 min, Vector2 max)> cols = new List<(Collider2D, Rigidbody2D, Vector2, Vector2)>();
+			foreach (Collider2D c in Live<Collider2D>())
+			{
+				if (!c || !c.enabled) continue;
+				Rigidbody2D rb = c.attachedRigidbody;
+				if (rb != null && !rb.simulated) continue;
+				Vector2 min, max;
+				c.GetBox(out min, out max);
+				cols.Add((c, rb, min, max));
+			}
+
+			Dictionary<(int, int), Contact> now = new Dictionary<(int, int), Contact>();
+			for (int i = 0; i < cols.Count; i++)
+				for (int k = i + 1; k < cols.Count; k++)
+				{
+					var a = cols[i];
+					var b = cols[k];
+					if (a.rb == null && b.rb == null) continue;
+					if (a.rb != null && ReferenceEquals(a.rb, b.rb)) continue;
+					if (a.rb != null && b.rb != null && joined.Contains((a.rb, b.rb))) continue;
+					if (a.min.x > b.max.x || b.min.x > a.max.x || a.min.y > b.max.y || b.min.y > a.max.y) continue;
+					bool trigger = a.c.isTrigger || b.c.isTrigger;
+					// Collisions need a dynamic body on one side; triggers only need a body.
+					if (!trigger && !Dynamic(a.rb) && !Dynamic(b.rb)) continue;
+					Vector2 lo = new Vector2(Math.Max(a.min.x, b.min.x), Math.Max(a.min.y, b.min.y));
+					Vector2 hi = new Vector2(Math.Min(a.max.x, b.max.x), Math.Min(a.max.y, b.max.y));
+					Vector2 ca = (a.min + a.max) / 2f, cb = (b.min + b.max) / 2f;
+					Vector2 normal = hi.x - lo.x < hi.y - lo.y
+						? new Vector2(ca.x >= cb.x ? 1f : -1f, 0f)
+						: new Vector2(0f, ca.y >= cb.y ? 1f : -1f);
+					now[Key(a.c, b.c)] = new Contact { A = a.c, B = b.c, BodyA = a.rb, BodyB = b.rb, Trigger = trigger, Point = (lo + hi) / 2f, Normal = normal };
+				}
+
+			Dictionary<(int, int), Contact> before = s_Contacts;
+			s_Contacts = now;
+			foreach (KeyValuePair<(int, int), Contact> e in before)
+			{
+				Contact n;
+				if (!now.TryGetValue(e.Key, out n) || n.Trigger != e.Value.Trigger)
+					Send(e.Value, e.Value.Trigger ? "OnTriggerExit2D" : "OnCollisionExit2D");
+			}
+			foreach (KeyValuePair<(int, int), Contact> e in now)
+			{
+				Contact o;
+				bool stay = before.TryGetValue(e.Key, out o) && o.Trigger == e.Value.Trigger;
+				Send(e.Value, (e.Value.Trigger ? "OnTrigger" : "OnCollision") + (stay ? "Stay2D" : "Enter2D"));
+			}
+		}
+
+		static bool Dynamic(Rigidbody2D rb) { return rb != null && !rb.isKinematic; }
+
+		static (int, int) Key(Collider2D a, Collider2D b)
+		{
+			int x = a.GetInstanceID(), y = b.GetInstanceID();
+			return x < y ? (x, y) : (y, x);
+		}
+
+		// Each side's collider GameObject, and its body's GameObject when different, gets the other side.
+		static void Send(Contact c, string message)
+		{
+			SendSide(c.A, c.BodyA, c.B, c.BodyB, c, message, 1f);
+			SendSide(c.B, c.BodyB, c.A, c.BodyA, c, message, -1f);
+		}
+
+		static void SendSide(Collider2D self, Rigidbody2D selfBody, Collider2D other, Rigidbody2D otherBody, Contact c, string message, float sign)
+		{
+			if (!self) return;
+			object arg = c.Trigger ? (object)other : new Collision2D(self, other, selfBody, otherBody, c.Point, c.Normal * sign);
+			GameObject go = self.gameObject;
+			if (go.activeInHierarchy) SendMessage(go, message, arg);
+			if (selfBody && !ReferenceEquals(selfBody.gameObject, go) && selfBody.gameObject.activeInHierarchy)
+				SendMessage(selfBody.gameObject, message, arg);
+		}
+
+		static partial void ResetSubsystems()
+		{
+			s_Contacts.Clear();
+			Physics2D.gravity = new Vector2(0f, -9.81f);
+			Physics2D.velocityIterations = 8;
+			Physics2D.positionIterations = 3;
+		}
+	}
+}

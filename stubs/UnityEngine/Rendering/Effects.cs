@@ -1,0 +1,19 @@
+// Stand-in for Unity's UnityEngine.ParticleSystem, legacy Animation and 3D Collider: keep values only.
+namespace UnityEngine
+{
+    public sealed class ParticleSystem : Component
+    {
+        bool m_Playing;
+        public bool isPlaying { get { return m_Playing; } }
+        public void Play() { m_Playing = true; }
+        public void Stop() { m_Playing = false; }
+    }
+
+    public sealed class Animation : Behaviour
+    {
+        public bool Play() { return false; }
+    }
+
+    // 3D collider: named once by the game (GetComponentsInChildren<Collider>), never attached here.
+    public class Collider : Component { }
+}
