@@ -1,6 +1,8 @@
+/*
+ * The costume George wears: the Literal of the worn Vanity shop item for the head and for the body,
+ * or an empty string when nothing is worn there. Saved as UserData.Skin.
+ */
 using System;
-using System.Collections.Generic;
-using UnityEngine;
 
 [Serializable]
 public class Inventory

@@ -1,5 +1,9 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
+/*
+ * A UI Text used for the icon glyphs of the interface (play, loading, day/night, lock, bug outline);
+ * it shows its string as it is, like any other Text.
+ */
+using UnityEngine.UI;
 
-public class TextUnicode : UnityEngine.UI.Text { }
+public class TextUnicode : Text
+{
+}
