@@ -307,6 +307,7 @@ public class PlayerData : MonoBehaviour
                 }
             }
         }
+        else forceLandTimer = 0;
 
         if (flickForce.magnitude > 0f) pullRing.SetActive(false);
     }

@@ -44,8 +44,11 @@ namespace UnityEngine
 			set
 			{
 				if (ReferenceEquals(value, m_Controller) && m_Bound) return;
+				// As in Unity, another override of the same controller keeps the current state and parameters.
+				bool same = m_Bound && value != null && m_Controller != null && ReferenceEquals(value.Resolve(), m_Controller.Resolve());
 				m_Controller = value;
-				Bind();
+				if (same) m_BoundTo = value;
+				else Bind();
 			}
 		}
 

@@ -47,7 +47,7 @@ namespace UnityEngine
         {
             if (IsNull(target)) return;
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.m_DontDestroy = true;
+            if (go != null && go.transform.parent == null) go.m_DontDestroy = true;   // as Unity: root objects only
         }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Serializer.Instantiate(original, null, null, null); }

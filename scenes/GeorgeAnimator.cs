@@ -1,0 +1,120 @@
+// George's animator controller (Game and ReplayGame scenes): the states his run passes through and their behaviours;
+// the override controllers that swap his clips all share it.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.StandIn;
+
+public static partial class GeorgeRig
+{
+	static AnimatorController s_Base;
+	static Dictionary<string, AnimatorOverrideController> s_Overrides;
+
+	// An override of George's controller (made once, with the controller, on first use).
+	public static AnimatorOverrideController Override(string name)
+	{
+		if (s_Base == null)
+		{
+			s_Base = new AnimatorController("George");
+			s_Overrides = new Dictionary<string, AnimatorOverrideController>();
+			Fill(s_Base);
+		}
+		AnimatorOverrideController o;
+		if (!s_Overrides.TryGetValue(name, out o))
+			s_Overrides[name] = o = new AnimatorOverrideController { runtimeAnimatorController = s_Base, name = "George " + name };
+		return o;
+	}
+
+	static void Fill(AnimatorController c)
+	{
+		foreach (string b in ("ApeSave CallApe ApeSwingIn bonked bounce bounceSound bugSpawn climb climbPosReached climbSound climbed dead falling"
+			+ " fallingFromSpit grabSwing jump jumpReady land landed landIdle leftMagnet rightMagnet powerup reached tree vine forceIdle playerIdle"
+			+ " shepGrab shepThrow shepSpit sweatWipe swing angledClimb higher").Split(' '))
+			c.AddParameter(b, AnimatorControllerParameterType.Bool);
+		foreach (string f in new[] { "AngleScaler", "forceScaler", "randomFloat" })
+			c.AddParameter(f, AnimatorControllerParameterType.Float);
+		c.AddParameter("notInvincible", AnimatorControllerParameterType.Bool, true);
+		c.AddParameter("deathSeq_1", AnimatorControllerParameterType.Trigger);
+		c.AddParameter("backToRagdoll", AnimatorControllerParameterType.Trigger);
+		StateMachine root = c.Root;
+		StateMachine grounded = root.AddStateMachine("Grounded");
+		StateMachine air = root.AddStateMachine("InAir");
+		StateMachine dead = root.AddStateMachine("Dead");
+
+		grounded.AddBehaviour<GroundedBehavior>();
+		grounded.AddBehaviour<JawResetBehavior>();
+		grounded.AddBehaviour<Sweat_Wipe_Behavior>().sweatWipe = Override("SweatWipe");
+		State land = Alive(grounded.AddState("Land", 0.3f, false), dead);
+		land.AddBehaviour<LandBehavior>();
+		land.AddBehaviour<LandFlipBehavior>();
+		land.AddBehaviour<Play_Particle>();
+		land.AddBehaviour<RagdollAnimSwitch>().forwardSwitch = true;
+		State idle = Alive(grounded.AddState("Idle"), dead);
+		State waiting = Alive(grounded.AddState("Waiting", 2f), dead);
+		foreach (State s in new[] { idle, waiting })
+		{
+			s.AddBehaviour<GroundedIdleBehavior>();
+			s.AddBehaviour<IdleFlipBehavior>();
+			s.AddBehaviour<ForceScaler>();
+			RagdollAnimatorIK ik = s.AddBehaviour<RagdollAnimatorIK>();
+			ik.ikEnter = ik.ikExit = true;
+			ik.platformLayer = 1 << LayerMask.NameToLayer("Platform");
+			s.AddBehaviour<forceRagdollOff>();
+			s.AddTransition(air).When("jump", true);
+		}
+		idle.AddBehaviour<IdleAnimTimer>().useFsm = true;
+		IdleReplacer replacer = waiting.AddBehaviour<IdleReplacer>();
+		replacer.idleCtrl = new List<AnimatorOverrideController> { Override("Yell"), Override("Thumb"), Override("NightIdle") };
+		replacer.animSound = new List<string> { "idle_yell", "idle_thumb", "idle_sweat" };
+		waiting.AddBehaviour<PlayWaitingSound>();
+		waiting.AddBehaviour<StopIdlingBehavior>();
+		land.AddTransition(idle).When("landed", true);
+		idle.AddTransition(waiting).When("playerIdle", true);
+		waiting.AddTransition(idle).When("playerIdle", false);
+
+		air.AddBehaviour<InAirBehavior>();
+		air.AddBehaviour<JumpFlip>();
+		air.AddBehaviour<IK_Handler>();
+		Chest_Thump_Behavior thump = air.AddBehaviour<Chest_Thump_Behavior>();
+		thump.chestThump = Override("ChestThump");
+		thump.longJump = new List<AnimatorOverrideController> { Override("LongJump"), Override("LongJumpSpin") };
+		State fly = Alive(air.AddState("Fly"), dead);
+		fly.AddBehaviour<forceLandBehavior>();
+		fly.AddBehaviour<forceScaleResetter>();
+		fly.AddExitTransition().When("land", true).When("jump", false);
+		air.AddTransition(grounded);
+
+		DeadBehavior dying = dead.AddBehaviour<DeadBehavior>();
+		dying._mask = 1 << LayerMask.NameToLayer("Platform");
+		dying.bouncyMat = new PhysicsMaterial2D("Bouncy");
+		Bonk_First_Sound bonk = dead.AddBehaviour<Bonk_First_Sound>();
+		for (int set = 0; set < 3; set++)
+		{
+			DeathSoundData sounds = new DeathSoundData { soundLength = 1f };
+			for (int i = 1; i <= (set < 2 ? 6 : 5); i++)
+				sounds.sound.Add("ragdoll_walla" + (set * 6 + i));
+			bonk._deathSounds.Add(sounds);
+		}
+		dead.AddBehaviour<JawResetBehavior>();
+		dead.AddBehaviour<WallForce>();
+		State ragdoll = dead.AddState("Ragdoll");
+		ragdoll.AddBehaviour<DeathRagDollBehavior>();
+		State hit = dead.AddState("Hit", 0.3f, false);
+		hit.AddBehaviour<HitBehavior>();
+		hit.AddBehaviour<DeathFallBehavior>();
+		State recover = dead.AddState("Recover", 0.2f, false);
+		recover.AddBehaviour<DeathExitBehavior>();
+		ragdoll.AddTransition(hit).WhenTrigger("deathSeq_1");
+		hit.AddTransition(recover, 1f);
+		recover.AddTransition(ragdoll).WhenTrigger("backToRagdoll");
+		foreach (State s in new[] { ragdoll, hit, recover })
+			s.AddExitTransition().When("dead", false);
+		dead.AddTransition(grounded);
+	}
+
+	// Every living state falls to the dead machine (entered through its Entry) once dead is set, before its own ways out.
+	static State Alive(State s, StateMachine dead)
+	{
+		s.AddTransition(dead).When("dead", true);
+		return s;
+	}
+}
