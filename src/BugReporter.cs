@@ -14,6 +14,13 @@ public class BugReporter : MonoBehaviour
 	[SerializeField]
 	private InputField m_Input;
 
+	// The mail server the report goes through.
+	[SerializeField]
+	private string m_MailHost = "smtp.cogeco.ca";
+
+	[SerializeField]
+	private int m_MailPort = 25;
+
     private MailAddress m_ToMail = new MailAddress("helpdesk@studio.example", "Help Desk");
     private MailAddress m_FromMail = new MailAddress("helpdesk@studio.example", "Crash Reporter");
 
@@ -24,7 +31,7 @@ public class BugReporter : MonoBehaviour
         mail.Subject = "Owie Owei Bug Report";
         mail.Body = m_Input.text;
 
-		SmtpClient smtpServer = new SmtpClient("smtp.cogeco.ca");
+		SmtpClient smtpServer = new SmtpClient(m_MailHost, m_MailPort);
 
 		// Send waits for the server, and if it throws, the text is not cleared and the overlay
 		// stays open.
