@@ -1,9 +1,10 @@
 // Stand-in for Unity's UnityEngine.RectTransform: plain, only what the game calls (anchoredPosition = localPosition.xy).
+// sizeDelta starts at zero, so only what a scene sizes can cover another graphic (see Engine.Click).
 namespace UnityEngine
 {
     public sealed class RectTransform : Transform
     {
-        [SerializeField] Vector2 m_SizeDelta = new Vector2(100f, 100f);
+        [SerializeField] Vector2 m_SizeDelta;
 
         internal RectTransform() { }
 
@@ -13,6 +14,14 @@ namespace UnityEngine
             set { m_LocalPosition = new Vector3(value.x, value.y, m_LocalPosition.z); }
         }
         public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
+        // Whether the screen point lies inside this rect (centred on the position, scaled as the object is).
+        internal bool Covers(Vector3 point)
+        {
+            Vector3 scale = lossyScale, at = position;
+            return Mathf.Abs(point.x - at.x) <= Mathf.Abs(m_SizeDelta.x * scale.x) * 0.5f
+                && Mathf.Abs(point.y - at.y) <= Mathf.Abs(m_SizeDelta.y * scale.y) * 0.5f
+                && m_SizeDelta.x != 0f && m_SizeDelta.y != 0f;
+        }
         public Rect rect { get { return new Rect(-m_SizeDelta.x * 0.5f, -m_SizeDelta.y * 0.5f, m_SizeDelta.x, m_SizeDelta.y); } }
 
         // AddComponent<RectTransform>() on an object with a plain Transform: the RectTransform takes its place.

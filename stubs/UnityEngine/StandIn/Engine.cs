@@ -167,13 +167,33 @@ namespace UnityEngine.StandIn
         public static void SetMouse(bool down, Vector2 screenPos) { Input.Set(down, screenPos); }
 
         /// <summary>What a tap on the button does: invokes onClick if the button is active, enabled and
-        /// interactable (including parent CanvasGroups). Returns whether onClick ran.</summary>
+        /// interactable (including parent CanvasGroups), and no graphic drawn after it covers it. Returns whether onClick ran.</summary>
         public static bool Click(Button b)
         {
-            if (b == null || !b.gameObject.LiveActive || !b.enabled || !b.IsInteractable() || !CanvasGroup.AllowsRaycasts(b.transform)) return false;
+            if (b == null || !b.gameObject.LiveActive || !b.enabled || !b.IsInteractable() || !CanvasGroup.AllowsRaycasts(b.transform) || Covered(b.transform)) return false;
             try { b.onClick.Invoke(); }
             catch (Exception e) { Report(e); }
             return true;
+        }
+
+        // A raycast-target graphic drawn later (after the button or one of its parents among their siblings) takes the tap.
+        static bool Covered(Transform button)
+        {
+            Vector3 point = button.position;
+            for (Transform t = button; t.parent != null; t = t.parent)
+                for (int i = t.GetSiblingIndex() + 1; i < t.parent.childCount; i++)
+                    if (Covers(t.parent.GetChild(i), point)) return true;
+            return false;
+        }
+
+        static bool Covers(Transform t, Vector3 point)
+        {
+            if (!t.gameObject.activeSelf) return false;
+            Graphic g = t.GetComponent<Graphic>();
+            if (g != null && g.enabled && g.raycastTarget && t is RectTransform rt && rt.Covers(point)) return true;
+            for (int i = 0; i < t.childCount; i++)
+                if (Covers(t.GetChild(i), point)) return true;
+            return false;
         }
 
         // ---- reset ----
