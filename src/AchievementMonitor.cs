@@ -203,7 +203,6 @@ public class AchievementMonitor : MonoBehaviour
 	static Achievement A(string title, string description, string mini, float reward, GameManager.TimeMode time = GameManager.TimeMode.Day)
 	{
 		return new Achievement { Title = title, Description = description, MiniDescription = mini,
-			MiniArt = UnityEngine.StandIn.Placeholder.Sprite(title + "_Mini"),
-			FullArt = UnityEngine.StandIn.Placeholder.Sprite(title + "_Full"), Reward = reward, timeToAchieve = time };
+			Reward = reward, timeToAchieve = time };
 	}
 }

@@ -16,11 +16,11 @@ public class BugShopHandler : MonoBehaviour
 
 	public List<BugShopItem> BugShopListings = new List<BugShopItem>
 	{
-		new BugShopItem { Title = "Handful of Bugs", Description = "1,000 lightbugs", Cost = 0.99f, BugAmount = 1000, Art = UnityEngine.StandIn.Placeholder.Sprite("BugsSmall") },
-		new BugShopItem { Title = "Jar of Bugs", Description = "6,000 lightbugs", Cost = 4.99f, BugAmount = 6000, Art = UnityEngine.StandIn.Placeholder.Sprite("BugsMedium") },
-		new BugShopItem { Title = "Swarm of Bugs", Description = "15,000 lightbugs", Cost = 9.99f, BugAmount = 15000, Art = UnityEngine.StandIn.Placeholder.Sprite("BugsLarge") },
-		new BugShopItem { Title = c_NoAds, Description = "No more ads, and every bug counts double!", Cost = 2.99f, BugAmount = 0, Art = UnityEngine.StandIn.Placeholder.Sprite("FastMode") },
-		new BugShopItem { Title = "Restore Purchases", Description = "Get back Fast Mode on this device.", Restore = true, Art = UnityEngine.StandIn.Placeholder.Sprite("Restore") },
+		new BugShopItem { Title = "Handful of Bugs", Description = "1,000 lightbugs", Cost = 0.99f, BugAmount = 1000 },
+		new BugShopItem { Title = "Jar of Bugs", Description = "6,000 lightbugs", Cost = 4.99f, BugAmount = 6000 },
+		new BugShopItem { Title = "Swarm of Bugs", Description = "15,000 lightbugs", Cost = 9.99f, BugAmount = 15000 },
+		new BugShopItem { Title = c_NoAds, Description = "No more ads, and every bug counts double!", Cost = 2.99f, BugAmount = 0 },
+		new BugShopItem { Title = "Restore Purchases", Description = "Get back Fast Mode on this device.", Restore = true },
 	};
 
 	// The store's price text per listing (restore entries have none).

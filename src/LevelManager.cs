@@ -7,9 +7,7 @@
  * purchase writes it back.
  */
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
-using UnityEngine.StandIn;
 
 public class LevelManager : MonoBehaviour
 {
@@ -18,8 +16,8 @@ public class LevelManager : MonoBehaviour
 	// The level being played or browsed
 	public LevelArt currentArt;
 
-	// The art of each real level, in LevelArt order (blank placeholders)
-	public List<SpriteContainer> sprites = new List<SpriteContainer> { Art(LevelArt.Sideways), Art(LevelArt.Thicket), Art(LevelArt.Waterfall) };
+	// The art of each real level, in LevelArt order (the sprites and materials are set in the inspector)
+	public List<SpriteContainer> sprites = new List<SpriteContainer> { new SpriteContainer { name = "Sideways" }, new SpriteContainer { name = "Thicket" }, new SpriteContainer { name = "Waterfall" } };
 
 	// Bugs needed to unlock each level, in LevelArt order
 	public int[] LevelCosts = { 0, 1000, 2500, 5000 };
@@ -42,23 +40,5 @@ public class LevelManager : MonoBehaviour
 		DontDestroyOnLoad(gameObject);
 
 		LevelsUnlocked = GameManager.saveData.LevelsUnlocked;
-	}
-
-	// A container whose every sprite, sprite list and material is a blank placeholder named after the art and the field
-	private static SpriteContainer Art(LevelArt art)
-	{
-		SpriteContainer container = new SpriteContainer();
-		container.name = art.ToString();
-		foreach (FieldInfo field in typeof(SpriteContainer).GetFields())
-		{
-			string name = art + " " + field.Name;
-			if (field.FieldType == typeof(Sprite))
-				field.SetValue(container, Placeholder.Sprite(name));
-			else if (field.FieldType == typeof(List<Sprite>))
-				field.SetValue(container, new List<Sprite> { Placeholder.Sprite(name) });
-			else if (field.FieldType == typeof(Material))
-				field.SetValue(container, Placeholder.Material(name));
-		}
-		return container;
 	}
 }

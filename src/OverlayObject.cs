@@ -252,7 +252,7 @@ public class OverlayObject : MonoBehaviour
                 }
                 else if (quantity > 1)
                 {
-                    HUDHandler.Instance.ResetPopup();
+                    if (GameManager.Instance.GetState() != GameManager.GameState.Menu) HUDHandler.Instance.ResetPopup();
                     NotificationManager.Instance.AddBugNotification("OOps!", "Earn or purchase more bugs to purchase this item");
                     ExitmButton();
                 }

@@ -10,7 +10,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.StandIn;
 
 public class PowerUpManager : MonoBehaviour
 {
@@ -224,7 +223,6 @@ public class PowerUpManager : MonoBehaviour
 		{
 			PowerUpType = type, Slot = slot, Literal = literal, Title = title, Description = description, PopUpMessage = popUp,
 			Cost = cost, Cost16Off = cost * 84 / 100, Cost33Off = cost * 67 / 100, Owned = owned, On = owned,
-			Art = Placeholder.Sprite(literal + "Icon"), FullArt = Placeholder.Sprite(literal + "Art"), InGame = Placeholder.Sprite(literal),
 		};
 	}
 }

@@ -9,7 +9,6 @@
  */
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.StandIn;
 
 public class SoundManager : MonoBehaviour
 {
@@ -53,11 +52,15 @@ public class SoundManager : MonoBehaviour
 		"button_press1", "button_press2", "button_press3",
 	};
 
+	// The clips of those names, one each
 	[SerializeField]
-	private AudioClip m_MenuMusic = Placeholder.Clip("menu_music");
+	private List<AudioClip> m_Sounds = new List<AudioClip>();
 
 	[SerializeField]
-	private AudioClip m_ShopMusic = Placeholder.Clip("shop_music");
+	private AudioClip m_MenuMusic;
+
+	[SerializeField]
+	private AudioClip m_ShopMusic;
 
 	// The game music and ambience of each level
 	[SerializeField]
@@ -85,8 +88,8 @@ public class SoundManager : MonoBehaviour
 		instance = this;
 		DontDestroyOnLoad(gameObject);
 
-		foreach (string soundName in m_SoundNames)
-			m_Clips[soundName] = Placeholder.Clip(soundName);
+		foreach (AudioClip clip in m_Sounds)
+			m_Clips[clip.name] = clip;
 
 		Music_Source = MakeSource(Music_Source, "Music");
 		SFX_Source = MakeSource(SFX_Source, "SFX");
@@ -248,15 +251,11 @@ public class SoundManager : MonoBehaviour
 		Voice_Source.pitch = pitch;
 	}
 
-	// A level's theme with blank clips named after the level and the mode
+	// A level's theme; its clips are set in the inspector
 	private static Theme NewTheme(LevelManager.LevelArt level)
 	{
 		Theme theme = new Theme();
 		theme.Level = level;
-		theme.MusicDay = Placeholder.Clip(level + "_music_day");
-		theme.MusicNight = Placeholder.Clip(level + "_music_night");
-		theme.AmbientDay = Placeholder.Clip(level + "_ambient_day");
-		theme.AmbientNight = Placeholder.Clip(level + "_ambient_night");
 		return theme;
 	}
 }

@@ -170,6 +170,7 @@ namespace UnityEngine.StandIn
         /// interactable (including parent CanvasGroups), and no graphic drawn after it covers it. Returns whether onClick ran.</summary>
         public static bool Click(Button b)
         {
+            RunStarts();   // the EventSystem handles a tap in its Update, after the frame's pending Starts
             if (b == null || !b.gameObject.LiveActive || !b.enabled || !b.IsInteractable() || !CanvasGroup.AllowsRaycasts(b.transform) || Covered(b.transform)) return false;
             try { b.onClick.Invoke(); }
             catch (Exception e) { Report(e); }
