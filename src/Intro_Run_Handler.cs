@@ -27,6 +27,7 @@ public class Intro_Run_Handler : MonoBehaviour
 
     void Update()
     {
+        swing.SetBool("start", HUDManager.Instance.GetState() == HUDManager.HUDState.Intro);
         if(CameraSystem.Instance.transform.position.x >= 0 && CameraSystem.Instance.GetState() == CameraSystem.CameraMode.Cinematic)
         {
             CameraSystem.Instance.SetMode(CameraSystem.CameraMode.Track);
