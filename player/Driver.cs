@@ -119,6 +119,10 @@ public class Driver
 			Vector3 at = george.transform.position;
 			m_Out.WriteLine("george: " + george.currentState + " at (" + at.x.ToString("0.00", CultureInfo.InvariantCulture) + ", "
 				+ at.y.ToString("0.00", CultureInfo.InvariantCulture) + "), height " + Mathf.FloorToInt(GameManager.Instance.heightAttained) + "'");
+			if (TerrainGeneration.Instance != null)
+				m_Out.WriteLine("branches above: " + string.Join(" ", TerrainGeneration.Instance.instantiatedPlatforms
+					.Select(p => p.GetComponent<Platform>().latchPoint.transform.position).Where(p => p.y > at.y + 0.5f).Take(3)
+					.Select(p => "(" + p.x.ToString("0.00", CultureInfo.InvariantCulture) + ", " + p.y.ToString("0.00", CultureInfo.InvariantCulture) + ")")));
 		}
 	}
 
