@@ -56,13 +56,25 @@ public static class GameWorld
 		top.AddComponent<GroundLatchAssigner>();
 	}
 
-	// The red swarm under the level: its centre, the line where infection starts and the infection trigger.
+	// The red swarm rising under the level: its infection band on top (George infected inside it, bugs taken in),
+	// the red art extended downward, the swarm's centre and the bug line along its top.
 	static void Swarm()
 	{
 		GameObject zone = Parts.Node("InfectedZone", null, 0f, -12f);
+		GameObject band = Parts.Node("Infect", zone.transform);
+		band.AddComponent<Rigidbody2D>().isKinematic = true;
+		Box(band, 12f, 2f, true);
+		Infect infect = band.AddComponent<Infect>();
+		infect.blueLine = Sprite("BlueLine", zone.transform, 0f, 1f, 12f, 0.2f).gameObject;
+		infect.blueLine.SetActive(false);
+		RedZoneGenerator red = Parts.Node("RedZone", zone.transform).AddComponent<RedZoneGenerator>();
+		Sprite("OwieSolid0", red.transform, 0f, -7.3f, 12f, 16.6f);
+		red.redZonePrefab = Prefab("OwieSolid");
+		red.redZonePrefab.AddComponent<SpriteRenderer>().sprite = Placeholder.Sprite("OwieSolid", 12f, 16.6f);
+		red.redZoneSprites = new List<GameObject>();
+		Parts.Node("BugsCentre", zone.transform, 0f, -1.5f);
+		Parts.Node("BugLine", zone.transform, 0f, 1f).AddComponent<BugLineSetter>();
 		zone.AddComponent<InfectedZone>();
-		Parts.Node("BugsCentre", zone.transform, 0f, -2f);
-		Parts.Node("BugLine", zone.transform, 0f, 3f).AddComponent<BugLineSetter>();
 	}
 
 	static void Terrain(bool replay)
