@@ -282,8 +282,8 @@ public static class GameWorld
 		bug.AddComponent<Animator>().runtimeAnimatorController = Controllers.Bug;
 		Loop(bug, "bug_hum").enabled = false;
 		bug.AddComponent<IsCollectible>();
-		bug.AddComponent<SteeringBehaviourComponent>();
-		bug.AddComponent<OffsetPursuitBehaviour>();
+		bug.AddComponent<SteeringBehaviourComponent>().enabled = false;
+		bug.AddComponent<OffsetPursuitBehaviour>().Enabled = false;
 		GameObject avoid = Parts.Node("Avoid", bug.transform);
 		avoid.AddComponent<CircleCollider2D>().isTrigger = true;
 		avoid.AddComponent<ObstacleAvoidBehaviour>();
