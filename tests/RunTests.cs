@@ -70,7 +70,6 @@ public class RunTests : RunTest
 	{
 		StartRun();
 		Assert.Contains("george: Grounded at (0.00, 0.00), height 0'", Play("show"));
-		int branches = Tower.instantiatedPlatforms.Count;
 		Engine.SetMouse(true, new Vector2(360, 900));
 		Engine.Run(0.1f);
 		Engine.SetMouse(true, new Vector2(380, 690));
@@ -86,7 +85,7 @@ public class RunTests : RunTest
 		Assert.Contains("land_platform", landed);
 		Assert.Contains("george: Grounded at (-1.21, ", landed);
 		Assert.Equal(1, Tower.GeorgePlatform);
-		Assert.True(Tower.instantiatedPlatforms.Count >= branches + Tower.platformsAhead - 2);
+		Assert.Equal(Tower.platformsAhead + 1, Tower.instantiatedPlatforms.Count);
 		Assert.Contains("branches above: (1.21, ", landed);
 
 		Assert.Contains("george: Grounded at (1.21, ", Jump(2));
