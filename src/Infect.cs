@@ -66,7 +66,7 @@ public class Infect : MonoBehaviour
         }
 	}
 
-    void OnTriggerEnter2D(Collider2D col)
+    public void OnTriggerEnter2D(Collider2D col)
     {
         Vector3 colCentre = col.bounds.center;
         switch (col.name)
