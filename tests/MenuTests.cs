@@ -105,7 +105,7 @@ public class MenuTests : MenuTest
 	public void ShopSellsCostumesAndOneIsWornPerSlot()
 	{
 		GameManager.Instance.EarnBugs(2000);
-		Menu("tap ShopButton", "tap CostumesTab", "tap ItemButton 1", "tap BuyButton", "tap ItemButton 2", "tap BuyButton", "wait 0.1");
+		Menu("tap CostumeButton", "tap ItemButton 1", "tap BuyButton", "tap ItemButton 2", "tap BuyButton", "wait 0.1");
 		Assert.Equal("ChefHat", PowerUpManager.Instance.Skin.Head);
 		Assert.Equal(0, GameManager.Instance.TotalBugs);
 		Assert.True(PowerUpManager.Instance.ShopListings[11].Owned);
@@ -133,6 +133,21 @@ public class MenuTests : MenuTest
 		Assert.Contains("OverlayMessage: Reach 100 ft in one run.", detail);
 		Assert.Contains("CompletionPercent: 50%", detail);
 		Assert.DoesNotContain("OverlayTitle", Play("tap CloseButton", "show"));
+	}
+
+	[Fact]
+	public void ReplayBrowserListsTheLevelsSharedFallsByDateOrHeight()
+	{
+		foreach ((string id, float height, int daysAgo) in new[] { ("a", 120f, 2), ("b", 80f, 1) })
+			ReplayServer.Upload(id, "Thicket", "Day", System.Text.Json.JsonSerializer.Serialize(new Replay { Replay_ID = id, Height = height,
+				Level = "Thicket", TimeOfDay = "Day", CreationDateTime = System.DateTime.UtcNow.AddDays(-daysAgo) }, new System.Text.Json.JsonSerializerOptions { IncludeFields = true }));
+		LevelManager.Instance.LevelsUnlocked = 2;
+		string byDate = Menu("tap OwieButton 2", "wait 0.1", "show");
+		Assert.Contains("OwieTitle: Thicket Day Owie Owies", byDate);
+		Assert.Matches("(?s)ReplayTitle: 80' Thicket.*ReplayTitle: 120' Thicket", byDate);
+		string byHeight = Play("tap HeightSort", "wait 0.1", "show");
+		Assert.Matches("(?s)ReplayTitle: 120' Thicket.*ReplayTitle: 80' Thicket", byHeight);
+		Assert.Contains("(HeightSort)", byHeight);
 	}
 
 	[Fact]
