@@ -195,7 +195,8 @@ public class MenuTests : MenuTest
 	[Fact]
 	public void PlayOnAnUnlockedCardLoadsTheGameScene()
 	{
-		Assert.Contains("== Game ==", Menu("tap PlayButton 1", "wait 0.1", "show"));
+		Menu("tap PlayButton 1");
+		Assert.Equal("Game", Application.loadedLevelName);
 		Assert.Equal(LevelManager.LevelArt.Sideways, LevelManager.Instance.currentArt);
 		Assert.Equal(GameManager.GameState.PreGame, GameManager.Instance.GetState());
 	}
