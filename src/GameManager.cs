@@ -9,7 +9,6 @@
  * saved. The scene objects that register themselves here (George, the ground latch, the bug line)
  * do so in their Awake.
  */
-using System.Net.NetworkInformation;
 using UnityEngine;
 
 public class GameManager : MonoBehaviour
@@ -214,10 +213,10 @@ public class GameManager : MonoBehaviour
 		return saveData.ShowAds;
 	}
 
-	// Whether the device is on a network; showMessage tells the player when it is not
+	// Whether the game's server answers; showMessage tells the player when it does not
 	public bool TestConnection(bool showMessage)
 	{
-		bool online = NetworkInterface.GetIsNetworkAvailable();
+		bool online = ReplayServer.Reachable();
 		if(!online && showMessage)
 		{
 			NotificationManager.Instance.AddNotification(false, false, true, false, NotificationManager.Instance.LockedImage, false, "OOps!", "Offline!\nCheck your connection settings.", "0");

@@ -12,6 +12,20 @@ public static class ReplayServer
 		get { return Path.Combine(Application.persistentDataPath, "ReplayServer"); }
 	}
 
+	// Whether the server answers: its storage can be reached.
+	public static bool Reachable()
+	{
+		try
+		{
+			Directory.CreateDirectory(Root);
+			return true;
+		}
+		catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+		{
+			return false;
+		}
+	}
+
 	// Stores a replay under its id in the list of its level and time of day.
 	public static void Upload(string id, string level, string timeOfDay, string json)
 	{
