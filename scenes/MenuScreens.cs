@@ -114,6 +114,7 @@ public static partial class MenuScene
 		GameObject report = Panel("BugReportOverlay", reporter.transform, false);
 		Parts.Label("BugReportTitle", report.transform, "Tell us what went wrong");
 		reporter.Set("m_BugReportOverlay", report).Set("m_Input", Ui<InputField>("BugReportInput", report.transform));
+		Parts.MailServer(reporter);
 		Tap("SendReport", report.transform, reporter, "SendReport");
 		Tap("CloseReport", report.transform, reporter, "ToggleReportArea");
 		Tap("GiveBugs", t, Ui<GiveMoolah>("BugGiver", t), "GiveBugs", null, 0, -300);

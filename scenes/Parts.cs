@@ -46,6 +46,17 @@ public static class Parts
 		return button;
 	}
 
+	// Runs and tests point the report mail at a server of their own: GAME_MAIL_HOST and GAME_MAIL_PORT.
+	public static void MailServer(Component sender)
+	{
+		string host = System.Environment.GetEnvironmentVariable("GAME_MAIL_HOST");
+		string port = System.Environment.GetEnvironmentVariable("GAME_MAIL_PORT");
+		if (host != null)
+			sender.Set("m_MailHost", host);
+		if (port != null)
+			sender.Set("m_MailPort", int.Parse(port));
+	}
+
 	private static void Place(GameObject go, Transform parent, float x, float y)
 	{
 		if (parent != null)
