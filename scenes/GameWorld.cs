@@ -176,6 +176,9 @@ public static class GameWorld
 		spikes.normal = Vector2.up;
 		spikes.spike = true;
 		spikes.enabled = false;
+		platform.centerPoint = Parts.Node("CenterPoint", root.transform, 0f, 0.25f);
+		foreach (float side in new[] { -1f, 1f })
+			Ledge(root.transform, platform, side);
 		SpriteRenderer graphic = Sprite("Graphic", root.transform, 0f, 0f, 2f, 0.5f);
 		Platform_Bounce bounceGraphic = graphic.gameObject.AddComponent<Platform_Bounce>();
 		graphic.gameObject.AddComponent<Animation>();
@@ -200,6 +203,23 @@ public static class GameWorld
 			modifier.enabled = false;
 		}
 		return root;
+	}
+
+	// A ledge at a branch's end: George flying into it grabs it, hangs below it and climbs up; too hard a hit kills.
+	static void Ledge(Transform root, Platform platform, float side)
+	{
+		GameObject ledge = Parts.Node(side < 0f ? "LedgeLeft" : "LedgeRight", root, 1.2f * side, 0f);
+		Box(ledge, 0.4f, 0.6f);
+		Climbable_Trigger climb = ledge.AddComponent<Climbable_Trigger>();
+		climb.parent = platform;
+		climb.climbPos = Parts.Node("ClimbPos", ledge.transform, 0.3f * side, -1.2f).transform;
+		climb.grabPos = climb.secondaryLatch = Parts.Node("GrabPos", ledge.transform, 0f, 0.25f).transform;
+		climb.onEnterAnim = Bools("climb", true, "jump", false);
+		climb.onExitAnim = Bools("climb", false, "climbPosReached", false, "angledClimb", false, "higher", false);
+		Death_Trigger bonk = ledge.AddComponent<Death_Trigger>();
+		bonk.parent = platform;
+		bonk.normal = new Vector2(-side, 0f);
+		bonk.deathVelocityThreshold = 15f;
 	}
 
 	static void Landable(GameObject go, Platform platform)

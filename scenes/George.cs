@@ -58,6 +58,7 @@ public static partial class GeorgeRig
 		handler.L_Right_IK_Handle = Parts.Node("L_Right_IK_Handle", handler.L_Right_IK).transform;
 		handler.magnetPos = Parts.Node("MagnetPos", hip.transform, 0f, 1.2f).transform;
 		handler._playerData = data;
+		handler.climbLerpRate = 10f;
 		handler.bug = GameWorld.Bug;
 
 		// The ragdoll: limbs riding on George (their bodies are left out of the simulation; the joints would hold them)

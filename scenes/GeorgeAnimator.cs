@@ -39,6 +39,7 @@ public static partial class GeorgeRig
 		StateMachine grounded = root.AddStateMachine("Grounded");
 		StateMachine air = root.AddStateMachine("InAir");
 		StateMachine dead = root.AddStateMachine("Dead");
+		StateMachine climb = root.AddStateMachine("Climb");
 
 		grounded.AddBehaviour<GroundedBehavior>();
 		grounded.AddBehaviour<JawResetBehavior>();
@@ -50,7 +51,9 @@ public static partial class GeorgeRig
 		land.AddBehaviour<RagdollAnimSwitch>().forwardSwitch = true;
 		State idle = Alive(grounded.AddState("Idle"), dead);
 		State waiting = Alive(grounded.AddState("Waiting", 2f), dead);
-		foreach (State s in new[] { idle, waiting })
+		State hug = Alive(grounded.AddState("TreeHug"), dead);
+		hug.AddBehaviour<Tree_Hug_Behavior>();
+		foreach (State s in new[] { idle, waiting, hug })
 		{
 			s.AddBehaviour<GroundedIdleBehavior>();
 			s.AddBehaviour<IdleFlipBehavior>();
@@ -67,6 +70,7 @@ public static partial class GeorgeRig
 		replacer.animSound = new List<string> { "idle_yell", "idle_thumb", "idle_sweat" };
 		waiting.AddBehaviour<PlayWaitingSound>();
 		waiting.AddBehaviour<StopIdlingBehavior>();
+		land.AddTransition(hug).When("landed", true).When("tree", true);
 		land.AddTransition(idle).When("landed", true);
 		idle.AddTransition(waiting).When("playerIdle", true);
 		waiting.AddTransition(idle).When("playerIdle", false);
@@ -80,8 +84,25 @@ public static partial class GeorgeRig
 		State fly = Alive(air.AddState("Fly"), dead);
 		fly.AddBehaviour<forceLandBehavior>();
 		fly.AddBehaviour<forceScaleResetter>();
+		fly.AddBehaviour<boolSetter>().OnEnterFalse.Add("climbed");
+		fly.AddTransition(climb).When("climb", true);
 		fly.AddExitTransition().When("land", true).When("jump", false);
 		air.AddTransition(grounded);
+
+		// A ledge caught in flight: hang below it, then climb onto the branch
+		climb.AddBehaviour<Rotate_ClimbingGeorge>();
+		climb.AddBehaviour<PowerUpClimbDisable>();
+		State grab = Alive(climb.AddState("Grab"), dead);
+		grab.AddBehaviour<DisableIkBehavior>();
+		grab.AddBehaviour<ClimbParentBehaviour>();
+		grab.AddBehaviour<boolSetter>().OnEnterTrue.AddRange(new[] { "climbed", "climbSound" });
+		State climbUp = Alive(climb.AddState("ClimbUp", 0.4f, false), dead);
+		climbUp.AddBehaviour<climbbehavior>();
+		climbUp.AddBehaviour<StopClimbRotation>();
+		climbUp.AddBehaviour<Lerp_End_Behavior>();
+		grab.AddTransition(climbUp).When("climbPosReached", true);
+		climbUp.AddExitTransition(1f);
+		climb.AddTransition(grounded);
 
 		DeadBehavior dying = dead.AddBehaviour<DeadBehavior>();
 		dying._mask = 1 << LayerMask.NameToLayer("Platform");
