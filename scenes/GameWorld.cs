@@ -227,7 +227,6 @@ public static class GameWorld
 		Landable_Trigger land = go.AddComponent<Landable_Trigger>();
 		land.parent = platform;
 		land.onEnterAnim = Bools("jump", false, "land", true);
-		land.onExitAnim = Bools("land", false);
 	}
 
 	static List<AnimBool> Bools(params object[] pairs)

@@ -101,6 +101,7 @@ public static partial class GeorgeRig
 		climbUp.AddBehaviour<StopClimbRotation>();
 		climbUp.AddBehaviour<Lerp_End_Behavior>();
 		grab.AddTransition(climbUp).When("climbPosReached", true);
+		grab.AddTransition(climbUp).When("climb", false);
 		climbUp.AddExitTransition(1f);
 		climb.AddTransition(grounded);
 
