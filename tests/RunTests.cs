@@ -82,13 +82,24 @@ public class RunTests : RunTest
 		Engine.SetMouse(false, new Vector2(380, 690));
 		string landed = Play("wait 1.5", "show");
 		Assert.Contains("jump2", landed);
-		Assert.Contains("land_platform", landed);
 		Assert.Contains("george: Grounded at (-1.21, ", landed);
 		Assert.Equal(1, Tower.GeorgePlatform);
 		Assert.Equal(Tower.platformsAhead + 1, Tower.instantiatedPlatforms.Count);
 		Assert.Contains("branches above: (1.21, ", landed);
 
 		Assert.Contains("george: Grounded at (1.21, ", Jump(2));
+	}
+
+	[Fact]
+	public void GeorgeGrabsALedgeFromBelowAndClimbsOntoTheBranch()
+	{
+		StartRun();
+		Vector3 latch = Tower.instantiatedPlatforms[1].GetComponent<Platform>().latchPoint.transform.position;
+		string climbed = Play(Aim(latch + new Vector3(1.1f, -1f), 0.5f), "wait 1.5", "show");
+		Assert.Contains("grab_platform", climbed);
+		Assert.DoesNotContain("land_platform", climbed);
+		Assert.Contains("george: Grounded at (-1.21, ", climbed);
+		Assert.True(George.animator.GetBool("climbed"));
 	}
 
 	[Fact]
