@@ -32,8 +32,8 @@ public static class GameWorld
 		CameraSystem cs = go.AddComponent<CameraSystem>();
 		cs.Set("m_Mode", replay ? CameraSystem.CameraMode.Attached : CameraSystem.CameraMode.Cinematic);
 		cs.fullyAtatched = replay;
-		Box(Parts.Node("CameraUp", go.transform, 0f, 8.3f), 10f, 0.6f, true).gameObject.AddComponent<CameraUpCheck>();
-		Box(Parts.Node("CameraDown", go.transform, 0f, -8.3f), 10f, 0.6f, true).gameObject.AddComponent<CameraDownCheck>();
+		Box(Parts.Node("CameraUp", go.transform, 0f, 8.3f), 0.2f, 0.6f, true).gameObject.AddComponent<CameraUpCheck>();
+		Box(Parts.Node("CameraDown", go.transform, 0f, -8.3f), 0.2f, 0.6f, true).gameObject.AddComponent<CameraDownCheck>();
 	}
 
 	// The floor George starts on: platform 0 of the level, kept across restarts.
@@ -265,11 +265,18 @@ public static class GameWorld
 		Vine_Trigger trigger = vine.AddComponent<Vine_Trigger>();
 		trigger.parent = platform;
 		trigger.swingController = GeorgeRig.Override("Swing");
-		trigger.onEnterAnim = Bools("jump", false, "vine", true, "land", true);
-		trigger.onExitAnim = Bools("vine", false, "land", false);
+		trigger.onEnterAnim = Bools("jump", false, "vine", true);
+		trigger.onExitAnim = Bools("vine", false);
 		trigger.secondaryLatch = trigger.climbPos = trigger.grabPos = platform.latchPoint.transform;
 		vine.AddComponent<Vine_Swing_Property>();
 		vine.AddComponent<Vine_Disable_Property>();
+		// The snake coiled on the vine's top bites George if he catches the vine up there
+		SpriteRenderer snake = Sprite("Snake", vine.transform, 0f, -0.5f, 0.4f, 0.6f);
+		Box(snake.gameObject, 0.4f, 0.6f, true);
+		Animator snakeAnim = snake.gameObject.AddComponent<Animator>();
+		snakeAnim.runtimeAnimatorController = Controllers.OneShot("Snake", "bite", 0.5f);
+		snake.gameObject.AddComponent<SnakeKill>().snakeAnim = snakeAnim;
+		snake.gameObject.AddComponent<Enable_Snake>();
 		return root;
 	}
 

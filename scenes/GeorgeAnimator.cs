@@ -40,6 +40,7 @@ public static partial class GeorgeRig
 		StateMachine air = root.AddStateMachine("InAir");
 		StateMachine dead = root.AddStateMachine("Dead");
 		StateMachine climb = root.AddStateMachine("Climb");
+		StateMachine swing = root.AddStateMachine("Swing");
 
 		grounded.AddBehaviour<GroundedBehavior>();
 		grounded.AddBehaviour<JawResetBehavior>();
@@ -86,6 +87,7 @@ public static partial class GeorgeRig
 		fly.AddBehaviour<forceScaleResetter>();
 		fly.AddBehaviour<boolSetter>().OnEnterFalse.Add("climbed");
 		fly.AddTransition(climb).When("climb", true);
+		fly.AddTransition(swing).When("vine", true);
 		fly.AddExitTransition().When("land", true).When("jump", false);
 		air.AddTransition(grounded);
 
@@ -104,6 +106,20 @@ public static partial class GeorgeRig
 		grab.AddTransition(climbUp).When("climb", false);
 		climbUp.AddExitTransition(1f);
 		climb.AddTransition(grounded);
+
+		// A vine caught in flight: slide down to its latch, hang and swing, and jump off as from a branch
+		swing.AddBehaviour<SwingingBehavior>();
+		swing.AddBehaviour<SwingToNormal>().normalClimbController = Override("Normal");
+		State slide = Alive(swing.AddState("Slide"), dead);
+		slide.AddBehaviour<swingslidebehavior>();
+		State hang = Alive(swing.AddState("Hang"), dead);
+		hang.AddBehaviour<swingidlebehavior>();
+		hang.AddBehaviour<IdleFlipBehavior>();
+		hang.AddBehaviour<ForceScaler>();
+		hang.AddBehaviour<boolSetter>().OnExitFalse.Add("vine");
+		slide.AddTransition(hang).When("reached", true);
+		hang.AddExitTransition().When("jump", true);
+		swing.AddTransition(air);
 
 		DeadBehavior dying = dead.AddBehaviour<DeadBehavior>();
 		dying._mask = 1 << LayerMask.NameToLayer("Platform");
