@@ -259,9 +259,9 @@ public static class GameWorld
 		GameObject vine = Parts.Node("LandableTrigger", root.transform);
 		Sprite("BackGraphic", root.transform, 0f, 0.5f, 1f, 1f);
 		vine.AddComponent<Rigidbody2D>().isKinematic = true;
-		Box(vine, 0.6f, 3f, false, 0f, -1.5f);
-		Sprite("VineArt", vine.transform, 0f, -1.5f, 0.3f, 3f);
-		platform.latchPoint = Parts.Node("LatchPoint", vine.transform, 0f, -2.5f);
+		Box(vine, 0.6f, 4f, false, 0f, -2f);
+		Sprite("VineArt", vine.transform, 0f, -2f, 0.3f, 4f);
+		platform.latchPoint = Parts.Node("LatchPoint", vine.transform, 0f, -3.5f);
 		Vine_Trigger trigger = vine.AddComponent<Vine_Trigger>();
 		trigger.parent = platform;
 		trigger.swingController = GeorgeRig.Override("Swing");
@@ -271,8 +271,8 @@ public static class GameWorld
 		vine.AddComponent<Vine_Swing_Property>();
 		vine.AddComponent<Vine_Disable_Property>();
 		// The snake coiled on the vine's top bites George if he catches the vine up there
-		SpriteRenderer snake = Sprite("Snake", vine.transform, 0f, -0.5f, 0.4f, 0.6f);
-		Box(snake.gameObject, 0.4f, 0.6f, true);
+		SpriteRenderer snake = Sprite("Snake", vine.transform, 0f, -0.2f, 0.4f, 0.4f);
+		Box(snake.gameObject, 0.4f, 0.4f, true);
 		Animator snakeAnim = snake.gameObject.AddComponent<Animator>();
 		snakeAnim.runtimeAnimatorController = Controllers.OneShot("Snake", "bite", 0.5f);
 		snake.gameObject.AddComponent<SnakeKill>().snakeAnim = snakeAnim;
