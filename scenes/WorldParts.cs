@@ -93,9 +93,8 @@ public static class Chunks
 		zigzag.canBeReversed = true;
 		zigzag.bugPositions.Add(new Vector2(0.5f, 0.3f));
 		chunks.Add(zigzag);
-		Chunk vines = Make("Vines", Chunk.ChunkType.Game, Lane(1, 0f), Lane(3, 0.22f), Lane(2, 0.44f));
+		Chunk vines = Make("Vines", Chunk.ChunkType.Game, Lane(1, 0f), Lane(3, 0.22f), Lane(1, 0.47f));
 		vines.platforms[0].isVine = true;
-		vines.platforms[2].isVine = true;
 		vines.chunkArt = LevelManager.LevelArt.Mystery;
 		vines.chunkDifficulty = LevelDifficulty.Difficulty.Medium;
 		vines.secondaryDifficulty = LevelDifficulty.Difficulty.Hard;

@@ -114,3 +114,28 @@ public class RunTests : RunTest
 		Assert.True(GameManager.Instance._playerState.RIPD);
 	}
 }
+
+public class RunHazardTests : RunTest
+{
+	[Fact]
+	public void GeorgeCatchesAVineSlidesToItsLatchSwingsAndJumpsOff()
+	{
+		StartRun("Vines");
+		string caught = Jump(1);
+		Assert.Contains("land_vine", caught);
+		Assert.Contains("george: Swinging at (-1.", caught);
+		Assert.True(George.animator.GetBool("reached") || George.animHandler.snapToLatch);
+		Assert.Contains("george: Grounded at (3.63, ", Jump(2));
+	}
+
+	[Fact]
+	public void TheSnakeAtAVinesTopBitesGeorgeToDeath()
+	{
+		StartRun("Vines");
+		Vector3 top = Tower.instantiatedPlatforms[1].transform.position;
+		string bitten = Play(Aim(top + Vector3.down, 0.3f), "wait 1", "show");
+		Assert.Contains("snake_bite", bitten);
+		Assert.Contains("george: Dead", bitten);
+		Assert.Contains("FallHeight:", bitten);
+	}
+}
