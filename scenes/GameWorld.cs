@@ -270,12 +270,14 @@ public static class GameWorld
 		trigger.secondaryLatch = trigger.climbPos = trigger.grabPos = platform.latchPoint.transform;
 		vine.AddComponent<Vine_Swing_Property>();
 		vine.AddComponent<Vine_Disable_Property>();
-		// The snake coiled on the vine's top bites George if he catches the vine up there
-		SpriteRenderer snake = Sprite("Snake", vine.transform, 0f, -0.2f, 0.4f, 0.4f);
-		Box(snake.gameObject, 0.4f, 0.4f, true);
+		// The snake coiled where the vine hangs from its branch bites George coming from above; it keeps away
+		// while he hangs on the vine, and comes back once he stands elsewhere
+		SpriteRenderer snake = Sprite("Snake", vine.transform, 0f, 0.3f, 0.6f, 0.4f);
+		Box(snake.gameObject, 0.6f, 0.4f, true);
 		Animator snakeAnim = snake.gameObject.AddComponent<Animator>();
 		snakeAnim.runtimeAnimatorController = Controllers.OneShot("Snake", "bite", 0.5f);
 		snake.gameObject.AddComponent<SnakeKill>().snakeAnim = snakeAnim;
+		snake.gameObject.AddComponent<Vine_Disable_Property>().myTrigger = trigger;
 		snake.gameObject.AddComponent<Enable_Snake>();
 		return root;
 	}

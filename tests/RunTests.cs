@@ -135,7 +135,7 @@ public class RunHazardTests : RunTest
 	{
 		StartRun("Vines");
 		Vector3 top = Tower.instantiatedPlatforms[1].transform.position;
-		string bitten = Play(Aim(top + Vector3.down, 0.3f), "wait 1", "show");
+		string bitten = Play(Aim(top + new Vector3(0.7f, 0.25f)), "wait 1.5", "show");
 		Assert.Contains("snake_bite", bitten);
 		Assert.Contains("george: Dead", bitten);
 		Assert.Contains("FallHeight:", bitten);
