@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public static partial class GameHud
 {
 	// Glyphs of the icon font (TextUnicode strings)
-	public const string PlayGlyph = "▶", LoadingGlyph = "↻", LockGlyph = "✗", PowerGlyph = "⚡", StarGlyph = "★", BugGlyph = "✹";
+	const string PlayGlyph = "Play", LoadingGlyph = "Loading", LockGlyph = "Lock", BugGlyph = "Bug";
 
 	static readonly string[] Friends = { "Ape", "Shep", "Tookie", "Magnolia" };
 	static readonly string[] HatNames = { "NoHat", "Dundee", "ChefHat", "ClownHair", "ConstructionHat", "GrandmaHair", "TopHat", "Beak", "Pith", "Fool", "PlantHat" };
@@ -20,6 +20,7 @@ public static partial class GameHud
 	{
 		HUDManager hud = s_Hud = new GameObject("HUDManager").AddComponent<HUDManager>();
 		new GameObject("InputManager").AddComponent<InputManager>();
+		s_Screen = Parts.Ui("GameUI").transform;
 
 		GameObject loading = Canvas("LoadingCanvas");
 		BackDropSwap backDrop = loading.AddComponent<BackDropSwap>();
@@ -33,7 +34,7 @@ public static partial class GameHud
 		GameObject paused = Paused(replay);
 		GameObject replayCanvas = Replay();
 		GameObject statusBar = StatusBar();
-		Notifications(Canvas("NotificationCanvas"));
+		MenuScene.Notifications(Canvas("NotificationCanvas").transform);
 
 		hud.Set("m_LoadingCanvas", loading).Set("m_PreGameCanvas", preGame).Set("m_PlayingCanvas", playing).Set("m_Falling", falling)
 			.Set("m_PausedCanvas", paused).Set("m_ReplayCanvas", replayCanvas).Set("m_StatusBarCanvas", statusBar);

@@ -1,11 +1,12 @@
 // The Game and ReplayGame scenes' run screens: the in-run HUD and its power timers, the falling, pause and replay
-// screens, the status bar and the notifications; and the small builders the screens share.
+// screens and the status bar; and the small builders the screens share.
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 
 public static partial class GameHud
 {
+	static Transform s_Screen;
 	static HUDHandler s_Handler;
 	static FallingScreenHandler s_Falling;
 
@@ -98,20 +99,16 @@ public static partial class GameHud
 	static GameObject Darkener(string name, Transform parent)
 	{
 		Image darkener = Parts.Picture(name, parent, null, 0f, -250f);
-		darkener.rectTransform().sizeDelta = new Vector2(200f, 200f);
+		((RectTransform)darkener.transform).sizeDelta = new Vector2(200f, 200f);
 		darkener.gameObject.SetActive(false);
 		return darkener.gameObject;
-	}
-
-	static RectTransform rectTransform(this Graphic graphic)
-	{
-		return (RectTransform)graphic.transform;
 	}
 
 	static GameObject Paused(bool replay)
 	{
 		GameObject canvas = Canvas("PausedCanvas");
 		PauseScreenHandler pause = canvas.AddComponent<PauseScreenHandler>();
+		Parts.Label("PausedTitle", canvas.transform, "Paused");
 		Press("ResumeButton", canvas.transform, pause, replay ? "ReplayResumeButton" : "ResumeButton");
 		Press("RestartButton", canvas.transform, s_Hud, "ReplayButton", "Restart");
 		return canvas;
@@ -158,91 +155,12 @@ public static partial class GameHud
 		return canvas;
 	}
 
-	// The toasts and modal overlays of this scene.
-	static void Notifications(GameObject canvas)
-	{
-		NotificationManager notifications = canvas.AddComponent<NotificationManager>();
-		GameObject loading = Parts.Label("LoadingNotice", canvas.transform, "Loading...").gameObject;
-		loading.SetActive(false);
-		notifications.DefaultImage = Placeholder.Sprite("DefaultOverlayArt");
-		notifications.LockedImage = LockGlyph;
-		notifications.PowerImage = PowerGlyph;
-		notifications.AchievementImege = StarGlyph;
-		notifications.Set("m_NoticicationPrefab", NoticePrefab()).Set("m_OverlayPrefab", OverlayPrefab()).Set("m_LoadingText", loading);
-	}
-
-	static GameObject NoticePrefab()
-	{
-		GameObject prefab = Engine.Prefab("Notification");
-		prefab.AddComponent<RectTransform>();
-		Transform p = prefab.transform;
-		NotificationObject notice = prefab.AddComponent<NotificationObject>();
-		notice.Title = Parts.Label("NoticeTitle", p);
-		notice.Message = Parts.Label("NoticeMessage", p);
-		notice.Art = Glyph("NoticeArt", Parts.Ui("NoticeArtArea", p).transform, "");
-		notice.ArtSprite = Parts.Picture("NoticeArtSprite", p);
-		notice.RewardArea = Parts.Ui("NoticeRewardArea", p);
-		notice.Reward = Parts.Label("NoticeReward", notice.RewardArea.transform);
-		Button confirm = Parts.Press("ConfirmButton", p, notice, "ConfirmButton");
-		notice.Button = confirm.gameObject;
-		notice.ButtonText = Parts.Label("ConfirmText", confirm.transform, "OK");
-		return prefab;
-	}
-
-	// The overlay card: shop item, level, friend or achievement layouts, and the friend purchase with its free use.
-	static GameObject OverlayPrefab()
-	{
-		GameObject prefab = Engine.Prefab("Overlay");
-		prefab.AddComponent<RectTransform>();
-		Transform p = prefab.transform;
-		OverlayObject overlay = prefab.AddComponent<OverlayObject>();
-		GameObject normal = Parts.Ui("NormalOverlay", p), friend = Parts.Ui("FriendOverlay", p);
-		Transform n = normal.transform, f = friend.transform;
-		overlay.Title = Parts.Label("OverlayTitle", n);
-		overlay.Message = Parts.Label("OverlayMessage", n);
-		overlay.RewardArea = Parts.Ui("OverlayRewardArea", n);
-		overlay.RewardCost = Parts.Label("OverlayCost", overlay.RewardArea.transform);
-		GameObject shopInfo = Panel("ShopInfo", n, false), miniArt = Parts.Ui("MiniArtArea", n);
-		overlay.UpperDesriptionArea = Parts.Label("OverlayDescription", shopInfo.transform);
-		overlay.ItemIcon = Parts.Picture("ItemIcon", shopInfo.transform);
-		overlay.Button = Parts.Press("BuyButton", n, overlay, "BuyButton", 1).gameObject;
-		overlay.ProgressMeter = Parts.Ui("ProgressMeter", n);
-		overlay.CompletionImage = Parts.Picture("CompletionFill", overlay.ProgressMeter.transform);
-		overlay.CompletionPercent = Parts.Label("CompletionPercent", overlay.ProgressMeter.transform);
-		overlay.MiniArt = Parts.Picture("MiniArt", miniArt.transform);
-
-		Text[] free = Offer("Free", f, overlay, 1), buy5 = Offer("Buy5", f, overlay, 5), buy15 = Offer("Buy15", f, overlay, 15), buy30 = Offer("Buy30", f, overlay, 30);
-		overlay.FreeTitle = free[0]; overlay.FreeMessage = free[1]; overlay.FreeCost = free[2];
-		overlay.Buy1Title = buy5[0]; overlay.Buy1Message = buy5[1]; overlay.Buy1Cost = buy5[2];
-		overlay.Buy3Title = buy15[0]; overlay.Buy3Message = buy15[1]; overlay.Buy3Cost = buy15[2];
-		overlay.Buy9Title = buy30[0]; overlay.Buy9Message = buy30[1]; overlay.Buy9Cost = buy30[2];
-		Image mask = Parts.Picture("FreeMask", f, null, 0f, 300f);
-		mask.rectTransform().sizeDelta = new Vector2(400f, 150f);
-		mask.gameObject.SetActive(false);
-		GameObject resume = Panel("ResumeArea", f, false);
-		Parts.Press("OverlayResumeButton", resume.transform, overlay, "ExitmButton");
-
-		GameObject promo = Panel("PromoLogos", p, false);
-		Parts.Label("PromoText", promo.transform, "Get it on Android and iOS");
-		Press("CloseButton", p, overlay, "ExitmButton", null, 300f, 500f);
-		overlay.Set("m_PromoLogos", promo).Set("m_ShopInfo", shopInfo).Set("m_MiniArtArea", miniArt).Set("m_NormalOverlay", normal).Set("m_FriendOverlay", friend)
-			.Set("m_Mask", mask.gameObject).Set("m_MaskText", Parts.Label("MaskText", mask.transform)).Set("m_ResumeArea", resume);
-		return prefab;
-	}
-
-	// One friend offer: title, message, cost and its buy button, one row below the other.
-	static Text[] Offer(string name, Transform parent, OverlayObject overlay, int quantity)
-	{
-		float y = 450f - 150f * (quantity == 1 ? 1 : quantity == 5 ? 2 : quantity == 15 ? 3 : 4);
-		Button button = Parts.Press(name + "Button", parent, overlay, "BuyButton", quantity, 0f, y);
-		return new[] { Parts.Label(name + "Title", button.transform), Parts.Label(name + "Message", button.transform), Parts.Label(name + "Cost", button.transform) };
-	}
-
 	// ---- small builders ----
 
+	// The canvases share one root, so those made later (the notifications last) are drawn over the others.
 	static GameObject Canvas(string name)
 	{
-		return Parts.Ui(name);
+		return Parts.Ui(name, s_Screen);
 	}
 
 	static GameObject Panel(string name, Transform parent, bool active, float x = 0f, float y = 0f)

@@ -129,7 +129,7 @@ public static partial class MenuScene
 	}
 
 	// The toasts and the modal overlays, drawn over every screen, and the loading text of the lists.
-	static void Notifications(Transform canvas)
+	public static void Notifications(Transform canvas)
 	{
 		GameObject root = Parts.Ui("Notifications", canvas);
 		NotificationManager manager = root.AddComponent<NotificationManager>();
