@@ -32,8 +32,8 @@ public static class GameWorld
 		CameraSystem cs = go.AddComponent<CameraSystem>();
 		cs.Set("m_Mode", replay ? CameraSystem.CameraMode.Attached : CameraSystem.CameraMode.Cinematic);
 		cs.fullyAtatched = replay;
-		Box(Parts.Node("CameraUp", go.transform, 0f, 8.3f), 10f, 0.6f, true).gameObject.AddComponent<CameraUpCheck>();
-		Box(Parts.Node("CameraDown", go.transform, 0f, -8.3f), 10f, 0.6f, true).gameObject.AddComponent<CameraDownCheck>();
+		Box(Parts.Node("CameraUp", go.transform, 0f, 8.3f), 0.2f, 0.6f, true).gameObject.AddComponent<CameraUpCheck>();
+		Box(Parts.Node("CameraDown", go.transform, 0f, -8.3f), 0.2f, 0.6f, true).gameObject.AddComponent<CameraDownCheck>();
 	}
 
 	// The floor George starts on: platform 0 of the level, kept across restarts.
@@ -176,6 +176,9 @@ public static class GameWorld
 		spikes.normal = Vector2.up;
 		spikes.spike = true;
 		spikes.enabled = false;
+		platform.centerPoint = Parts.Node("CenterPoint", root.transform, 0f, 0.25f);
+		foreach (float side in new[] { -1f, 1f })
+			Ledge(root.transform, platform, side);
 		SpriteRenderer graphic = Sprite("Graphic", root.transform, 0f, 0f, 2f, 0.5f);
 		Platform_Bounce bounceGraphic = graphic.gameObject.AddComponent<Platform_Bounce>();
 		graphic.gameObject.AddComponent<Animation>();
@@ -202,12 +205,28 @@ public static class GameWorld
 		return root;
 	}
 
+	// A ledge at a branch's end: George flying into it grabs it, hangs below it and climbs up; too hard a hit kills.
+	static void Ledge(Transform root, Platform platform, float side)
+	{
+		GameObject ledge = Parts.Node(side < 0f ? "LedgeLeft" : "LedgeRight", root, 1.2f * side, 0f);
+		Box(ledge, 0.4f, 0.6f);
+		Climbable_Trigger climb = ledge.AddComponent<Climbable_Trigger>();
+		climb.parent = platform;
+		climb.climbPos = Parts.Node("ClimbPos", ledge.transform, 0.3f * side, -1.2f).transform;
+		climb.grabPos = climb.secondaryLatch = Parts.Node("GrabPos", ledge.transform, 0f, 0.25f).transform;
+		climb.onEnterAnim = Bools("climb", true, "jump", false);
+		climb.onExitAnim = Bools("climb", false, "climbPosReached", false, "angledClimb", false, "higher", false);
+		Death_Trigger bonk = ledge.AddComponent<Death_Trigger>();
+		bonk.parent = platform;
+		bonk.normal = new Vector2(-side, 0f);
+		bonk.deathVelocityThreshold = 15f;
+	}
+
 	static void Landable(GameObject go, Platform platform)
 	{
 		Landable_Trigger land = go.AddComponent<Landable_Trigger>();
 		land.parent = platform;
 		land.onEnterAnim = Bools("jump", false, "land", true);
-		land.onExitAnim = Bools("land", false);
 	}
 
 	static List<AnimBool> Bools(params object[] pairs)
@@ -240,17 +259,24 @@ public static class GameWorld
 		GameObject vine = Parts.Node("LandableTrigger", root.transform);
 		Sprite("BackGraphic", root.transform, 0f, 0.5f, 1f, 1f);
 		vine.AddComponent<Rigidbody2D>().isKinematic = true;
-		Box(vine, 0.6f, 3f, false, 0f, -1.5f);
-		Sprite("VineArt", vine.transform, 0f, -1.5f, 0.3f, 3f);
-		platform.latchPoint = Parts.Node("LatchPoint", vine.transform, 0f, -2.5f);
+		Box(vine, 0.6f, 4f, false, 0f, -2f);
+		Sprite("VineArt", vine.transform, 0f, -2f, 0.3f, 4f);
+		platform.latchPoint = Parts.Node("LatchPoint", vine.transform, 0f, -3.5f);
 		Vine_Trigger trigger = vine.AddComponent<Vine_Trigger>();
 		trigger.parent = platform;
 		trigger.swingController = GeorgeRig.Override("Swing");
-		trigger.onEnterAnim = Bools("jump", false, "vine", true, "land", true);
-		trigger.onExitAnim = Bools("vine", false, "land", false);
+		trigger.onEnterAnim = Bools("jump", false, "vine", true);
+		trigger.onExitAnim = Bools("vine", false);
 		trigger.secondaryLatch = trigger.climbPos = trigger.grabPos = platform.latchPoint.transform;
 		vine.AddComponent<Vine_Swing_Property>();
 		vine.AddComponent<Vine_Disable_Property>();
+		// The snake coiled on the vine's top bites George if he catches the vine up there
+		SpriteRenderer snake = Sprite("Snake", vine.transform, 0f, -0.2f, 0.4f, 0.4f);
+		Box(snake.gameObject, 0.4f, 0.4f, true);
+		Animator snakeAnim = snake.gameObject.AddComponent<Animator>();
+		snakeAnim.runtimeAnimatorController = Controllers.OneShot("Snake", "bite", 0.5f);
+		snake.gameObject.AddComponent<SnakeKill>().snakeAnim = snakeAnim;
+		snake.gameObject.AddComponent<Enable_Snake>();
 		return root;
 	}
 
@@ -282,8 +308,8 @@ public static class GameWorld
 		bug.AddComponent<Animator>().runtimeAnimatorController = Controllers.Bug;
 		Loop(bug, "bug_hum").enabled = false;
 		bug.AddComponent<IsCollectible>();
-		bug.AddComponent<SteeringBehaviourComponent>();
-		bug.AddComponent<OffsetPursuitBehaviour>();
+		bug.AddComponent<SteeringBehaviourComponent>().enabled = false;
+		bug.AddComponent<OffsetPursuitBehaviour>().Enabled = false;
 		GameObject avoid = Parts.Node("Avoid", bug.transform);
 		avoid.AddComponent<CircleCollider2D>().isTrigger = true;
 		avoid.AddComponent<ObstacleAvoidBehaviour>();
