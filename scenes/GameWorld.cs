@@ -60,20 +60,20 @@ public static class GameWorld
 	// the red art extended downward, the swarm's centre and the bug line along its top.
 	static void Swarm()
 	{
-		GameObject zone = Parts.Node("InfectedZone", null, 0f, -12f);
-		GameObject band = Parts.Node("Infect", zone.transform);
-		band.AddComponent<Rigidbody2D>().isKinematic = true;
-		Box(band, 12f, 2f, true);
-		Infect infect = band.AddComponent<Infect>();
-		infect.blueLine = Sprite("BlueLine", zone.transform, 0f, 1f, 12f, 0.2f).gameObject;
-		infect.blueLine.SetActive(false);
+		GameObject zone = Parts.Node("InfectedZone", null, 0f, -11f);
+		Parts.Node("BugsCentre", zone.transform, 0f, -1f);
+		Parts.Node("BugLine", zone.transform).AddComponent<BugLineSetter>();
+		GameObject blue = Sprite("BlueLine", zone.transform, 0f, 0f, 12f, 0.2f).gameObject;
+		blue.SetActive(false);
+		GameObject swarm = Parts.Node("Swarm", zone.transform, 0f, -1.5f);
+		swarm.AddComponent<Rigidbody2D>().isKinematic = true;
+		Box(swarm, 12f, 3f, true);
+		swarm.AddComponent<Infect>().blueLine = blue;
 		RedZoneGenerator red = Parts.Node("RedZone", zone.transform).AddComponent<RedZoneGenerator>();
-		Sprite("OwieSolid0", red.transform, 0f, -7.3f, 12f, 16.6f);
+		Sprite("OwieSolid0", red.transform, 0f, -8.3f, 12f, 16.6f);
 		red.redZonePrefab = Prefab("OwieSolid");
 		red.redZonePrefab.AddComponent<SpriteRenderer>().sprite = Placeholder.Sprite("OwieSolid", 12f, 16.6f);
 		red.redZoneSprites = new List<GameObject>();
-		Parts.Node("BugsCentre", zone.transform, 0f, -1.5f);
-		Parts.Node("BugLine", zone.transform, 0f, 1f).AddComponent<BugLineSetter>();
 		zone.AddComponent<InfectedZone>();
 	}
 
@@ -305,14 +305,16 @@ public static class GameWorld
 	{
 		GameObject bug = Prefab("Bug");
 		bug.AddComponent<SpriteRenderer>().sprite = Placeholder.Sprite("Bug", 0.4f, 0.4f);
-		bug.AddComponent<Rigidbody2D>().isKinematic = true;
-		bug.AddComponent<CircleCollider2D>().isTrigger = true;
+		Rigidbody2D body = bug.AddComponent<Rigidbody2D>();
+		body.isKinematic = true;
+		body.gravityScale = 0f;
+		Box(bug, 0.4f, 0.4f, true);
 		bug.AddComponent<Animator>().runtimeAnimatorController = Controllers.Bug;
 		Loop(bug, "bug_hum").enabled = false;
 		bug.AddComponent<IsCollectible>();
 		bug.AddComponent<SteeringBehaviourComponent>().enabled = false;
 		bug.AddComponent<OffsetPursuitBehaviour>().Enabled = false;
-		GameObject avoid = Parts.Node("Avoid", bug.transform);
+		GameObject avoid = Parts.Node("ObstacleCheck", bug.transform);
 		avoid.AddComponent<CircleCollider2D>().isTrigger = true;
 		avoid.AddComponent<ObstacleAvoidBehaviour>();
 		avoid.SetActive(false);
