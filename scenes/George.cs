@@ -28,7 +28,7 @@ public static partial class GeorgeRig
 		CollisionDetector detector = body.AddComponent<CollisionDetector>();
 		HingeJoint2D apeHinge = body.AddComponent<HingeJoint2D>();
 		apeHinge.enabled = false;
-		AudioSource slide = GameWorld.Loop(body, "short_platform_slide");
+		AudioSource slide = GameWorld.Loop(body, "platform_slide");
 
 		// The animator object: the puppet, its IK targets and George's collider
 		GameObject puppet = Parts.Node("Global_CTRL_New", body.transform);

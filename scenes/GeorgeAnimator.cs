@@ -36,25 +36,38 @@ public static partial class GeorgeRig
 		c.AddParameter("deathSeq_1", AnimatorControllerParameterType.Trigger);
 		c.AddParameter("backToRagdoll", AnimatorControllerParameterType.Trigger);
 		StateMachine root = c.Root;
+		// Landing: pulled onto the branch's latch, still in the air as far as the game goes (spikes kill here)
+		State land = root.AddState("Land", 0.3f, false);
 		StateMachine grounded = root.AddStateMachine("Grounded");
 		StateMachine air = root.AddStateMachine("InAir");
 		StateMachine dead = root.AddStateMachine("Dead");
 		StateMachine climb = root.AddStateMachine("Climb");
 		StateMachine swing = root.AddStateMachine("Swing");
-
-		grounded.AddBehaviour<GroundedBehavior>();
-		grounded.AddBehaviour<JawResetBehavior>();
-		grounded.AddBehaviour<Sweat_Wipe_Behavior>().sweatWipe = Override("SweatWipe");
-		State land = Alive(grounded.AddState("Land", 0.3f, false), dead);
+		State bounce = Alive(root.AddState("Bounce"), dead);
+		Alive(land, dead);
 		land.AddBehaviour<LandBehavior>();
 		land.AddBehaviour<LandFlipBehavior>();
 		land.AddBehaviour<Play_Particle>();
 		land.AddBehaviour<RagdollAnimSwitch>().forwardSwitch = true;
+		land.AddTransition(bounce).When("landed", true).When("bounce", true);
+		land.AddTransition(grounded).When("landed", true);
+		bounce.AddBehaviour<BounceStartBehavior>();
+		bounce.AddBehaviour<BounceBehavior>();
+		bounce.AddBehaviour<BounceRotate>();
+		bounce.AddTransition(air).When("jump", true);
+
+		// Standing on a branch: idle (waiting idles after a while), hugging a tree, or a landing pose (dizzy, flex...)
+		grounded.AddBehaviour<GroundedBehavior>();
+		grounded.AddBehaviour<JawResetBehavior>();
+		grounded.AddBehaviour<Sweat_Wipe_Behavior>().sweatWipe = Override("SweatWipe");
 		State idle = Alive(grounded.AddState("Idle"), dead);
 		State waiting = Alive(grounded.AddState("Waiting", 2f), dead);
 		State hug = Alive(grounded.AddState("TreeHug"), dead);
 		hug.AddBehaviour<Tree_Hug_Behavior>();
-		foreach (State s in new[] { idle, waiting, hug })
+		State landIdle = Alive(grounded.AddState("LandIdle", 2f), dead);
+		grounded.AddEntryTransition(hug).When("tree", true);
+		grounded.AddEntryTransition(landIdle).When("landIdle", true);
+		foreach (State s in new[] { idle, waiting, hug, landIdle })
 		{
 			s.AddBehaviour<GroundedIdleBehavior>();
 			s.AddBehaviour<IdleFlipBehavior>();
@@ -66,13 +79,13 @@ public static partial class GeorgeRig
 			s.AddTransition(air).When("jump", true);
 		}
 		idle.AddBehaviour<IdleAnimTimer>().useFsm = true;
+		idle.AddBehaviour<BounceCountResetter>();
+		landIdle.AddBehaviour<BounceCountResetter>();
 		IdleReplacer replacer = waiting.AddBehaviour<IdleReplacer>();
 		replacer.idleCtrl = new List<AnimatorOverrideController> { Override("Yell"), Override("Thumb"), Override("NightIdle") };
 		replacer.animSound = new List<string> { "idle_yell", "idle_thumb", "idle_sweat" };
 		waiting.AddBehaviour<PlayWaitingSound>();
 		waiting.AddBehaviour<StopIdlingBehavior>();
-		land.AddTransition(hug).When("landed", true).When("tree", true);
-		land.AddTransition(idle).When("landed", true);
 		idle.AddTransition(waiting).When("playerIdle", true);
 		waiting.AddTransition(idle).When("playerIdle", false);
 
@@ -82,6 +95,7 @@ public static partial class GeorgeRig
 		Chest_Thump_Behavior thump = air.AddBehaviour<Chest_Thump_Behavior>();
 		thump.chestThump = Override("ChestThump");
 		thump.longJump = new List<AnimatorOverrideController> { Override("LongJump"), Override("LongJumpSpin") };
+		air.AddBehaviour<Dizzy_Behavior>().dizzy = Override("Dizzy");
 		State fly = Alive(air.AddState("Fly"), dead);
 		fly.AddBehaviour<forceLandBehavior>();
 		fly.AddBehaviour<forceScaleResetter>();
@@ -89,7 +103,7 @@ public static partial class GeorgeRig
 		fly.AddTransition(climb).When("climb", true);
 		fly.AddTransition(swing).When("vine", true);
 		fly.AddExitTransition().When("land", true).When("jump", false);
-		air.AddTransition(grounded);
+		air.AddTransition(land);
 
 		// A ledge caught in flight: hang below it, then climb onto the branch
 		climb.AddBehaviour<Rotate_ClimbingGeorge>();
@@ -146,7 +160,7 @@ public static partial class GeorgeRig
 		recover.AddTransition(ragdoll).WhenTrigger("backToRagdoll");
 		foreach (State s in new[] { ragdoll, hit, recover })
 			s.AddExitTransition().When("dead", false);
-		dead.AddTransition(grounded);
+		dead.AddTransition(land);
 	}
 
 	// Every living state falls to the dead machine (entered through its Entry) once dead is set, before its own ways out.

@@ -99,6 +99,29 @@ public static class Chunks
 		vines.chunkDifficulty = LevelDifficulty.Difficulty.Medium;
 		vines.secondaryDifficulty = LevelDifficulty.Difficulty.Hard;
 		chunks.Add(vines);
+		// One modifier each, on the first branch (the bouncers launch from branch to branch)
+		foreach (string name in new[] { "Bouncers", "Mover", "Slider", "Spikes" })
+		{
+			Chunk chunk = Make(name, Chunk.ChunkType.Game, Lane(1, 0f), Lane(3, 0.25f), Lane(1, 0.5f), Lane(2, 0.75f));
+			PlatformChunk first = chunk.platforms[0];
+			first.isMoving = name == "Mover";
+			first.isTargetOnLane = first.isMoving;
+			first.targetLane = 2;
+			first.moveSpeed = 0.5f;
+			first.isSliding = name == "Slider";
+			first.slideSpeed = 0.5f;
+			first.isFlipping = name == "Spikes";
+			first.flipDuration = 8f;
+			for (int i = 0; i < 2 && name == "Bouncers"; i++)
+			{
+				chunk.platforms[i].isBouncy = chunk.platforms[i].launchToNextPlatform = true;
+				chunk.platforms[i].bounceDuration = 2f;
+			}
+			chunk.chunkArt = LevelManager.LevelArt.Mystery;
+			chunk.chunkDifficulty = LevelDifficulty.Difficulty.Medium;
+			chunk.secondaryDifficulty = LevelDifficulty.Difficulty.Hard;
+			chunks.Add(chunk);
+		}
 		return chunks;
 	}
 

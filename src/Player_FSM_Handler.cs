@@ -316,18 +316,18 @@ public class Player_FSM_Handler : MonoBehaviour
 
     public IEnumerator ExitGeorge()
     {
+        Platform_Triggers takeOff = _playerData.GetComponent<CanLand>().currentTrigger;
+
+        yield return new WaitForFixedUpdate();
+        yield return new WaitForFixedUpdate();
+        yield return new WaitForFixedUpdate();
+        yield return new WaitForFixedUpdate();
+        yield return new WaitForFixedUpdate();
+        yield return new WaitForFixedUpdate();
 
 
-        yield return new WaitForFixedUpdate();
-        yield return new WaitForFixedUpdate();
-        yield return new WaitForFixedUpdate();
-        yield return new WaitForFixedUpdate();
-        yield return new WaitForFixedUpdate();
-        yield return new WaitForFixedUpdate();
-
-
-if (_playerData.GetComponent<CanLand>().currentTrigger)
-        {_playerData.GetComponent<CanLand>().currentTrigger.OnAnimatorExit(_playerData.mainCol);
+if (takeOff)
+        {takeOff.OnAnimatorExit(_playerData.mainCol);
         }
 }
 

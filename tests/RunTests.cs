@@ -141,3 +141,55 @@ public class RunHazardTests : RunTest
 		Assert.Contains("FallHeight:", bitten);
 	}
 }
+
+public class RunPlatformTests : RunTest
+{
+	[Fact]
+	public void BouncePlatformsLaunchGeorgeAndTwoInARowMakeHimDizzy()
+	{
+		StartRun("Bouncers");
+		Assert.Contains("george: Grounded at (-1.", Jump(1));
+		Assert.Equal(PlayerStateData.PlayerState.InAir, GameManager.Instance._playerState.currentState);
+		string bounced = Play("wait 5", "show");
+		Assert.Equal(2, bounced.Split("land_bouncer").Length - 1);
+		Assert.Contains("ragdoll_walla17", bounced);
+		Assert.Contains("george: Grounded at (-1.21, ", bounced);
+		Assert.Same(GeorgeRig.Override("Dizzy"), George.animator.runtimeAnimatorController);
+		Assert.True(George.animator.GetBool("landIdle"));
+	}
+
+	[Fact]
+	public void AMovingBranchCarriesGeorgeAlong()
+	{
+		StartRun("Mover");
+		Jump(1);
+		float x = George.transform.position.x;
+		Play("wait 2");
+		Assert.NotEqual(x, George.transform.position.x, 1);
+		Assert.Equal(Tower.instantiatedPlatforms[1].GetComponent<Platform>().latchPoint.transform.position, George.transform.position);
+	}
+
+	[Fact]
+	public void ASlidingBranchSlidesGeorgeOffItsEdge()
+	{
+		StartRun("Slider");
+		string landed = Jump(1);
+		Assert.Contains("platform_slide", landed);
+		float y = George.transform.position.y;
+		Play("wait 1.5");
+		Assert.True(George.transform.position.y < y - 0.3f);
+		Assert.Contains("george: Dead", Play("wait 2.5", "show"));
+	}
+
+	[Fact]
+	public void RedSpikesKillGeorgeLandingOnThem()
+	{
+		StartRun("Spikes");
+		Flip_Platform_Property spikes = Modifier<Flip_Platform_Property>(1);
+		while (!spikes.turnRed)
+			Engine.Frame();
+		string killed = Play(Aim(1), "wait 1.2", "show");
+		Assert.Contains("spike_death", killed);
+		Assert.Contains("george: Dead", killed);
+	}
+}
