@@ -119,7 +119,7 @@ public static partial class GeorgeRig
 		grab.AddTransition(climbUp).When("climbPosReached", true);
 		grab.AddTransition(climbUp).When("climb", false);
 		climbUp.AddExitTransition(1f);
-		climb.AddTransition(grounded);
+		climb.AddTransition(land);
 
 		// A vine caught in flight: slide down to its latch, hang and swing, and jump off as from a branch
 		swing.AddBehaviour<SwingingBehavior>();

@@ -102,16 +102,17 @@ public static class Chunks
 		// One modifier each, on the first branch (the bouncers launch from branch to branch)
 		foreach (string name in new[] { "Bouncers", "Mover", "Slider", "Spikes" })
 		{
-			Chunk chunk = Make(name, Chunk.ChunkType.Game, Lane(1, 0f), Lane(3, 0.25f), Lane(1, 0.5f), Lane(2, 0.75f));
-			PlatformChunk first = chunk.platforms[0];
-			first.isMoving = name == "Mover";
-			first.isTargetOnLane = first.isMoving;
-			first.targetLane = 2;
-			first.moveSpeed = 0.5f;
-			first.isSliding = name == "Slider";
-			first.slideSpeed = 0.5f;
-			first.isFlipping = name == "Spikes";
-			first.flipDuration = 8f;
+			int first = name == "Spikes" ? 3 : 1;
+			Chunk chunk = Make(name, Chunk.ChunkType.Game, Lane(first, 0f), Lane(4 - first, 0.25f), Lane(first, 0.5f), Lane(2, 0.75f));
+			PlatformChunk one = chunk.platforms[0];
+			one.isMoving = name == "Mover";
+			one.isTargetOnLane = one.isMoving;
+			one.targetLane = 2;
+			one.moveSpeed = 0.5f;
+			one.isSliding = name == "Slider";
+			one.slideSpeed = 0.5f;
+			one.isFlipping = name == "Spikes";
+			one.flipDuration = 8f;
 			for (int i = 0; i < 2 && name == "Bouncers"; i++)
 			{
 				chunk.platforms[i].isBouncy = chunk.platforms[i].launchToNextPlatform = true;

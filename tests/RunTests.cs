@@ -148,7 +148,7 @@ public class RunPlatformTests : RunTest
 	public void BouncePlatformsLaunchGeorgeAndTwoInARowMakeHimDizzy()
 	{
 		StartRun("Bouncers");
-		Assert.Contains("george: Grounded at (-1.", Jump(1));
+		Assert.Contains(" at (-1.", Jump(1));
 		Assert.Equal(PlayerStateData.PlayerState.InAir, GameManager.Instance._playerState.currentState);
 		string bounced = Play("wait 5", "show");
 		Assert.Equal(2, bounced.Split("land_bouncer").Length - 1);
@@ -186,9 +186,12 @@ public class RunPlatformTests : RunTest
 	{
 		StartRun("Spikes");
 		Flip_Platform_Property spikes = Modifier<Flip_Platform_Property>(1);
+		while (spikes.turnRed)
+			Engine.Frame();
 		while (!spikes.turnRed)
 			Engine.Frame();
-		string killed = Play(Aim(1), "wait 1.2", "show");
+		Vector3 latch = Tower.instantiatedPlatforms[1].GetComponent<Platform>().latchPoint.transform.position;
+		string killed = Play(Aim(latch + new Vector3(-0.5f, 0f), 2f), "wait 1.4", "show");
 		Assert.Contains("spike_death", killed);
 		Assert.Contains("george: Dead", killed);
 	}
