@@ -99,6 +99,11 @@ public static class Chunks
 		vines.chunkDifficulty = LevelDifficulty.Difficulty.Medium;
 		vines.secondaryDifficulty = LevelDifficulty.Difficulty.Hard;
 		chunks.Add(vines);
+		Chunk obstacles = Make("Obstacles", Chunk.ChunkType.Obstacle, Lane(1, 0f), Lane(2, 0.3f), Lane(1, 0.55f));
+		obstacles.obstacles.Add(new Obstacle { normalizedPos = new Vector2(0.6f, 0.2f), topFace = Obstacle.Hazard.Spike, bottomFace = Obstacle.Hazard.Bounce });
+		obstacles.purpleBugPositions.Add(new Vector2(0.6f, 0.4f));
+		obstacles.chunkArt = LevelManager.LevelArt.Mystery;
+		chunks.Add(obstacles);
 		// One modifier each, on the first branch (the bouncers launch from branch to branch)
 		foreach (string name in new[] { "Bouncers", "Mover", "Slider", "Spikes" })
 		{

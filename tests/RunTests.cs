@@ -196,3 +196,30 @@ public class RunPlatformTests : RunTest
 		Assert.Contains("george: Dead", killed);
 	}
 }
+
+public class RunBugTests : RunTest
+{
+	[Fact]
+	public void BugsOnTheWayAreCollectedIntoTheCounters()
+	{
+		StartRun("Zigzag");
+		Jump(1);
+		string flown = Jump(2);
+		Assert.Contains("collect", flown);
+		Assert.True(GameManager.Instance.bugsCollected > 0);
+		Assert.Equal(GameManager.Instance.bugsCollected, GameManager.Instance.TotalBugs);
+		Assert.Contains("RunBugs: " + GameManager.Instance.bugsCollected, Play("show"));
+		Assert.Equal(GameManager.Instance.bugsCollected, AchievementMonitor.Instance.AParams.TotalBugs);
+	}
+
+	[Fact]
+	public void ASpikedObstacleKillsGeorge()
+	{
+		StartRun("Obstacles");
+		Jump(1);
+		Transform obstacle = GameObject.FindObjectsOfType<ObstacleProperty>().OrderBy(o => o.transform.position.y).First().transform;
+		string hit = Play(Aim(obstacle.position + Vector3.up * 0.5f, 0.3f), "wait 1.5", "show");
+		Assert.Contains("spike_death", hit);
+		Assert.Contains("george: Dead", hit);
+	}
+}
