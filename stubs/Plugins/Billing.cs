@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Runtime.CompilerServices;
-using UnityEngine;
 
 [assembly: InternalsVisibleTo("Game.Tests")]
 
@@ -40,40 +39,14 @@ namespace Billing
 			bool paid = AnswerPaid && s_Prices.ContainsKey(id);
 			if (paid && s_NonConsumables.Contains(id))
 				s_Owned.Add(id);
-			StoreEvents.Later(() => done(paid));
+			NextFrame.Run(() => done(paid));
 		}
 
 		// Answers the non-consumables owned.
 		public static void RestorePurchases(Action<string[]> done)
 		{
 			string[] owned = new List<string>(s_Owned).ToArray();
-			StoreEvents.Later(() => done(owned));
-		}
-	}
-
-	// Fires the store's answers from its own object's Update, a frame after the call.
-	internal class StoreEvents : MonoBehaviour
-	{
-		private static StoreEvents s_Runner;
-		private readonly List<Action> m_Pending = new List<Action>();
-
-		internal static void Later(Action action)
-		{
-			if (s_Runner == null)
-			{
-				GameObject go = new GameObject("Store");
-				DontDestroyOnLoad(go);
-				s_Runner = go.AddComponent<StoreEvents>();
-			}
-			s_Runner.m_Pending.Add(action);
-		}
-
-		void Update()
-		{
-			Action[] due = m_Pending.ToArray();
-			m_Pending.Clear();
-			foreach (Action action in due)
-				action();
+			NextFrame.Run(() => done(owned));
 		}
 	}
 }

@@ -1,7 +1,6 @@
 // Stand-in for the Chartboost ads SDK: ads are cached at once and never shown; the events of a show fire on a later frame.
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace ChartboostSDK
 {
@@ -45,7 +44,7 @@ namespace ChartboostSDK
 		{
 			if (!s_Interstitials.Remove(location))
 				return;
-			ChartboostEvents.Later(() =>
+			NextFrame.Run(() =>
 			{
 				if (didDismissInterstitial != null) didDismissInterstitial(location);
 				if (didCloseInterstitial != null) didCloseInterstitial(location);
@@ -61,36 +60,10 @@ namespace ChartboostSDK
 		{
 			if (!s_Videos.Remove(location))
 				return;
-			ChartboostEvents.Later(() =>
+			NextFrame.Run(() =>
 			{
 				if (didCompleteRewardedVideo != null) didCompleteRewardedVideo(location, 0);
 			});
-		}
-	}
-
-	// Fires the SDK's events from its own object's Update, a frame after the show call.
-	internal class ChartboostEvents : MonoBehaviour
-	{
-		private static ChartboostEvents s_Runner;
-		private readonly List<Action> m_Pending = new List<Action>();
-
-		internal static void Later(Action action)
-		{
-			if (s_Runner == null)
-			{
-				GameObject go = new GameObject("Chartboost");
-				DontDestroyOnLoad(go);
-				s_Runner = go.AddComponent<ChartboostEvents>();
-			}
-			s_Runner.m_Pending.Add(action);
-		}
-
-		void Update()
-		{
-			Action[] due = m_Pending.ToArray();
-			m_Pending.Clear();
-			foreach (Action action in due)
-				action();
 		}
 	}
 }
