@@ -11,19 +11,21 @@ public abstract class RunTest : GameTest
 	protected static PlayerData George { get { return GameManager.Instance._playerState.GetComponent<PlayerData>(); } }
 	protected static TerrainGeneration Tower { get { return TerrainGeneration.Instance; } }
 
-	// Play from the menu card, then the pre-game Play and the intro. With a chunk name: past the tutorial, and the
-	// tower is that chunk over and over (the generator's chunk test mode).
+	// Play from the menu card, then the pre-game Play and the intro, on a tower of a fixed seed. With a chunk name:
+	// past the tutorial, and the tower is that chunk over and over (the generator's chunk test mode).
 	protected void StartRun(string chunk = null)
 	{
 		Play("wait 3.5", "tap PlayButton", "wait 1");
+		Tower.isRandom = false;
+		Tower.seed = 7;
 		if (chunk != null)
 		{
 			GameManager.saveData.FirstPlayDay[0] = false;
 			GameManager.saveData.LevelData[0].dHeight = 10;
 			Tower.gameType = TerrainGeneration.GameType.ChunkTest;
 			Tower.chunkToTest = ChunkContainer.Instance.levelChunks.FindIndex(c => c.chunkName == chunk);
-			Tower.Reset();
 		}
+		Tower.Reset();
 		Play("tap PlayButton", "wait 6");
 	}
 
