@@ -104,6 +104,14 @@ public static class Chunks
 		obstacles.purpleBugPositions.Add(new Vector2(0.6f, 0.4f));
 		obstacles.chunkArt = LevelManager.LevelArt.Mystery;
 		chunks.Add(obstacles);
+		// A power-up on the first branch, one chunk for each power (offered above 150 units, one not yet tried)
+		for (LevelPowerUpTrigger.PowerUps power = 0; power < LevelPowerUpTrigger.PowerUps.COUNT; power++)
+		{
+			Chunk chunk = Make(power.ToString(), Chunk.ChunkType.PowerUp, Lane(1, 0f), Lane(2, 0.25f), Lane(0, 0.5f));
+			chunk.platforms[0].isPowerUp = true;
+			chunk.powerUp = power;
+			chunks.Add(chunk);
+		}
 		// One modifier each, on the first branch (the bouncers launch from branch to branch)
 		foreach (string name in new[] { "Bouncers", "Mover", "Slider", "Spikes" })
 		{

@@ -223,3 +223,37 @@ public class RunBugTests : RunTest
 		Assert.Contains("george: Dead", hit);
 	}
 }
+
+public class RunPowerUpTests : RunTest
+{
+	[Theory]
+	[InlineData("BugBonus")]
+	[InlineData("JungleLottery")]
+	[InlineData("Ointment")]
+	[InlineData("TreeHugger")]
+	[InlineData("StickyBoots")]
+	[InlineData("SteelBoots")]
+	[InlineData("SuperBounce")]
+	public void EachLevelPowerUpIsTakenFromItsPickup(string power)
+	{
+		StartRun(power);
+		string taken = Jump(1);
+		Assert.Contains("powerup_collect", taken);
+		Assert.True(((LevelPowerUpBehavior)George.GetComponent(power)).isExecuting);
+		Assert.Equal(1, AchievementMonitor.Instance.AParams.PowersThisRun);
+		Assert.True(GameManager.saveData.PowerUpChunks[(int)System.Enum.Parse<LevelPowerUpTrigger.PowerUps>(power)]);
+		switch (power)
+		{
+			case "BugBonus":
+				Assert.Equal(2f, George.GetComponent<CanCollectBugs>().multiPlier);
+				break;
+			case "Ointment":
+				Assert.False(George.GetComponent<CanBeInfected>().enabled);
+				break;
+			case "SuperBounce":
+				Assert.Contains("jetpack", taken + Play("wait 4"));
+				Assert.True(George.transform.position.y > 30f);
+				break;
+		}
+	}
+}
