@@ -168,7 +168,7 @@ public static class GameWorld
 		platform.bouncyMat = new PhysicsMaterial2D("Bouncy");
 		root.AddComponent<Rigidbody2D>().isKinematic = true;
 		Box(root, 2f, 0.4f);
-		root.AddComponent<RIPDer>().maxTime = 0f;
+		root.AddComponent<RIPDer>();
 		Box(up, 2f, 0.5f);
 		Landable(up, platform);
 		Death_Trigger spikes = up.AddComponent<Death_Trigger>();

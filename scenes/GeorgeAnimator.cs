@@ -67,17 +67,20 @@ public static partial class GeorgeRig
 		State landIdle = Alive(grounded.AddState("LandIdle", 2f), dead);
 		grounded.AddEntryTransition(hug).When("tree", true);
 		grounded.AddEntryTransition(landIdle).When("landIdle", true);
+		State waitShep = Alive(root.AddState("WaitShep"), dead);
 		foreach (State s in new[] { idle, waiting, hug, landIdle })
 		{
+			s.AddTransition(waitShep).When("shepSpit", true);
 			s.AddBehaviour<GroundedIdleBehavior>();
 			s.AddBehaviour<IdleFlipBehavior>();
 			s.AddBehaviour<ForceScaler>();
 			RagdollAnimatorIK ik = s.AddBehaviour<RagdollAnimatorIK>();
 			ik.ikEnter = ik.ikExit = true;
 			ik.platformLayer = 1 << LayerMask.NameToLayer("Platform");
-			s.AddBehaviour<forceRagdollOff>();
 			s.AddTransition(air).When("jump", true);
 		}
+		hug.AddBehaviour<forceRagdollOff>();
+		landIdle.AddBehaviour<forceRagdollOff>();
 		idle.AddBehaviour<IdleAnimTimer>().useFsm = true;
 		idle.AddBehaviour<BounceCountResetter>();
 		landIdle.AddBehaviour<BounceCountResetter>();
@@ -135,6 +138,26 @@ public static partial class GeorgeRig
 		hang.AddExitTransition().When("jump", true);
 		swing.AddTransition(air);
 
+		// Shep: once George stands after the intro, into the trunk, shot straight up, then thrown onto a branch
+		waitShep.AddBehaviour<GeorgeLandedForShep>();
+		State shepGrab = root.AddState("ShepGrab");
+		shepGrab.AddBehaviour<ShepGrabBehavior>();
+		shepGrab.AddBehaviour<ActivateShep>();
+		shepGrab.AddBehaviour<AttachGeorgetoTrunk>();
+		State shoot = Alive(air.AddState("Shoot"), dead);
+		shoot.AddBehaviour<shepShootBehavior>();
+		boolSetter spit = shoot.AddBehaviour<boolSetter>();
+		spit.OnEnterTrue.Add("fallingFromSpit");
+		spit.OnExitFalse.AddRange(new[] { "shepGrab", "shepThrow" });
+		shoot.AddBehaviour<RemoveShep>();
+		waitShep.AddTransition(shepGrab).When("shepGrab", true);
+		waitShep.AddTransition(grounded).When("shepSpit", false);
+		shepGrab.AddTransition(air).When("shepThrow", true);
+		air.AddEntryTransition(shoot).When("shepThrow", true);
+		shoot.AddTransition(fly).When("jump", true);
+		Buddy(shepGrab, shoot);
+		fly.AddBehaviour<ActivateFallingCol>();
+
 		DeadBehavior dying = dead.AddBehaviour<DeadBehavior>();
 		dying._mask = 1 << LayerMask.NameToLayer("Platform");
 		dying.bouncyMat = new PhysicsMaterial2D("Bouncy");
@@ -158,9 +181,28 @@ public static partial class GeorgeRig
 		ragdoll.AddTransition(hit).WhenTrigger("deathSeq_1");
 		hit.AddTransition(recover, 1f);
 		recover.AddTransition(ragdoll).WhenTrigger("backToRagdoll");
+		// Ape: the dead George swings from the ape's hand until dropped on a branch, alive again
+		State apeSave = dead.AddState("ApeSave");
+		apeSave.AddBehaviour<ApeSaveBehavior>();
+		apeSave.AddBehaviour<Ape_Save_Anim_Behavior>().apeSaveAnim = Override("ApeSave");
+		Buddy(apeSave, apeSave);
+		apeSave.AddExitTransition().When("jump", true);
 		foreach (State s in new[] { ragdoll, hit, recover })
+		{
+			s.AddTransition(apeSave).When("ApeSave", true);
 			s.AddExitTransition().When("dead", false);
+		}
+		dead.AddTransition(air).When("jump", true);
 		dead.AddTransition(land);
+	}
+
+	// A friend's act: the HUD in its Buddy state (no aiming) from the first state, back to Playing after the last.
+	static void Buddy(State first, State last)
+	{
+		Set_HUD_State on = first.AddBehaviour<Set_HUD_State>();
+		on._state = HUDManager.HUDState.Buddy;
+		on.enter = true;
+		last.AddBehaviour<Set_HUD_State>()._state = HUDManager.HUDState.Playing;
 	}
 
 	// Every living state falls to the dead machine (entered through its Entry) once dead is set, before its own ways out.

@@ -17,7 +17,13 @@ public static partial class MenuScene
 		managers.AddComponent<GameManager>();
 		managers.AddComponent<GameSaveSystem>();
 		FillArt(Parts.Node("PowerUpManager").AddComponent<PowerUpManager>().ShopListings);
-		FillArt(Parts.Node("LevelManager").AddComponent<LevelManager>().sprites);
+		LevelManager levels = Parts.Node("LevelManager").AddComponent<LevelManager>();
+		foreach (SpriteContainer art in levels.sprites)   // the tower's walls and backgrounds are a screen tall
+		{
+			art.wall = Placeholder.Sprite(art.name + " wall", 1.5f, 16.6f);
+			art.backgroundBottom = art.backgroundTop = Placeholder.Sprite(art.name + " background", 11f, 16.6f);
+		}
+		FillArt(levels.sprites);
 		Sounds(Parts.Node("SoundManager").AddComponent<SoundManager>());
 		FillArt(Parts.Node("AchievementMonitor").AddComponent<AchievementMonitor>().Achievements);
 		Parts.Node("ReplayManager").AddComponent<ReplayManager>();

@@ -104,6 +104,15 @@ public static class Chunks
 		obstacles.purpleBugPositions.Add(new Vector2(0.6f, 0.4f));
 		obstacles.chunkArt = LevelManager.LevelArt.Mystery;
 		chunks.Add(obstacles);
+		// A friend to rescue on the second branch, one chunk for each (offered above 120 units of the friend's level)
+		for (Friend_Platform_Property.Buddy friend = 0; friend < Friend_Platform_Property.Buddy.COUNT; friend++)
+		{
+			Chunk chunk = Make(friend + "Rescue", Chunk.ChunkType.Friend, Lane(1, 0f), Lane(2, 0.25f), Lane(0, 0.5f));
+			chunk.platforms[1].isFriendPlatform = true;
+			chunk.platforms[1].friendNormPos = new Vector2(0.7f, 0.28f);
+			chunk.friend = friend;
+			chunks.Add(chunk);
+		}
 		// A power-up on the first branch, one chunk for each power (offered above 150 units, one not yet tried)
 		for (LevelPowerUpTrigger.PowerUps power = 0; power < LevelPowerUpTrigger.PowerUps.COUNT; power++)
 		{

@@ -307,7 +307,7 @@ public class PlayerData : MonoBehaviour
                 }
             }
         }
-        else forceLandTimer = 0;
+        if (_state.currentState == PlayerStateData.PlayerState.Grounded || _state.currentState == PlayerStateData.PlayerState.Dead) forceLandTimer = 0;
 
         if (flickForce.magnitude > 0f) pullRing.SetActive(false);
     }

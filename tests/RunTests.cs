@@ -13,11 +13,11 @@ public abstract class RunTest : GameTest
 
 	// Play from the menu card, then the pre-game Play and the intro, on a tower of a fixed seed. With a chunk name:
 	// past the tutorial, and the tower is that chunk over and over (the generator's chunk test mode).
-	protected void StartRun(string chunk = null, uint seed = 1)
+	protected void StartRun(string chunk = null, params string[] preGame)
 	{
 		Play("wait 3.5", "tap PlayButton", "wait 1");
 		Tower.isRandom = false;
-		Tower.seed = seed;
+		Tower.seed = 1;
 		if (chunk != null)
 		{
 			GameManager.saveData.FirstPlayDay[0] = false;
@@ -26,7 +26,29 @@ public abstract class RunTest : GameTest
 			Tower.chunkToTest = ChunkContainer.Instance.levelChunks.FindIndex(c => c.chunkName == chunk);
 		}
 		Tower.Reset();
+		Play(preGame);
 		Play("tap PlayButton", "wait 6");
+	}
+
+	// The friend rescued once, with one use to spend.
+	protected static void Befriend(Friend_Platform_Property.Buddy friend)
+	{
+		GameManager.saveData.FriendSaves[(int)friend] = true;
+		PowerUpManager.Instance.AddTempPower(friend.ToString());
+	}
+
+	protected static int Uses(Friend_Platform_Property.Buddy friend)
+	{
+		return PowerUpManager.Instance.TempPowerCounts[(int)friend];
+	}
+
+	protected static void WaitForRedSpikes(int branch)
+	{
+		Flip_Platform_Property spikes = Modifier<Flip_Platform_Property>(branch);
+		while (spikes.turnRed)
+			Engine.Frame();
+		while (!spikes.turnRed)
+			Engine.Frame();
 	}
 
 	// The first branch from George's on that passes the test.
@@ -185,11 +207,7 @@ public class RunPlatformTests : RunTest
 	public void RedSpikesKillGeorgeLandingOnThem()
 	{
 		StartRun("Spikes");
-		Flip_Platform_Property spikes = Modifier<Flip_Platform_Property>(1);
-		while (spikes.turnRed)
-			Engine.Frame();
-		while (!spikes.turnRed)
-			Engine.Frame();
+		WaitForRedSpikes(1);
 		Vector3 latch = Tower.instantiatedPlatforms[1].GetComponent<Platform>().latchPoint.transform.position;
 		string killed = Play(Aim(latch + new Vector3(-0.5f, 0f), 2f), "wait 1.4", "show");
 		Assert.Contains("spike_death", killed);
@@ -255,5 +273,104 @@ public class RunPowerUpTests : RunTest
 				Assert.True(George.transform.position.y > 30f);
 				break;
 		}
+	}
+}
+
+public class RunFriendTests : RunTest
+{
+	[Fact]
+	public void LandingOnATrappedFriendsBranchRescuesHimForGood()
+	{
+		StartRun("ShepRescue");
+		Jump(1);
+		string saved = Jump(2);
+		Assert.Contains("shep_save", saved);
+		Assert.True(GameManager.saveData.FriendSaves[(int)Friend_Platform_Property.Buddy.Shep]);
+		Assert.Equal(1, Uses(Friend_Platform_Property.Buddy.Shep));
+	}
+
+	[Fact]
+	public void ApeCarriesTheDeadGeorgeToABranchAboveTheSwarm()
+	{
+		Befriend(Friend_Platform_Property.Buddy.Ape);
+		StartRun("Spikes", "tap ApeButton");
+		WaitForRedSpikes(1);
+		Vector3 latch = Tower.instantiatedPlatforms[1].GetComponent<Platform>().latchPoint.transform.position;
+		Assert.Contains("spike_death", Play(Aim(latch + new Vector3(-0.5f, 0f), 2f), "wait 1.4", "show"));
+		string saved = Play("wait 4", "show");
+		Assert.Contains("ape_save", saved);
+		Assert.Contains("george: Grounded at (-1.21, ", saved);
+		Assert.Equal(0, Uses(Friend_Platform_Property.Buddy.Ape));
+		Assert.Equal(HUDManager.HUDState.Playing, HUDManager.Instance.GetState());
+	}
+
+	[Fact]
+	public void ShepThrowsGeorgeFarUpTheTower()
+	{
+		Befriend(Friend_Platform_Property.Buddy.Shep);
+		StartRun(null, "tap ShepButton");
+		string thrown = Play("wait 3", "show");
+		Assert.Contains("shep_powerup", thrown);
+		Assert.True(George.transform.position.y > 150f);
+	}
+
+	[Fact]
+	public void TookieEatsTheBugsAroundGeorge()
+	{
+		Befriend(Friend_Platform_Property.Buddy.Tookie);
+		StartRun(null, "tap TookieButton");
+		Tookie tookie = George.GetComponent<Tookie>();
+		Assert.True(tookie.active);
+		Object.Instantiate(Tower.bug, tookie.tookie.transform.position, Quaternion.identity);
+		Assert.Contains("tookie_powerup", Play("wait 0.2", "show"));
+		Assert.True(GameManager.Instance.bugsCollected > 0);
+	}
+
+	[Fact]
+	public void MagnoliaSpraysTheSwarmBackWhenItsCountdownEnds()
+	{
+		Befriend(Friend_Platform_Property.Buddy.Magnolia);
+		StartRun(null, "tap MagnoliaButton");
+		string sprayed = Play("wait 35", "show");
+		Assert.Contains("magnolia_powerup", sprayed);
+		Assert.DoesNotContain("infect_death", sprayed);
+		Assert.Contains("george: Grounded", sprayed);
+	}
+}
+
+public class RunSwarmTests : RunTest
+{
+	[Fact]
+	public void TheRisingSwarmInfectsGeorgeAndItsCountdownKillsHim()
+	{
+		StartRun();
+		Play("wait 22");
+		Assert.True(InfectedZone.Instance.isGeorgeInfected);
+		Assert.Contains("TimerCount:", Play("show"));
+		string killed = Play("wait 12", "show");
+		Assert.Contains("infect_death", killed);
+		Assert.Contains("george: Dead", killed);
+	}
+}
+
+public class RunCameraTests : RunTest
+{
+	[Fact]
+	public void TheCameraPansInThenTracksGeorgeUpAndStaysOnHimWhenHeDies()
+	{
+		Play("wait 3.5", "tap PlayButton", "wait 1");
+		Assert.Equal(CameraSystem.CameraMode.Cinematic, CameraSystem.Instance.GetState());
+		Assert.Equal(-10f, CameraSystem.Instance.transform.position.x);
+		Play("tap PlayButton", "wait 6");
+		Assert.Equal(CameraSystem.CameraMode.Track, CameraSystem.Instance.GetState());
+		Assert.Equal(0f, CameraSystem.Instance.transform.position.x);
+		Jump(1);
+		Jump(2);
+		float y = CameraSystem.Instance.transform.position.y;
+		Assert.True(y > 3f);
+		Play(Aim(new Vector3(4.5f, 0f), 1f), "wait 3");
+		Assert.Equal(CameraSystem.CameraMode.Attached, CameraSystem.Instance.GetState());
+		Assert.True(CameraSystem.Instance.transform.position.y < y);
+		Assert.True(Camera.main.transform.FindChild("CameraUp").GetComponent<CameraUpCheck>().blockAbovePos > 16f);
 	}
 }

@@ -22,6 +22,7 @@ namespace UnityEngine.StandIn
 			foreach (Rigidbody2D rb in Live<Rigidbody2D>())
 				if (rb && rb.simulated) rb.Step(dt);
 
+
 			HashSet<(Rigidbody2D, Rigidbody2D)> joined = new HashSet<(Rigidbody2D, Rigidbody2D)>();
 			foreach (Joint2D j in Live<Joint2D>())
 			{
@@ -30,6 +31,12 @@ namespace UnityEngine.StandIn
 				{
 					joined.Add((own, other));
 					joined.Add((other, own));
+				}
+				// An enabled hinge holds its dynamic body at the connected body (both anchors at the bodies' origins).
+				if (j is HingeJoint2D && j.enabled && own && other && own.simulated && !own.isKinematic)
+				{
+					own.position = other.position;
+					own.velocity = other.velocity;
 				}
 			}
 

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.Joint2D, HingeJoint2D, DistanceJoint2D, JointMotor2D, JointAngleLimits2D: values only
-// (a joint only stops its two bodies from touching each other unless enableCollision is set).
+// (a joint only stops its two bodies from touching each other unless enableCollision is set; a hinge also holds its
+// body at the connected body, see Engine.Physics).
 namespace UnityEngine
 {
 	public class Joint2D : Behaviour
