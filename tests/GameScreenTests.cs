@@ -109,26 +109,34 @@ public class GameScreenTests : GameScreenTest
 	}
 
 	[Fact]
-	public void TheFallingScreenShowsTheRunSavesTheRecordSharesAndRestarts()
+	public void TheFallingScreenShowsTheRunSlowsTimeSavesTheRecordSharesAndRestarts()
 	{
-		StartRun();
-		string fell = Fall();
+		StartRun("Zigzag");
+		GameManager.saveData.LevelData[0].dHeight = 0;
+		for (int branch = 1; branch <= 5; branch++)
+			Jump(branch);
+		string fell = WaitFor("FallHeight");   // the swarm catches him above five feet
 		Assert.Contains("FallHeight: " + GameManager.Instance.BestHieghtAttained + "'", fell);
 		Assert.Contains("FallBugs: " + GameManager.Instance.bugsCollected, fell);
 		Assert.Contains("FallPowers: 0", fell);
-		Assert.Contains("FallTime: 0:0", fell);
-		Assert.Contains("SloMoButton is not interactable", Play("tap SloMoButton"));
+		Assert.Matches("FallTime: 1:[01]", fell);
 		float best = GameManager.Instance.BestHieghtAttained, bugs = GameManager.Instance.TotalBugs;
-		Assert.True(best > 1.5f);
-		Assert.False(GameManager.saveData.FirstPlayDay[0]);
+		Assert.Equal(best, GameManager.saveData.LevelData[0].dHeight);
+		Assert.Equal(bugs, GameManager.saveData.Currency);
 
-		Play("tap ShareButton");
+		Play("tap SloMoButton");
+		Assert.Equal(0.2f, Time.timeScale);
+		Assert.Equal(0.004f, Time.fixedDeltaTime, 5);
+		Assert.Equal(0.5f, SoundManager.Instance.SFX_Source.pitch);
+
+		Play("wait 1", "tap ShareButton");
 		Assert.Single(ReplayServer.List("Sideways", "Day"));
 		string again = Play("tap RestartButton", "wait 2", "show");
 		Assert.Contains("PlayIcon: Play", again);
 		Assert.Contains("GoButton", again);
 		Assert.Contains("george: Grounded at (0.00, 0.00)", Play("tap GoButton", "tap PlayButton", "wait 0.5", "show"));
 		Assert.Equal(HUDManager.HUDState.Playing, HUDManager.Instance.GetState());
+		Assert.Equal(0.02f, Time.fixedDeltaTime);
 
 		Restart();
 		Assert.Equal(best, GameManager.saveData.LevelData[0].dHeight);
