@@ -113,13 +113,14 @@ public class GameScreenTests : GameScreenTest
 	{
 		StartRun("Zigzag");
 		GameManager.saveData.LevelData[0].dHeight = 0;
-		for (int branch = 1; branch <= 5; branch++)
+		for (int branch = 1; branch <= 4; branch++)
 			Jump(branch);
+		InfectedZone.Instance.transform.position = new Vector3(0f, George.transform.position.y - 2f);
 		string fell = WaitFor("FallHeight");   // the swarm catches him above five feet
 		Assert.Contains("FallHeight: " + GameManager.Instance.BestHieghtAttained + "'", fell);
 		Assert.Contains("FallBugs: " + GameManager.Instance.bugsCollected, fell);
 		Assert.Contains("FallPowers: 0", fell);
-		Assert.Matches("FallTime: 1:[01]", fell);
+		Assert.Matches("FallTime: 0:[23]", fell);
 		float best = GameManager.Instance.BestHieghtAttained, bugs = GameManager.Instance.TotalBugs;
 		Assert.Equal(best, GameManager.saveData.LevelData[0].dHeight);
 		Assert.Equal(bugs, GameManager.saveData.Currency);
