@@ -1,6 +1,7 @@
 // The rules the Game scene's screens rest on: purchases need the bugs, one hat and one costume at a time, friends are
 // locked until saved, levels are bought in order, day and night keep their own records, the interstitial takes
-// turns with the house ads, the tutorial and slow motion hold time, and a shared fall plays back with the replay HUD.
+// turns with the house ads, Magnolia's offer holds the swarm, the tutorial and slow motion hold time, and a shared
+// fall plays back with the replay HUD.
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -73,6 +74,20 @@ public class GameScreenRulesTests : GameScreenTest
 		Assert.Equal(0, GameManager.saveData.NoAdPlays);
 		Engine.Frame();
 		Assert.False(curtain.activeSelf);
+	}
+
+	[Fact]
+	public void MagnoliaOffersHerHelpWhileTheSwarmWaitsThenItKills()
+	{
+		GameManager.saveData.FriendSaves[3] = true;
+		StartRun();
+		InfectedZone.Instance.transform.position = new Vector3(0f, -2f);
+		Assert.Contains("PopupTimer: 2", WaitFor("MagnoliaPopupButton"));
+		Assert.Equal(0.5f, InfectedZone.Instance.infectedTimer, 2);
+		Assert.Contains("Pack5Title: Magnolia", Play("tap MagnoliaPopupButton", "show"));
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(0.5f, InfectedZone.Instance.infectedTimer, 2);
+		Assert.Contains("FallHeight", Play("tap CloseButton", "wait 4", "show"));
 	}
 
 	[Fact]
