@@ -38,7 +38,8 @@ public static partial class GameHud
 
 		hud.Set("m_LoadingCanvas", loading).Set("m_PreGameCanvas", preGame).Set("m_PlayingCanvas", playing).Set("m_Falling", falling)
 			.Set("m_PausedCanvas", paused).Set("m_ReplayCanvas", replayCanvas).Set("m_StatusBarCanvas", statusBar);
-		Intro();
+		if (!replay)
+			Intro();
 	}
 
 	// The pre-game screen: level, bests, friends, loadout, costumes, level select, ads and Play.
