@@ -21,7 +21,7 @@ public static partial class GeorgeRig
 		rb.gravityScale = 3f;
 		rb.isKinematic = true;
 		rb.freezeRotation = true;
-		body.AddComponent<PullAndRelease>();
+		body.AddComponent<PullAndRelease>().enabled = !replay;   // a replay plays the recorded flicks instead
 		body.AddComponent<CanJump>();
 		foreach (System.Type part in new[] { typeof(CanLand), typeof(CanDie), typeof(CanBounce), typeof(CanCollectBugs), typeof(CanBeInfected), typeof(CanHandMagnet) })
 			body.AddComponent(part);
@@ -35,7 +35,6 @@ public static partial class GeorgeRig
 		data.mainCol = data.tCol = GameWorld.Box(puppet, 0.8f, 1.6f, false, 0f, 0.8f);
 		Animator animator = puppet.AddComponent<Animator>();
 		animator.runtimeAnimatorController = Override("Normal");
-		animator.enabled = false;
 		Player_FSM_Handler handler = puppet.AddComponent<Player_FSM_Handler>();
 		puppet.AddComponent<Puppet2D_GlobalControl>();
 		puppet.AddComponent<AnimationSounds>();

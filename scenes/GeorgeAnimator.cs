@@ -44,6 +44,7 @@ public static partial class GeorgeRig
 		StateMachine climb = root.AddStateMachine("Climb");
 		StateMachine swing = root.AddStateMachine("Swing");
 		State bounce = Alive(root.AddState("Bounce"), dead);
+		root.AddEntryTransition(air).When("jump", true);   // a replay starts George in the air
 		Alive(land, dead);
 		land.AddBehaviour<LandBehavior>();
 		land.AddBehaviour<LandFlipBehavior>();

@@ -11,8 +11,8 @@ public abstract class RunTest : GameTest
 	protected static PlayerData George { get { return GameManager.Instance._playerState.GetComponent<PlayerData>(); } }
 	protected static TerrainGeneration Tower { get { return TerrainGeneration.Instance; } }
 
-	// Play from the menu card, then the pre-game Play and the intro, on a tower of a fixed seed. With a chunk name:
-	// past the tutorial, and the tower is that chunk over and over (the generator's chunk test mode).
+	// Play from the menu card, then the pre-game Play and the intro, on a tower of a fixed seed. With a chunk: past the
+	// tutorial, and with a chunk name the tower is that chunk over and over (the generator's chunk test mode).
 	protected void StartRun(string chunk = null, params string[] preGame)
 	{
 		Play("wait 3.5", "tap PlayButton", "wait 1");
@@ -22,7 +22,7 @@ public abstract class RunTest : GameTest
 		{
 			GameManager.saveData.FirstPlayDay[0] = false;
 			GameManager.saveData.LevelData[0].dHeight = 10;
-			Tower.gameType = TerrainGeneration.GameType.ChunkTest;
+			Tower.gameType = chunk == "" ? TerrainGeneration.GameType.Game : TerrainGeneration.GameType.ChunkTest;
 			Tower.chunkToTest = ChunkContainer.Instance.levelChunks.FindIndex(c => c.chunkName == chunk);
 		}
 		Tower.Reset();
@@ -361,6 +361,8 @@ public class RunCameraTests : RunTest
 		Play("wait 3.5", "tap PlayButton", "wait 1");
 		Assert.Equal(CameraSystem.CameraMode.Cinematic, CameraSystem.Instance.GetState());
 		Assert.Equal(-10f, CameraSystem.Instance.transform.position.x);
+		Tower.isRandom = false;
+		Tower.Reset();
 		Play("tap PlayButton", "wait 6");
 		Assert.Equal(CameraSystem.CameraMode.Track, CameraSystem.Instance.GetState());
 		Assert.Equal(0f, CameraSystem.Instance.transform.position.x);
@@ -372,5 +374,44 @@ public class RunCameraTests : RunTest
 		Assert.Equal(CameraSystem.CameraMode.Attached, CameraSystem.Instance.GetState());
 		Assert.True(CameraSystem.Instance.transform.position.y < y);
 		Assert.True(Camera.main.transform.FindChild("CameraUp").GetComponent<CameraUpCheck>().blockAbovePos > 16f);
+	}
+}
+
+public class RunTowerTests : RunTest
+{
+	static string Branches()
+	{
+		return string.Join(" ", Tower.instantiatedPlatforms.Select(p => p.tag + p.transform.position
+			+ string.Concat(p.transform.GetChild(0).GetComponents<Trigger_Properties>().Where(m => m.enabled).Select(m => m.GetType().Name))));
+	}
+
+	[Fact]
+	public void TheSameSeedGeneratesTheSameTower()
+	{
+		StartRun("");
+		string first = Branches();
+		Tower.Reset();
+		Assert.Equal(first, Branches());
+		Tower.seed = 2;
+		Tower.Reset();
+		Assert.NotEqual(first, Branches());
+	}
+
+	[Fact]
+	public void ASharedReplayPlaysBackInReplayGameToTheSameDeath()
+	{
+		StartRun("");
+		Jump(1);
+		string died = Play(Aim(new Vector3(1f, 0f), 1.5f), "wait 2", "show");
+		Assert.Contains("george: Dead", died);
+		Vector3 death = George.transform.position;
+		Play("tap ShareButton", "wait 0.5", "tap MenuButton", "wait 3", "tap OwieButton", "wait 1", "tap WatchReplay", "wait 0.1");
+		Assert.Equal("ReplayGame", Application.loadedLevelName);
+		Assert.Equal(PlayerStateData.PlayerState.InAir, GameManager.Instance._playerState.currentState);
+		string replayed = Play("wait 6", "show");
+		Assert.Contains("crash_platform", replayed);
+		Assert.Contains("george: Dead", replayed);
+		Assert.Equal(death.x, George.transform.position.x, 1);
+		Assert.Equal(death.y, George.transform.position.y, 1);
 	}
 }
