@@ -102,8 +102,8 @@ public static partial class MenuScene
 			.Set("m_TrophyIndicator", Parts.Label("TrophyCount", top.transform)).Set("m_ShopIndicator", Parts.Label("ShopCount", shopBadge.transform))
 			.Set("m_TotalBugCount", bugCount).Set("m_TimeToggleIcon", Ui<TextUnicode>("TimeIcon", time.transform))
 			.Set("m_TopOverhang", top).Set("m_BotOverhang", bottom);
-		bar.DayIcon = "Sun";
-		bar.NightIcon = "Moon";
+		bar.DayIcon = "L";
+		bar.NightIcon = "M";
 		bar.ScrollIndicator = Parts.Picture("ScrollIndicator", t, null, 0, -560).gameObject;
 		return status;
 	}

@@ -137,9 +137,6 @@ public static partial class MenuScene
 		loading.SetActive(false);
 		manager.Set("m_NoticicationPrefab", Notice()).Set("m_OverlayPrefab", Overlay()).Set("m_LoadingText", loading);
 		manager.DefaultImage = Placeholder.Sprite("DefaultImage");
-		manager.LockedImage = "Lock";
-		manager.PowerImage = "Power";
-		manager.AchievementImege = "Trophy";
 	}
 
 	// A toast: title, message, glyph or sprite, reward and a button (the "Shop!" push); saved inactive, the queue shows it.

@@ -61,7 +61,7 @@ public class MenuTests : MenuTest
 		GameManager.saveData.LevelData[0].nHeight = 77;
 		string night = Menu("tap TimeToggle", "show");
 		Assert.Equal(GameManager.TimeMode.Night, GameManager.Instance.timeMode);
-		Assert.Contains("TimeIcon: Sun", night);
+		Assert.Contains("TimeIcon: L", night);
 		Assert.Contains("BestHeight: 77'", night);
 		Assert.Equal("NightBackDrop", GameObject.Find("BackDrop").GetComponent<UnityEngine.UI.Image>().sprite.name);
 		Assert.Contains("MiniDesc: 500 ft night", Play("tap AchievementButton", "wait 0.1", "show"));
@@ -173,7 +173,6 @@ public class MenuTests : MenuTest
 		string toast = Menu("tap ShopButton", "tap ItemButton 8", "tap ItemButton 8", "wait 0.1", "show");
 		Assert.Single(NotificationManager.Instance.Que);
 		Assert.Contains("NoticeMessage: You need to save Ape in the Sideways first.", toast);
-		Assert.Contains("NoticeArt: Lock", toast);
 		Assert.Contains("oops", toast);
 		Assert.DoesNotContain("NoticeMessage", Play("wait 2", "show"));
 
