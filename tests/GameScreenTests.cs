@@ -71,16 +71,19 @@ public class GameScreenTests : GameScreenTest
 	}
 
 	[Fact]
-	public void TheHudCountsHeightAndBugsAndTimesTheSwarm()
+	public void TheHudCountsHeightAndBugsAndTimesThePowersAndTheSwarm()
 	{
-		GameManager.saveData.FirstPlayDay[0] = false;
+		StartRun("BugBonus");
 		GameManager.saveData.LevelData[0].dHeight = 0.5f;
-		StartRun();
 		string climbed = Jump(1);
 		Assert.Contains("Height: 1'", climbed);
 		Assert.Contains("NoticeTitle: Beat your pesonal Best!", climbed);
 		Assert.Contains("RunBugs: " + GameManager.Instance.bugsCollected, climbed);
+		Assert.Contains("TimerMultiplier: x2", climbed);
+		Assert.Matches("TimerCount: [89]", climbed);
+		Assert.DoesNotContain("TimerMultiplier", Play("wait 10", "show"));
 
+		InfectedZone.Instance.transform.position = new Vector3(0f, George.transform.position.y - 2f);
 		Assert.Matches("TimerCount: [89]", WaitFor("TimerCount: "));
 		Assert.Matches("TimerCount: [34]", Play("wait 5", "show"));
 		string dead = Play("wait 6", "show");
