@@ -34,9 +34,11 @@ public abstract class GameScreenTest : RunTest
 public class GameScreenTests : GameScreenTest
 {
 	[Fact]
-	public void PowersAndACostumeAreChosenBeforeARunWithinTheCap()
+	public void PowersACostumeAndAFriendAreChosenBeforeARunWithinTheCap()
 	{
 		GameManager.Instance.EarnBugs(3000);
+		GameManager.saveData.FriendSaves[0] = true;
+		PowerUpManager.Instance.TempPowerCounts[0] = 2;
 		string toast = PreGame("tap PowerShopButton", "tap JungleLottery", "tap BuyButton", "tap Ointment", "tap BuyButton", "tap SuperBounce", "wait 0.1", "show");
 		Assert.Contains("NoticeTitle: OOps!", toast);
 		Assert.Contains("NoticeMessage: Only 3 powers can be toggled on at a time.", toast);
@@ -44,8 +46,11 @@ public class GameScreenTests : GameScreenTest
 		Assert.Equal(PreGamePowerButton.ButtonState.Locked, PreGameShopHandler.Instance.ShopPowerButtons[3].GetState());
 
 		Assert.Contains("HatWorn: TopHat", Play("tap BugBonus", "tap PowerShopClose", "tap CostumeShopButton", "tap TopHat", "tap BuyButton", "wait 0.1", "show"));
-		Play("tap CostumeShopClose", "tap PlayButton", "wait 6");
+		Assert.Contains("powerup_activate", Play("tap CostumeShopClose", "tap ApeButton", "show"));
+		Assert.Equal(new[] { Friend_Platform_Property.Buddy.Ape }, PowerUpManager.Instance.ActiveTemps);
+		Play("tap PlayButton", "wait 6");
 		Assert.Equal(new[] { "JungleLottery", "Ointment" }, TerrainGeneration.Instance.permPowerUps);
+		Assert.True(George.GetComponent<ApeSave>().active);
 
 		Restart();
 		Assert.Equal(new[] { "JungleLottery", "Ointment" }, PowerUpManager.Instance.PermPowerUps);
