@@ -34,9 +34,11 @@ public abstract class GameScreenTest : RunTest
 public class GameScreenTests : GameScreenTest
 {
 	[Fact]
-	public void PowersAndACostumeAreChosenBeforeARunWithinTheCap()
+	public void PowersACostumeAndAFriendAreChosenBeforeARunWithinTheCap()
 	{
 		GameManager.Instance.EarnBugs(3000);
+		GameManager.saveData.FriendSaves[0] = true;
+		PowerUpManager.Instance.TempPowerCounts[0] = 2;
 		string toast = PreGame("tap PowerShopButton", "tap JungleLottery", "tap BuyButton", "tap Ointment", "tap BuyButton", "tap SuperBounce", "wait 0.1", "show");
 		Assert.Contains("NoticeTitle: OOps!", toast);
 		Assert.Contains("NoticeMessage: Only 3 powers can be toggled on at a time.", toast);
@@ -44,8 +46,11 @@ public class GameScreenTests : GameScreenTest
 		Assert.Equal(PreGamePowerButton.ButtonState.Locked, PreGameShopHandler.Instance.ShopPowerButtons[3].GetState());
 
 		Assert.Contains("HatWorn: TopHat", Play("tap BugBonus", "tap PowerShopClose", "tap CostumeShopButton", "tap TopHat", "tap BuyButton", "wait 0.1", "show"));
-		Play("tap CostumeShopClose", "tap PlayButton", "wait 6");
+		Assert.Contains("powerup_activate", Play("tap CostumeShopClose", "tap ApeButton", "show"));
+		Assert.Equal(new[] { Friend_Platform_Property.Buddy.Ape }, PowerUpManager.Instance.ActiveTemps);
+		Play("tap PlayButton", "wait 6");
 		Assert.Equal(new[] { "JungleLottery", "Ointment" }, TerrainGeneration.Instance.permPowerUps);
+		Assert.True(George.GetComponent<ApeSave>().active);
 
 		Restart();
 		Assert.Equal(new[] { "JungleLottery", "Ointment" }, PowerUpManager.Instance.PermPowerUps);
@@ -71,16 +76,19 @@ public class GameScreenTests : GameScreenTest
 	}
 
 	[Fact]
-	public void TheHudCountsHeightAndBugsAndTimesTheSwarm()
+	public void TheHudCountsHeightAndBugsAndTimesThePowersAndTheSwarm()
 	{
-		GameManager.saveData.FirstPlayDay[0] = false;
+		StartRun("BugBonus");
 		GameManager.saveData.LevelData[0].dHeight = 0.5f;
-		StartRun();
 		string climbed = Jump(1);
 		Assert.Contains("Height: 1'", climbed);
 		Assert.Contains("NoticeTitle: Beat your pesonal Best!", climbed);
 		Assert.Contains("RunBugs: " + GameManager.Instance.bugsCollected, climbed);
+		Assert.Contains("TimerMultiplier: x2", climbed);
+		Assert.Matches("TimerCount: [89]", climbed);
+		Assert.DoesNotContain("TimerMultiplier", Play("wait 10", "show"));
 
+		InfectedZone.Instance.transform.position = new Vector3(0f, George.transform.position.y - 2f);
 		Assert.Matches("TimerCount: [89]", WaitFor("TimerCount: "));
 		Assert.Matches("TimerCount: [34]", Play("wait 5", "show"));
 		string dead = Play("wait 6", "show");
