@@ -6,8 +6,6 @@ using UnityEngine.UI;
 
 public static partial class GameHud
 {
-	// Glyphs of the icon font (TextUnicode strings)
-	const string PlayGlyph = "Play", LoadingGlyph = "Loading", LockGlyph = "Lock", BugGlyph = "Bug";
 
 	static readonly string[] Friends = { "Ape", "Shep", "Tookie", "Magnolia" };
 	static readonly string[] HatNames = { "NoHat", "Dundee", "ChefHat", "ClownHair", "ConstructionHat", "GrandmaHair", "TopHat", "Beak", "Pith", "Fool", "PlantHat" };
@@ -101,8 +99,7 @@ public static partial class GameHud
 			.Set("m_BodyImage", Hidden(Parts.Picture("BodyImage", c))).Set("m_BodyButton", bodyButton).Set("m_BodyOverlay", Glyph("BodyGlow", bodyButton.transform, ""))
 			.Set("m_CostumeStoreButton", costumeStore).Set("m_PowerImages", powerImages).Set("m_PowerButtons", powerButtons).Set("m_PowerOverlays", powerOverlays)
 			.Set("m_GlowFrom", Normal).Set("m_GlowTo", Glow).Set("m_DestinationColor", Glow)
-			.Set("m_PlayBacking", playBacking).Set("m_PlayButton", play).Set("m_ButtonIcon", Glyph("PlayIcon", play.transform, PlayGlyph))
-			.Set("m_PlayUnicode", PlayGlyph).Set("m_LoadingUnicode", LoadingGlyph)
+			.Set("m_PlayBacking", playBacking).Set("m_PlayButton", play).Set("m_ButtonIcon", Glyph("PlayIcon", play.transform, ""))
 			.Set("m_LevelSelectScreen", LevelSelect(c, screen))
 			.Set("m_ComicPowerUpPopupObject", Comic("ComicPowerUp", c, screen, "ComicPowerUpPopUp"))
 			.Set("m_ComicCostumePopupObject", Comic("ComicCostume", c, screen, "ComicCostumePopUp"))
@@ -167,7 +164,7 @@ public static partial class GameHud
 		PreGamePowerButton loadout = button.gameObject.AddComponent<PreGamePowerButton>();
 		button.onClick.AddPersistentListener(loadout, "Buy");
 		loadout.Icon = Parts.Picture(name + "Icon", button.transform);
-		loadout.Set("m_Overlay", button).Set("m_Backing", Glyph(name + "Backing", button.transform, "")).Set("m_Lock", Glyph(name + "Lock", button.transform, LockGlyph).gameObject);
+		loadout.Set("m_Overlay", button).Set("m_Backing", Glyph(name + "Backing", button.transform, "")).Set("m_Lock", Glyph(name + "Lock", button.transform, "").gameObject);
 		glows.Add(Shine(button));
 		return loadout;
 	}

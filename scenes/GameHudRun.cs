@@ -150,7 +150,7 @@ public static partial class GameHud
 			.Set("m_TopOverhang", Parts.Picture("TopLeaves", c).gameObject).Set("m_BotOverhang", Parts.Picture("BottomLeaves", c).gameObject)
 			.Set("m_StatusBar", status).Set("m_NavBar", nav).Set("m_PauseBar", pauseBar).Set("m_NavBugCounter", Parts.Label("NavBugs", nav.transform))
 			.Set("m_OptionsOverlay", options).Set("m_TrophyCount", Parts.Label("TrophyCount", nav.transform)).Set("m_ShopCount", Parts.Label("ShopCount", shopBadge.transform))
-			.Set("m_OrigOutlineColor", Color.white).Set("m_FlashOutLineColor", Glow).Set("m_BugIndicatorOutline", Glyph("BugOutline", status.transform, BugGlyph))
+			.Set("m_OrigOutlineColor", Color.white).Set("m_FlashOutLineColor", Glow).Set("m_BugIndicatorOutline", Glyph("BugOutline", status.transform, ""))
 			.Set("m_TutorialButton", tutorial).Set("m_TutorialOnPos", -550f).Set("m_TutorialOffPos", -700f).Set("m_TutDestinationPos", -700f).Set("m_TutButMoveSpeed", 5f);
 		return canvas;
 	}

@@ -141,7 +141,7 @@ public class GameScreenTests : GameScreenTest
 		Play("wait 1", "tap ShareButton");
 		Assert.Single(ReplayServer.List("Sideways", "Day"));
 		string again = Play("tap RestartButton", "wait 2", "show");
-		Assert.Contains("PlayIcon: Play", again);
+		Assert.True(GameManager.Instance.replayCoroutineDone);
 		Assert.Contains("GoButton", again);
 		Assert.Contains("george: Grounded at (0.00, 0.00)", Play("tap GoButton", "tap PlayButton", "wait 0.5", "show"));
 		Assert.Equal(HUDManager.HUDState.Playing, HUDManager.Instance.GetState());
