@@ -6,12 +6,6 @@ namespace VoxelBusters.NativePlugins
 {
 	public enum eShareOptions
 	{
-		UNDEFINED = 0,
-		MESSAGE,
-		MAIL,
-		FB,
-		TWITTER,
-		WHATSAPP
 	}
 
 	public enum eShareResult

@@ -13,7 +13,6 @@ namespace UnityEngine
 		{
 			public AnimatorControllerParameterType Type;
 			public float Float;
-			public int Int;
 			public bool Bool;
 		}
 
@@ -27,7 +26,6 @@ namespace UnityEngine
 
 		[SerializeField] RuntimeAnimatorController m_Controller;
 		[SerializeField] bool m_ApplyRootMotion;
-		float m_Speed = 1f;
 		bool m_Bound;
 		int m_Generation;
 		RuntimeAnimatorController m_BoundTo;
@@ -53,16 +51,12 @@ namespace UnityEngine
 		}
 
 		public bool applyRootMotion { get { return m_ApplyRootMotion; } set { m_ApplyRootMotion = value; } }
-		public float speed { get { return m_Speed; } set { m_Speed = value; } }
 
 		public void SetBool(string name, bool value) { Param p = Find(name, AnimatorControllerParameterType.Bool); if (p != null) p.Bool = value; }
 		public bool GetBool(string name) { Param p = Find(name, AnimatorControllerParameterType.Bool); return p != null && p.Bool; }
 		public void SetFloat(string name, float value) { Param p = Find(name, AnimatorControllerParameterType.Float); if (p != null) p.Float = value; }
 		public float GetFloat(string name) { Param p = Find(name, AnimatorControllerParameterType.Float); return p != null ? p.Float : 0f; }
-		public void SetInteger(string name, int value) { Param p = Find(name, AnimatorControllerParameterType.Int); if (p != null) p.Int = value; }
-		public int GetInteger(string name) { Param p = Find(name, AnimatorControllerParameterType.Int); return p != null ? p.Int : 0; }
 		public void SetTrigger(string name) { Param p = Find(name, AnimatorControllerParameterType.Trigger); if (p != null) p.Bool = true; }
-		public void ResetTrigger(string name) { Param p = Find(name, AnimatorControllerParameterType.Trigger); if (p != null) p.Bool = false; }
 
 		// Goes to the named state (short name or full path) at the next update; a state already playing is kept
 		// unless a normalizedTime is given.
@@ -78,21 +72,6 @@ namespace UnityEngine
 				m_Layers[i].PendingTime = normalizedTime;
 				return;
 			}
-		}
-
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
-		{
-			EnsureBound();
-			if (layerIndex < 0 || layerIndex >= m_Layers.Length || m_Layers[layerIndex].State == null) return default(AnimatorStateInfo);
-			return Info(m_Layers[layerIndex].State, m_Layers[layerIndex].Time);
-		}
-
-		public T GetBehaviour<T>() where T : StateMachineBehaviour
-		{
-			EnsureBound();
-			foreach (StateMachineBehaviour b in m_Copies.Values)
-				if (b is T) return (T)b;
-			return null;
 		}
 
 		// CRC-32 of the name, as Unity's hashes.
@@ -120,7 +99,7 @@ namespace UnityEngine
 			m_Layers = new Layer[ctrl != null ? ctrl.Layers.Count : 0];
 			if (ctrl == null) return;
 			foreach (AnimatorController.Parameter p in ctrl.Parameters)
-				m_Params[p.Name] = new Param { Type = p.Type, Float = p.Float, Int = p.Int, Bool = p.Type != AnimatorControllerParameterType.Trigger && p.Bool };
+				m_Params[p.Name] = new Param { Type = p.Type, Float = p.Float, Bool = p.Type != AnimatorControllerParameterType.Trigger && p.Bool };
 			for (int i = 0; i < m_Layers.Length; i++)
 			{
 				m_Layers[i] = new Layer { Root = ctrl.Layers[i] };
@@ -203,7 +182,7 @@ namespace UnityEngine
 			State state = L.State;
 			float prev = L.Fresh ? -1e-6f : L.Time;
 			L.Fresh = false;
-			L.Time += dt * m_Speed / Math.Max(state.Length, 1e-4f);
+			L.Time += dt / Math.Max(state.Length, 1e-4f);
 			foreach (State.Event e in state.Events.ToArray())
 			{
 				if (!Crossed(e.Time, prev, L.Time, state.Loop)) continue;
@@ -227,21 +206,12 @@ namespace UnityEngine
 			}
 		}
 
-		// Any State transitions first (root's, then sub-machines'), then the current state's own.
+		// The current state's first transition that is ready.
 		Transition FindTransition(Layer L, float prev)
 		{
-			foreach (Transition t in AnyStateTransitions(L.Root))
-				if ((t.CanTransitionToSelf || t.Destination != L.State) && Ready(t, prev, L.Time)) return t;
 			foreach (Transition t in L.State.Transitions)
 				if (Ready(t, prev, L.Time)) return t;
 			return null;
-		}
-
-		static IEnumerable<Transition> AnyStateTransitions(StateMachine m)
-		{
-			foreach (Transition t in m.AnyStateTransitions) yield return t;
-			foreach (StateMachine sm in m.StateMachines)
-				foreach (Transition t in AnyStateTransitions(sm)) yield return t;
 		}
 
 		// Exit time below 1 is met once per loop as the state's time passes it; from 1 up, once reached.
@@ -262,17 +232,7 @@ namespace UnityEngine
 			{
 				Param p;
 				if (!m_Params.TryGetValue(c.Parameter, out p)) return false;
-				float v = p.Type == AnimatorControllerParameterType.Int ? p.Int : p.Float;
-				bool ok;
-				switch (c.Mode)
-				{
-					case Transition.Mode.If: ok = p.Bool; break;
-					case Transition.Mode.IfNot: ok = !p.Bool; break;
-					case Transition.Mode.Greater: ok = v > c.Threshold; break;
-					case Transition.Mode.Less: ok = v < c.Threshold; break;
-					case Transition.Mode.Equals: ok = v == c.Threshold; break;
-					default: ok = v != c.Threshold; break;
-				}
+				bool ok = c.Mode == Transition.Mode.If ? p.Bool : !p.Bool;
 				if (!ok) return false;
 			}
 			return true;

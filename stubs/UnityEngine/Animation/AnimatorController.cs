@@ -7,13 +7,12 @@
 //   idle.AddTransition(air).When("jump", true);
 //   air.AddState("Fly", 0.5f).AddExitTransition().When("landed", true);
 //   air.AddTransition(idle);                              // taken when InAir reaches its Exit
-//   ctrl.Root.AnyState(dead).WhenTrigger("dead");
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4, Trigger = 9 }
+	public enum AnimatorControllerParameterType { Float = 1, Bool = 4, Trigger = 9 }
 }
 
 namespace UnityEngine.StandIn
@@ -25,7 +24,6 @@ namespace UnityEngine.StandIn
 			public string Name;
 			public AnimatorControllerParameterType Type;
 			public float Float;
-			public int Int;
 			public bool Bool;
 		}
 
@@ -55,7 +53,6 @@ namespace UnityEngine.StandIn
 			if (p == null) Parameters.Add(p = new Parameter { Name = name });
 			p.Type = type;
 			p.Float = defaultValue == null ? 0f : Convert.ToSingle(defaultValue);
-			p.Int = defaultValue == null ? 0 : Convert.ToInt32(defaultValue);
 			p.Bool = defaultValue != null && Convert.ToBoolean(defaultValue);
 			return this;
 		}
@@ -150,7 +147,6 @@ namespace UnityEngine.StandIn
 		internal AnimatorController m_Controller;
 		public readonly List<State> States = new List<State>();
 		public readonly List<StateMachine> StateMachines = new List<StateMachine>();
-		public readonly List<Transition> AnyStateTransitions = new List<Transition>();
 		public readonly List<Transition> EntryTransitions = new List<Transition>();
 		// Where the Entry leads when no entry transition holds: the first state added unless set.
 		public Node DefaultState;
@@ -172,13 +168,6 @@ namespace UnityEngine.StandIn
 			return m;
 		}
 
-		// From Any State (checked before the current state's own transitions; the layer's Any State is one node,
-		// so adding it on a sub-machine is the same as on the root).
-		public Transition AnyState(Node destination, float? exitTime = null)
-		{
-			return Add(AnyStateTransitions, new Transition(this, destination, false, exitTime));
-		}
-
 		public Transition AddEntryTransition(Node destination)
 		{
 			return Add(EntryTransitions, new Transition(this, destination, false, null));
@@ -192,13 +181,12 @@ namespace UnityEngine.StandIn
 
 	public class Transition
 	{
-		internal enum Mode { If, IfNot, Greater, Less, Equals, NotEqual }
+		internal enum Mode { If, IfNot }
 
 		internal struct Condition
 		{
 			public string Parameter;
 			public Mode Mode;
-			public float Threshold;
 		}
 
 		public readonly Node Source;
@@ -206,8 +194,6 @@ namespace UnityEngine.StandIn
 		public readonly bool IsExit;
 		public bool HasExitTime;
 		public float ExitTime;
-		// Any State transitions only: may re-enter the current state (Unity's default).
-		public bool CanTransitionToSelf = true;
 		internal readonly List<Condition> Conditions = new List<Condition>();
 
 		internal Transition(Node source, Node destination, bool isExit, float? exitTime)
@@ -219,25 +205,15 @@ namespace UnityEngine.StandIn
 			ExitTime = exitTime ?? 0f;
 		}
 
-		public Transition When(string parameter, bool value) { return Add(parameter, AnimatorControllerParameterType.Bool, value ? Mode.If : Mode.IfNot, 0f); }
-		public Transition WhenTrigger(string parameter) { return Add(parameter, AnimatorControllerParameterType.Trigger, Mode.If, 0f); }
-		public Transition WhenGreater(string parameter, float value) { return Add(parameter, AnimatorControllerParameterType.Float, Mode.Greater, value); }
-		public Transition WhenLess(string parameter, float value) { return Add(parameter, AnimatorControllerParameterType.Float, Mode.Less, value); }
-		public Transition WhenEquals(string parameter, int value) { return Add(parameter, AnimatorControllerParameterType.Int, Mode.Equals, value); }
-		public Transition WhenNotEqual(string parameter, int value) { return Add(parameter, AnimatorControllerParameterType.Int, Mode.NotEqual, value); }
+		public Transition When(string parameter, bool value) { return Add(parameter, AnimatorControllerParameterType.Bool, value ? Mode.If : Mode.IfNot); }
+		public Transition WhenTrigger(string parameter) { return Add(parameter, AnimatorControllerParameterType.Trigger, Mode.If); }
 
-		public Transition NoSelf()
-		{
-			CanTransitionToSelf = false;
-			return this;
-		}
-
-		// Conditions declare the parameters they name (as bool, trigger, float or int) unless declared already.
-		Transition Add(string parameter, AnimatorControllerParameterType type, Mode mode, float threshold)
+		// Conditions declare the parameters they name (as bool or trigger) unless declared already.
+		Transition Add(string parameter, AnimatorControllerParameterType type, Mode mode)
 		{
 			AnimatorController c = Source.Controller;
 			if (c != null) c.Declare(parameter, type);
-			Conditions.Add(new Condition { Parameter = parameter, Mode = mode, Threshold = threshold });
+			Conditions.Add(new Condition { Parameter = parameter, Mode = mode });
 			return this;
 		}
 	}

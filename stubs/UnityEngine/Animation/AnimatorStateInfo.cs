@@ -15,11 +15,5 @@ namespace UnityEngine
 		public int shortNameHash { get; private set; }
 		public float normalizedTime { get; private set; }
 		public float length { get; private set; }
-
-		public bool IsName(string name)
-		{
-			int h = Animator.StringToHash(name);
-			return h == fullPathHash || h == shortNameHash;
-		}
 	}
 }

@@ -20,7 +20,6 @@ namespace UnityEngine
         public bool mute { get { return m_Mute; } set { m_Mute = value; } }
         public bool loop { get { return m_Loop; } set { m_Loop = value; } }
         public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
-        public float time { get { return isPlaying ? (float)(Time.s_UnscaledTime - m_StartedAt) * System.Math.Abs(m_Pitch) : 0f; } }
 
         /// <summary>True from Play until the clip's length has run (real time, by pitch), or Stop; always while looping.</summary>
         public bool isPlaying
@@ -50,7 +49,6 @@ namespace UnityEngine
         }
         public void Stop() { m_Playing = false; }
         public void PlayOneShot(AudioClip clip) { CanPlay(clip); }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { CanPlay(clip); }
 
         internal override void EngineEnable() { if (m_PlayOnAwake && m_Clip != null) Play(); }
         internal override void EngineDisable() { m_Playing = false; }

@@ -5,10 +5,8 @@ namespace UnityEngine
 {
     public sealed class Application
     {
-        internal static int s_LoadedLevel = -1;
         internal static string s_LoadedLevelName = "";
 
-        public static int loadedLevel { get { return s_LoadedLevel; } }
         public static string loadedLevelName { get { return s_LoadedLevelName; } }
         public static string persistentDataPath
         {

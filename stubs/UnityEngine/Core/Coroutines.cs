@@ -8,7 +8,7 @@ namespace UnityEngine
 
     public sealed class Coroutine : YieldInstruction
     {
-        internal enum Wait { Frame, Scaled, Realtime, Fixed, EndOfFrame, Nested }
+        internal enum Wait { Frame, Scaled, Fixed, EndOfFrame, Nested }
         internal MonoBehaviour m_Owner;
         internal IEnumerator m_Routine;
         internal string m_MethodName;
@@ -24,12 +24,6 @@ namespace UnityEngine
     {
         internal readonly float m_Seconds;
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
-    }
-
-    public class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal readonly float m_Seconds;
-        public WaitForSecondsRealtime(float time) { m_Seconds = time; }
     }
 
     public sealed class WaitForFixedUpdate : YieldInstruction { }

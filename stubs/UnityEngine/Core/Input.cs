@@ -3,16 +3,14 @@ namespace UnityEngine
 {
     public sealed class Input
     {
-        static bool s_Down, s_WasDown, s_NextDown;
+        static bool s_Down, s_NextDown;
         static Vector3 s_Position, s_NextPosition;
 
         internal static void Set(bool down, Vector2 position) { s_NextDown = down; s_NextPosition = position; }
-        internal static void BeginFrame() { s_WasDown = s_Down; s_Down = s_NextDown; s_Position = s_NextPosition; }
-        internal static void ResetAll() { s_Down = s_WasDown = s_NextDown = false; s_Position = s_NextPosition = Vector3.zero; }
+        internal static void BeginFrame() { s_Down = s_NextDown; s_Position = s_NextPosition; }
+        internal static void ResetAll() { s_Down = s_NextDown = false; s_Position = s_NextPosition = Vector3.zero; }
 
         public static Vector3 mousePosition { get { return s_Position; } }
         public static bool GetMouseButton(int button) { return button == 0 && s_Down; }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && s_Down && !s_WasDown; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && !s_Down && s_WasDown; }
     }
 }

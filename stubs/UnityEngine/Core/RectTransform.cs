@@ -22,7 +22,6 @@ namespace UnityEngine
                 && Mathf.Abs(point.y - at.y) <= Mathf.Abs(m_SizeDelta.y * scale.y) * 0.5f
                 && m_SizeDelta.x != 0f && m_SizeDelta.y != 0f;
         }
-        public Rect rect { get { return new Rect(-m_SizeDelta.x * 0.5f, -m_SizeDelta.y * 0.5f, m_SizeDelta.x, m_SizeDelta.y); } }
 
         // AddComponent<RectTransform>() on an object with a plain Transform: the RectTransform takes its place.
         internal static RectTransform Replace(GameObject go)

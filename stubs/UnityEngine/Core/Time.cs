@@ -19,11 +19,7 @@ namespace UnityEngine
         public static float deltaTime { get { return s_InFixedStep ? s_FixedDeltaTime : s_DeltaTime; } }
         public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
         public static float time { get { return (float)(s_InFixedStep ? s_FixedTime : s_Time); } }
-        public static float fixedTime { get { return (float)s_FixedTime; } }
-        public static float unscaledTime { get { return (float)s_UnscaledTime; } }
-        public static float realtimeSinceStartup { get { return (float)s_UnscaledTime; } }
         public static float timeSinceLevelLoad { get { return (float)s_SinceLevelLoad; } }
-        public static int frameCount { get { return s_FrameCount; } }
         public static float timeScale
         {
             get { return s_TimeScale; }

@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         [SerializeField] float m_Time, m_Value, m_InTangent, m_OutTangent;
 
-        public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
         public Keyframe(float time, float value, float inTangent, float outTangent)
         {
             m_Time = time; m_Value = value; m_InTangent = inTangent; m_OutTangent = outTangent;
@@ -37,7 +36,6 @@ namespace UnityEngine
                 Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time));
             }
         }
-        public int length { get { return m_Keys.Length; } }
 
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {

@@ -16,8 +16,6 @@ namespace UnityEngine
             s_Names[8] = "Platform"; s_Names[9] = "Ragdoll"; s_Names[10] = "Surroundings";
         }
 
-        public int value { get { return m_Mask; } set { m_Mask = value; } }
-
         public static int NameToLayer(string layerName) { return Array.IndexOf(s_Names, layerName); }
         public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? s_Names[layer] ?? "" : ""; }
 

@@ -23,7 +23,6 @@ namespace UnityEngine
 		public Vector2 relativeVelocity { get; private set; }
 		public ContactPoint2D[] contacts { get; private set; }
 		public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
-		public Transform transform { get { return gameObject.transform; } }
 	}
 
 	public struct ContactPoint2D

@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		public const int IgnoreRaycastLayer = 1 << 2;
 		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-		public const int AllLayers = ~0;
 
 		public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
 		public static int velocityIterations { get; set; } = 8;
@@ -87,7 +86,6 @@ namespace UnityEngine
 
 		public Collider2D collider { get; private set; }
 		public Rigidbody2D rigidbody { get; private set; }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 		public Vector2 point { get; private set; }
 		public Vector2 centroid { get; private set; }
 		public Vector2 normal { get; private set; }

@@ -20,7 +20,6 @@ namespace UnityEngine
 		Vector2? m_MoveTarget;
 
 		public Vector2 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
-		public float angularVelocity { get { return m_AngularVelocity; } set { m_AngularVelocity = value; } }
 		public float mass { get { return m_Mass; } set { m_Mass = Math.Max(value, 0.0001f); } }
 		public float drag { get { return m_LinearDrag; } set { m_LinearDrag = value; } }
 		public float angularDrag { get { return m_AngularDrag; } set { m_AngularDrag = value; } }

@@ -1,6 +1,4 @@
 // Stand-in for Unity's asset types (Sprite, Texture, Texture2D, Material, Mesh, AudioClip): blank placeholders with names and sizes.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Texture : Object { }
@@ -16,11 +14,8 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        readonly Dictionary<string, int> m_Ints = new Dictionary<string, int>();
         internal Material() { }
-        public Material(Material source) { m_Name = source.m_Name; foreach (var kv in source.m_Ints) m_Ints[kv.Key] = kv.Value; }
-        public void SetInt(string name, int value) { m_Ints[name] = value; }
-        public int GetInt(string name) { return m_Ints.TryGetValue(name, out int v) ? v : 0; }
+        public void SetInt(string name, int value) { }
     }
 
     public sealed class Mesh : Object

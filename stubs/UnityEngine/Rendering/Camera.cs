@@ -33,11 +33,5 @@ namespace UnityEngine
             var local = new Vector3((position.x / Screen.width * 2f - 1f) * w, (position.y / Screen.height * 2f - 1f) * h, position.z);
             return transform.position + transform.rotation * local;
         }
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            float h = m_OrthographicSize, w = h * aspect;
-            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            return new Vector3((local.x / w + 1f) * 0.5f * Screen.width, (local.y / h + 1f) * 0.5f * Screen.height, local.z);
-        }
     }
 }

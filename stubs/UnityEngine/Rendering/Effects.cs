@@ -3,10 +3,8 @@ namespace UnityEngine
 {
     public sealed class ParticleSystem : Component
     {
-        bool m_Playing;
-        public bool isPlaying { get { return m_Playing; } }
-        public void Play() { m_Playing = true; }
-        public void Stop() { m_Playing = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public sealed class Animation : Behaviour

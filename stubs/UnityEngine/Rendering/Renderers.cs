@@ -6,13 +6,11 @@ namespace UnityEngine
         [SerializeField] bool m_Enabled = true;
         [SerializeField] Material m_Material;
         [SerializeField] int m_SortingOrder;
-        [SerializeField] string m_SortingLayerName = "Default";
 
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public Material material { get { return m_Material; } set { m_Material = value; } }
         public Material sharedMaterial { get { return m_Material; } set { m_Material = value; } }
         public int sortingOrder { get { return m_SortingOrder; } set { m_SortingOrder = value; } }
-        public string sortingLayerName { get { return m_SortingLayerName; } set { m_SortingLayerName = value; } }
 
         /// <summary>World box: the sprite's size scaled by lossyScale, around the transform (zero size without a sprite).</summary>
         public Bounds bounds
@@ -34,11 +32,9 @@ namespace UnityEngine
     {
         [SerializeField] Sprite m_Sprite;
         [SerializeField] Color m_Color = Color.white;
-        [SerializeField] bool m_FlipX;
 
         public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
         public Color color { get { return m_Color; } set { m_Color = value; } }
-        public bool flipX { get { return m_FlipX; } set { m_FlipX = value; } }
     }
 
     public sealed class MeshRenderer : Renderer { }

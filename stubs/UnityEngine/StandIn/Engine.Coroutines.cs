@@ -1,4 +1,4 @@
-// Stand-in for Unity's coroutine scheduler: plain (yield null, WaitForSeconds, WaitForSecondsRealtime, WaitForFixedUpdate, WaitForEndOfFrame, nested).
+// Stand-in for Unity's coroutine scheduler: plain (yield null, WaitForSeconds, WaitForFixedUpdate, WaitForEndOfFrame, nested).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -39,8 +39,6 @@ namespace UnityEngine.StandIn
             {
                 case WaitForSeconds w:
                     co.m_Wait = Coroutine.Wait.Scaled; co.m_Until = Time.s_Time + w.m_Seconds; break;
-                case WaitForSecondsRealtime w:
-                    co.m_Wait = Coroutine.Wait.Realtime; co.m_Until = Time.s_UnscaledTime + w.m_Seconds; break;
                 case WaitForFixedUpdate _:
                     co.m_Wait = Coroutine.Wait.Fixed; co.m_Stamp = s_FixedPhase; break;
                 case WaitForEndOfFrame _:
@@ -79,7 +77,6 @@ namespace UnityEngine.StandIn
                 {
                     case Coroutine.Wait.Frame: resume = phase == Coroutine.Wait.Frame && Time.s_FrameCount > co.m_Stamp; break;
                     case Coroutine.Wait.Scaled: resume = phase == Coroutine.Wait.Frame && Time.s_FrameCount > co.m_Stamp && Time.s_Time >= co.m_Until - 1e-6; break;
-                    case Coroutine.Wait.Realtime: resume = phase == Coroutine.Wait.Frame && Time.s_FrameCount > co.m_Stamp && Time.s_UnscaledTime >= co.m_Until - 1e-6; break;
                     case Coroutine.Wait.Fixed: resume = phase == Coroutine.Wait.Fixed && co.m_Stamp < s_FixedPhase; break;
                     case Coroutine.Wait.EndOfFrame: resume = phase == Coroutine.Wait.EndOfFrame && co.m_Stamp < s_EndOfFramePhase; break;
                     default: resume = false; break;

@@ -8,7 +8,7 @@ namespace UnityEngine.StandIn
 {
     public static partial class Engine
     {
-        sealed class SceneEntry { public int Index; public string Name; public Action Build; }
+        sealed class SceneEntry { public string Name; public Action Build; }
 
         static readonly Dictionary<int, SceneEntry> s_Scenes = new Dictionary<int, SceneEntry>();
         static SceneEntry s_PendingLoad;
@@ -43,7 +43,7 @@ namespace UnityEngine.StandIn
         // ---- scenes ----
         public static void RegisterScene(int buildIndex, string name, Action build)
         {
-            s_Scenes[buildIndex] = new SceneEntry { Index = buildIndex, Name = name, Build = build };
+            s_Scenes[buildIndex] = new SceneEntry { Name = name, Build = build };
         }
 
         /// <summary>Loads build index 0 now.</summary>
@@ -69,7 +69,6 @@ namespace UnityEngine.StandIn
             foreach (GameObject go in s_GameObjects.ToArray())
                 if (!go.m_Destroyed && go.m_Transform.m_Parent == null && !go.m_DontDestroy && !go.m_IsAssetRoot) DestroyNow(go);
             Compact();
-            Application.s_LoadedLevel = scene.Index;
             Application.s_LoadedLevelName = scene.Name;
             Time.s_SinceLevelLoad = 0;
             s_Held.Clear();
@@ -90,15 +89,6 @@ namespace UnityEngine.StandIn
         {
             var go = new GameObject(name);
             go.m_IsAssetRoot = true;
-            return go;
-        }
-        /// <summary>Turns a root GameObject (and its children) into a prefab asset.</summary>
-        public static GameObject MakePrefab(GameObject go)
-        {
-            if (go.m_Transform.m_Parent != null) throw new ArgumentException("MakePrefab needs a root GameObject: " + go.name);
-            bool wasLive = go.LiveActive;
-            go.m_IsAssetRoot = true;
-            if (wasLive) DeactivateTree(go);
             return go;
         }
 
@@ -213,7 +203,6 @@ namespace UnityEngine.StandIn
             Input.ResetAll();
             Random.ResetAll();
             RenderSettings.ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f);
-            Application.s_LoadedLevel = -1;
             Application.s_LoadedLevelName = "";
             PlayedSounds.Clear();
             ResetSubsystems();

@@ -11,6 +11,5 @@ namespace UnityEngine.StandIn
         /// <summary>A silent clip of the given length in seconds (default 1).</summary>
         public static AudioClip Clip(string name, float length = 1f) { return new AudioClip { m_Name = name, m_Length = length }; }
         public static Material Material(string name) { return new Material { m_Name = name }; }
-        public static Texture2D Texture(string name) { return new Texture2D { m_Name = name }; }
     }
 }

@@ -6,12 +6,10 @@ namespace UnityEngine
         [SerializeField] float m_Alpha = 1f;
         [SerializeField] bool m_Interactable = true;
         [SerializeField] bool m_BlocksRaycasts = true;
-        [SerializeField] bool m_IgnoreParentGroups;
 
         public float alpha { get { return m_Alpha; } set { m_Alpha = Mathf.Clamp01(value); } }
         public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
         public bool blocksRaycasts { get { return m_BlocksRaycasts; } set { m_BlocksRaycasts = value; } }
-        public bool ignoreParentGroups { get { return m_IgnoreParentGroups; } set { m_IgnoreParentGroups = value; } }
 
         internal static bool AllowsInteraction(Transform t) { return Allows(t, g => g.m_Interactable); }
         internal static bool AllowsRaycasts(Transform t) { return Allows(t, g => g.m_BlocksRaycasts); }
@@ -20,11 +18,7 @@ namespace UnityEngine
         {
             for (; t != null; t = t.m_Parent)
                 foreach (Component c in t.m_GameObject.m_Components)
-                    if (c is CanvasGroup g && g.enabled)
-                    {
-                        if (!flag(g)) return false;
-                        if (g.m_IgnoreParentGroups) return true;
-                    }
+                    if (c is CanvasGroup g && g.enabled && !flag(g)) return false;
             return true;
         }
     }

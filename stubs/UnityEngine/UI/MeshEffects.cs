@@ -23,7 +23,6 @@ namespace UnityEngine.UI
         readonly List<UIVertex> m_Verts = new List<UIVertex>();
 
         public int currentVertCount { get { return m_Verts.Count; } }
-        public void AddVert(UIVertex v) { m_Verts.Add(v); }
         public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = m_Verts[i]; }
         public void SetUIVertex(UIVertex vertex, int i) { m_Verts[i] = vertex; }
         public void GetUIVertexStream(List<UIVertex> stream) { stream.Clear(); stream.AddRange(m_Verts); }

@@ -8,15 +8,9 @@ namespace UnityEngine.UI
     [Serializable]
     public struct ColorBlock
     {
-        [SerializeField] Color m_NormalColor, m_HighlightedColor, m_PressedColor, m_DisabledColor;
-        [SerializeField] float m_ColorMultiplier, m_FadeDuration;
+        [SerializeField] Color m_NormalColor;
 
         public Color normalColor { get { return m_NormalColor; } set { m_NormalColor = value; } }
-        public Color highlightedColor { get { return m_HighlightedColor; } set { m_HighlightedColor = value; } }
-        public Color pressedColor { get { return m_PressedColor; } set { m_PressedColor = value; } }
-        public Color disabledColor { get { return m_DisabledColor; } set { m_DisabledColor = value; } }
-        public float colorMultiplier { get { return m_ColorMultiplier; } set { m_ColorMultiplier = value; } }
-        public float fadeDuration { get { return m_FadeDuration; } set { m_FadeDuration = value; } }
 
         public static ColorBlock defaultColorBlock
         {
@@ -24,9 +18,7 @@ namespace UnityEngine.UI
             {
                 return new ColorBlock
                 {
-                    m_NormalColor = new Color32(255, 255, 255, 255), m_HighlightedColor = new Color32(245, 245, 245, 255),
-                    m_PressedColor = new Color32(200, 200, 200, 255), m_DisabledColor = new Color32(200, 200, 200, 128),
-                    m_ColorMultiplier = 1f, m_FadeDuration = 0.1f,
+                    m_NormalColor = new Color32(255, 255, 255, 255),
                 };
             }
         }
