@@ -1,5 +1,5 @@
 // The rules the menu jobs rest on: levels are bought in order and with enough bugs, at most three powers are on,
-// the free friend use waits for its cool-down, short funds push to the bug shop, and the badges count.
+// the free friend use waits for its cool-down, short funds push to the bug shop, a paid bug pack grants, and the badges count.
 using Xunit;
 
 public class MenuRulesTests : MenuTest
@@ -16,6 +16,27 @@ public class MenuRulesTests : MenuTest
 		Assert.Contains("NoticeButtonText: Shop!", Play("tap CloseButton", "tap PlayButton 2", "tap BuyButton", "wait 2", "show"));
 		Assert.Equal(1, GameManager.saveData.LevelsUnlocked);
 		Assert.Equal(500, GameManager.Instance.TotalBugs);
+	}
+
+	[Fact]
+	public void APaidBugPackGrantsItsBugsAndFastModeTurnsAdsOffAndIsRestored()
+	{
+		Billing.Store.AnswerPaid = true;
+		try
+		{
+			Menu("tap BugsButton", "wait 0.1", "tap BuyBugs 2", "wait 0.1", "tap BuyBugs 4", "wait 0.1");
+			Assert.Equal(6000, GameManager.Instance.TotalBugs);
+			Assert.False(GameManager.Instance.GetShouldPlayAds());
+			Assert.True(AchievementMonitor.Instance.AParams.firstPurchase);
+
+			GameManager.saveData.ShowAds = true;
+			Play("tap BuyBugs 5", "wait 0.1");
+			Assert.False(GameManager.saveData.ShowAds);
+		}
+		finally
+		{
+			Billing.Store.AnswerPaid = false;
+		}
 	}
 
 	[Fact]
