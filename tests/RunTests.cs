@@ -362,6 +362,7 @@ public class RunCameraTests : RunTest
 		Assert.Equal(CameraSystem.CameraMode.Cinematic, CameraSystem.Instance.GetState());
 		Assert.Equal(-10f, CameraSystem.Instance.transform.position.x);
 		Tower.isRandom = false;
+		Tower.seed = 3;
 		Tower.Reset();
 		Play("tap PlayButton", "wait 6");
 		Assert.Equal(CameraSystem.CameraMode.Track, CameraSystem.Instance.GetState());
