@@ -167,6 +167,8 @@ public class GameScreenTests : GameScreenTest
 		Assert.Contains("LevelTitle: Thicket", switched);
 		Assert.DoesNotContain("GoButton", switched);
 		Assert.Equal(LevelManager.LevelArt.Thicket, LevelManager.Instance.currentArt);
+		Assert.Contains(Object.FindObjectsOfType<SpriteRenderer>(), r => r.sprite != null && r.sprite.name == "Thicket wall");
+		Assert.DoesNotContain(Object.FindObjectsOfType<SpriteRenderer>(), r => r.sprite != null && r.sprite.name == "Sideways wall");
 		Assert.Contains("Thicket_music_day", switched);
 	}
 
