@@ -31,7 +31,7 @@ public class BugReporter : MonoBehaviour
         mail.Subject = "Owie Owei Bug Report";
         mail.Body = m_Input.text;
 
-		SmtpClient smtpServer = new SmtpClient(m_MailHost, m_MailPort);
+		using SmtpClient smtpServer = new SmtpClient(m_MailHost, m_MailPort);
 
 		// Send waits for the server, and if it throws, the text is not cleared and the overlay
 		// stays open.

@@ -1,4 +1,4 @@
-// The bug report reaches the mail server the setting names; an unreachable server leaves the report as it was.
+// Each bug report reaches the mail server the setting names; an unreachable server leaves the report as it was.
 using System;
 using System.Net;
 using netDumbster.smtp;
@@ -28,6 +28,10 @@ public class MailTests : GameTest
 			Play("wait 3.5", "tap OptionsButton", "tap ReportBugButton", "type BugReportInput the vine froze", "tap SendReport");
 			Assert.Equal("the vine froze", server.ReceivedEmail[0].MessageParts[0].BodyData.Trim());
 			Assert.Equal("Owie Owei Bug Report", server.ReceivedEmail[0].Subject);
+			Assert.Null(GameObject.Find("BugReportInput"));
+
+			Play("tap ReportBugButton", "type BugReportInput the snake bit twice", "tap SendReport");
+			Assert.Contains(server.ReceivedEmail, mail => mail.MessageParts[0].BodyData.Trim() == "the snake bit twice");
 			Assert.Null(GameObject.Find("BugReportInput"));
 		}
 		finally
