@@ -87,9 +87,11 @@ public class InfectedZone : MoveInfection
 		SetCountdown();
 	}
 
+	// George is back in play: the swarm may kill him again
 	public void ResumeInfection()
 	{
 		m_Infecting = true;
+		m_Infect.isGeorgeDead = false;
 		SetCountdown();
 	}
 

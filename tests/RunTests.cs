@@ -293,15 +293,16 @@ public class RunFriendTests : RunTest
 	public void ApeCarriesTheDeadGeorgeToABranchAboveTheSwarm()
 	{
 		Befriend(Friend_Platform_Property.Buddy.Ape);
-		StartRun("Spikes", "tap ApeButton");
-		WaitForRedSpikes(1);
-		Vector3 latch = Tower.instantiatedPlatforms[1].GetComponent<Platform>().latchPoint.transform.position;
-		Assert.Contains("spike_death", Play(Aim(latch + new Vector3(-0.5f, 0f), 2f), "wait 1.4", "show"));
-		string saved = Play("wait 4", "show");
+		StartRun(null, "tap ApeButton");
+		string saved = Play("wait 34", "show");
+		Assert.Contains("infect_death", saved);
 		Assert.Contains("ape_save", saved);
-		Assert.Contains("george: Grounded at (-1.21, ", saved);
+		Assert.Contains("george: Grounded at (", saved);
 		Assert.Equal(0, Uses(Friend_Platform_Property.Buddy.Ape));
 		Assert.Equal(HUDManager.HUDState.Playing, HUDManager.Instance.GetState());
+		string killed = Play("wait 20", "show");
+		Assert.Contains("infect_death", killed);
+		Assert.Contains("george: Dead", killed);
 	}
 
 	[Fact]
