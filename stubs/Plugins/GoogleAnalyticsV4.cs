@@ -27,13 +27,11 @@ public class EventHitBuilder
 {
 	internal string Category, Action, Label;
 	internal long Value;
-	internal readonly Dictionary<int, string> Dimensions = new Dictionary<int, string>();
-	internal readonly Dictionary<int, string> Metrics = new Dictionary<int, string>();
 
 	public EventHitBuilder SetEventCategory(string category) { Category = category; return this; }
 	public EventHitBuilder SetEventAction(string action) { Action = action; return this; }
 	public EventHitBuilder SetEventLabel(string label) { Label = label; return this; }
 	public EventHitBuilder SetEventValue(long value) { Value = value; return this; }
-	public EventHitBuilder SetCustomDimension(int index, string value) { Dimensions[index] = value; return this; }
-	public EventHitBuilder SetCustomMetric(int index, string value) { Metrics[index] = value; return this; }
+	public EventHitBuilder SetCustomDimension(int index, string value) { return this; }
+	public EventHitBuilder SetCustomMetric(int index, string value) { return this; }
 }

@@ -1,5 +1,4 @@
 // Stand-in for the VoxelBusters native plug-ins: the share sheet opens nowhere and closes with CLOSED.
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace VoxelBusters.NativePlugins
@@ -35,12 +34,8 @@ namespace VoxelBusters.NativePlugins
 
 	public class Sharing
 	{
-		// Every sheet shown, in order.
-		public readonly List<ShareSheet> Shown = new List<ShareSheet>();
-
 		public void ShowView(ShareSheet sheet, SharingCompletion onCompletion)
 		{
-			Shown.Add(sheet);
 			if (onCompletion != null)
 				onCompletion(eShareResult.CLOSED);
 		}

@@ -197,7 +197,7 @@ namespace UnityEngine
 				if (to != null) Switch(li, L, to, exited, entered, 0f);
 				return;
 			}
-			AnimatorStateInfo info = Info(state, L.Time);
+			AnimatorStateInfo info = default(AnimatorStateInfo);
 			foreach (StateMachineBehaviour b in Behaviours(state))
 			{
 				try { b.OnStateUpdate(this, info, li); }
@@ -274,7 +274,7 @@ namespace UnityEngine
 			int gen = m_Generation;
 			if (L.State != null)
 			{
-				AnimatorStateInfo old = Info(L.State, L.Time);
+				AnimatorStateInfo old = default(AnimatorStateInfo);
 				foreach (StateMachineBehaviour b in Behaviours(L.State))
 					if (!Call(gen, () => b.OnStateExit(this, old, li))) return;
 			}
@@ -289,7 +289,7 @@ namespace UnityEngine
 			L.State = to;
 			L.Time = time;
 			L.Fresh = true;
-			AnimatorStateInfo info = Info(to, time);
+			AnimatorStateInfo info = default(AnimatorStateInfo);
 			foreach (StateMachineBehaviour b in Behaviours(to))
 				if (!Call(gen, () => b.OnStateEnter(this, info, li))) return;
 		}
@@ -317,8 +317,6 @@ namespace UnityEngine
 			for (StateMachine m = s.Parent; m != null; m = m.Parent) list.AddRange(Copies(m));
 			return list;
 		}
-
-		static AnimatorStateInfo Info(State s, float time) { return new AnimatorStateInfo(s.FullPath, s.Name, time, s.Length); }
 
 		// Whether t (+ a whole number of loops when looping) lies in (prev, now].
 		static bool Crossed(float t, float prev, float now, bool loop)

@@ -12,7 +12,6 @@ namespace UnityEngine.StandIn
 			public Collider2D A, B;
 			public Rigidbody2D BodyA, BodyB;
 			public bool Trigger;
-			public Vector2 Point, Normal;
 		}
 
 		static Dictionary<(int, int), Contact> s_Contacts = new Dictionary<(int, int), Contact>();
@@ -64,13 +63,7 @@ namespace UnityEngine.StandIn
 					bool trigger = a.c.isTrigger || b.c.isTrigger;
 					// Collisions need a dynamic body on one side; triggers only need a body.
 					if (!trigger && !Dynamic(a.rb) && !Dynamic(b.rb)) continue;
-					Vector2 lo = new Vector2(Math.Max(a.min.x, b.min.x), Math.Max(a.min.y, b.min.y));
-					Vector2 hi = new Vector2(Math.Min(a.max.x, b.max.x), Math.Min(a.max.y, b.max.y));
-					Vector2 ca = (a.min + a.max) / 2f, cb = (b.min + b.max) / 2f;
-					Vector2 normal = hi.x - lo.x < hi.y - lo.y
-						? new Vector2(ca.x >= cb.x ? 1f : -1f, 0f)
-						: new Vector2(0f, ca.y >= cb.y ? 1f : -1f);
-					now[Key(a.c, b.c)] = new Contact { A = a.c, B = b.c, BodyA = a.rb, BodyB = b.rb, Trigger = trigger, Point = (lo + hi) / 2f, Normal = normal };
+					now[Key(a.c, b.c)] = new Contact { A = a.c, B = b.c, BodyA = a.rb, BodyB = b.rb, Trigger = trigger };
 				}
 
 			Dictionary<(int, int), Contact> before = s_Contacts;
@@ -100,14 +93,14 @@ namespace UnityEngine.StandIn
 		// Each side's collider GameObject, and its body's GameObject when different, gets the other side.
 		static void Send(Contact c, string message)
 		{
-			SendSide(c.A, c.BodyA, c.B, c.BodyB, c, message, 1f);
-			SendSide(c.B, c.BodyB, c.A, c.BodyA, c, message, -1f);
+			SendSide(c.A, c.BodyA, c.B, c.BodyB, c, message);
+			SendSide(c.B, c.BodyB, c.A, c.BodyA, c, message);
 		}
 
-		static void SendSide(Collider2D self, Rigidbody2D selfBody, Collider2D other, Rigidbody2D otherBody, Contact c, string message, float sign)
+		static void SendSide(Collider2D self, Rigidbody2D selfBody, Collider2D other, Rigidbody2D otherBody, Contact c, string message)
 		{
 			if (!self) return;
-			object arg = c.Trigger ? (object)other : new Collision2D(self, other, selfBody, otherBody, c.Point, c.Normal * sign);
+			object arg = c.Trigger ? (object)other : new Collision2D(other, otherBody);
 			GameObject go = self.gameObject;
 			if (go.activeInHierarchy) SendMessage(go, message, arg);
 			if (selfBody && !ReferenceEquals(selfBody.gameObject, go) && selfBody.gameObject.activeInHierarchy)

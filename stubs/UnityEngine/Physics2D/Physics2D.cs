@@ -36,7 +36,7 @@ namespace UnityEngine
 				float t;
 				Vector2 n;
 				if (Hit(origin, d, distance, min, max, out t, out n))
-					hits.Add(new RaycastHit2D(c, rb, origin + d * t, n, t, float.IsInfinity(distance) ? 0f : t / distance));
+					hits.Add(new RaycastHit2D(c, origin + d * t, n, t));
 			}
 			hits.Sort((a, b) => a.distance.CompareTo(b.distance));
 			return hits.ToArray();
@@ -74,23 +74,18 @@ namespace UnityEngine
 
 	public struct RaycastHit2D
 	{
-		internal RaycastHit2D(Collider2D collider, Rigidbody2D rigidbody, Vector2 point, Vector2 normal, float distance, float fraction)
+		internal RaycastHit2D(Collider2D collider, Vector2 point, Vector2 normal, float distance)
 		{
 			this.collider = collider;
-			this.rigidbody = rigidbody;
-			this.point = centroid = point;
+			this.point = point;
 			this.normal = normal;
 			this.distance = distance;
-			this.fraction = fraction;
 		}
 
 		public Collider2D collider { get; private set; }
-		public Rigidbody2D rigidbody { get; private set; }
 		public Vector2 point { get; private set; }
-		public Vector2 centroid { get; private set; }
 		public Vector2 normal { get; private set; }
 		public float distance { get; private set; }
-		public float fraction { get; private set; }
 
 		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
