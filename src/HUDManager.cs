@@ -72,13 +72,6 @@ public class HUDManager : MonoBehaviour {
     //EMAIL
     private MailAddress m_ToMail = new MailAddress("reports@studio.example", "Studio Support");
     private MailAddress m_FromMail = new MailAddress("support@studio.example", "Game Session");
-
-    // The mail server the run report goes through.
-    [SerializeField]
-    private string m_MailHost = "smtp.cogeco.ca";
-
-    [SerializeField]
-    private int m_MailPort = 25;
     // Use this for initialization
     void Awake()
     {
@@ -781,7 +774,7 @@ public class HUDManager : MonoBehaviour {
 
    
 
-        SmtpClient client = new SmtpClient(m_MailHost, m_MailPort);
+        SmtpClient client = new SmtpClient("smtp.cogeco.ca");
 
         client.Send(message);
         
