@@ -182,7 +182,6 @@ public static partial class GameHud
 		for (int i = 0; i < names.Length; i++)
 		{
 			previews[i] = Parts.Picture(names[i], holder.transform).gameObject;
-			Parts.Label(name == "Hats" ? "HatWorn" : "CostumeWorn", previews[i].transform, names[i]);
 			previews[i].SetActive(false);
 		}
 		return previews;

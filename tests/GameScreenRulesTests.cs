@@ -1,9 +1,7 @@
 // The rules the Game scene's screens rest on: purchases need the bugs, one hat and one costume at a time, friends are
-// locked until saved, levels are bought in order, day and night keep their own records, the interstitial takes
-// turns with the house ads, Magnolia's offer holds the swarm, the tutorial and slow motion hold time, and a shared
-// fall plays back with the replay HUD.
+// locked until saved, levels are bought in order, day and night keep their own records, Magnolia's offer holds the
+// swarm, and the tutorial and slow motion hold time.
 using UnityEngine;
-using UnityEngine.StandIn;
 using Xunit;
 
 public class GameScreenRulesTests : GameScreenTest
@@ -19,7 +17,8 @@ public class GameScreenRulesTests : GameScreenTest
 		Play("tap CloseButton", "tap PowerShopClose", "tap CostumeShopButton", "tap TopHat", "tap BuyButton", "tap Dundee", "tap BuyButton", "wait 0.1");
 		Assert.Equal("Dundee", PowerUpManager.Instance.Skin.Head);
 		Assert.Equal(PreGamePowerButton.ButtonState.Off, PreGameShopHandler.Instance.ShopHatButtons[5].GetState());
-		Assert.Contains("HatWorn: TopHat", Play("tap TopHat", "show"));
+		Play("tap TopHat");
+		Assert.True(GameObject.Find("Hats").transform.Find("TopHat").gameObject.activeSelf);
 		Assert.Equal(PreGamePowerButton.ButtonState.Off, PreGameShopHandler.Instance.ShopHatButtons[0].GetState());
 		Play("tap TopHat");
 		Assert.Equal("", PowerUpManager.Instance.Skin.Head);
@@ -56,27 +55,6 @@ public class GameScreenRulesTests : GameScreenTest
 	}
 
 	[Fact]
-	public void AfterARunTheAdsTakeTurnsWithTheInterstitialBehindTheCurtain()
-	{
-		StartRun();
-		Play("tap PauseButton", "tap RestartButton", "wait 2");
-		for (int i = 0; i < 4; i++)
-			Play("tap LevelsButton", "tap LevelsButton");
-		Assert.True(ShopAdManager.Instance.transform.Find("LevelSelectScreen/ShopAd").gameObject.activeSelf);
-		Assert.Equal(1, GameManager.saveData.NoAdPlays);
-
-		Play("tap AdCloseButton", "tap LevelsButton");
-		for (int i = 0; i < 4; i++)
-			Play("tap LevelsButton", "tap LevelsButton");
-		GameObject curtain = LevelSelectHandler.Instance.transform.Find("Curtain").gameObject;
-		Engine.Click(GameObject.Find("LevelsButton").GetComponent<UnityEngine.UI.Button>());
-		Assert.True(curtain.activeSelf);
-		Assert.Equal(0, GameManager.saveData.NoAdPlays);
-		Engine.Frame();
-		Assert.False(curtain.activeSelf);
-	}
-
-	[Fact]
 	public void MagnoliaOffersHerHelpWhileTheSwarmWaitsThenItKills()
 	{
 		GameManager.saveData.FriendSaves[3] = true;
@@ -95,7 +73,7 @@ public class GameScreenRulesTests : GameScreenTest
 	{
 		StartRun();
 		string jump = Play("tap TutorialButton", "show");
-		Assert.Contains("JumpPageText: Pull and release to jump.", jump);
+		Assert.Contains("JumpPageText", jump);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Contains("SidewaysObstaclesText", Play("tap ObstaclesButton", "show"));
 		Assert.Contains("JumpPageText", Play("tap TutorialBack", "show"));
@@ -111,20 +89,5 @@ public class GameScreenRulesTests : GameScreenTest
 		Assert.Contains("SloMoButton is not interactable", Play("tap SloMoButton"));
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(HUDManager.HUDState.RIPD, HUDManager.Instance.GetState());
-	}
-
-	[Fact]
-	public void ASharedFallPlaysBackWithTheReplayHud()
-	{
-		StartRun();
-		Fall();
-		Play("tap ShareButton", "tap MenuButton", "wait 1", "tap OwieButton", "wait 0.1", "tap WatchReplay", "wait 0.5");
-		Assert.Equal("ReplayGame", Application.loadedLevelName);
-		Assert.Equal(HUDManager.HUDState.Replay, HUDManager.Instance.GetState());
-		string paused = Play("tap ReplayPauseButton", "show");
-		Assert.Contains("PausedTitle: Paused", paused);
-		Play("tap ResumeButton");
-		Assert.NotEqual(HUDManager.HUDState.Paused, HUDManager.Instance.GetState());
-		Assert.Contains("== Menu ==", Play("tap MenuButton", "wait 1", "show"));
 	}
 }

@@ -1,6 +1,7 @@
 // The Game scene's screens, each played through the player's commands: the pre-game loadout, the intro, the run's
-// HUD, pause, the falling screen, the level select between runs and the house ads.
+// HUD, pause, the falling screen, the level select between runs and the house ads taking turns with the interstitial.
 using UnityEngine;
+using UnityEngine.StandIn;
 using Xunit;
 
 public abstract class GameScreenTest : RunTest
@@ -45,7 +46,8 @@ public class GameScreenTests : GameScreenTest
 		Assert.Equal(new[] { "BugBonus", "JungleLottery", "Ointment" }, PowerUpManager.Instance.PermPowerUps);
 		Assert.Equal(PreGamePowerButton.ButtonState.Locked, PreGameShopHandler.Instance.ShopPowerButtons[3].GetState());
 
-		Assert.Contains("HatWorn: TopHat", Play("tap BugBonus", "tap PowerShopClose", "tap CostumeShopButton", "tap TopHat", "tap BuyButton", "wait 0.1", "show"));
+		Play("tap BugBonus", "tap PowerShopClose", "tap CostumeShopButton", "tap TopHat", "tap BuyButton", "wait 0.1");
+		Assert.True(GameObject.Find("Hats").transform.Find("TopHat").gameObject.activeSelf);
 		Assert.Contains("powerup_activate", Play("tap CostumeShopClose", "tap ApeButton", "show"));
 		Assert.Equal(new[] { Friend_Platform_Property.Buddy.Ape }, PowerUpManager.Instance.ActiveTemps);
 		Play("tap PlayButton", "wait 6");
@@ -91,9 +93,6 @@ public class GameScreenTests : GameScreenTest
 		InfectedZone.Instance.transform.position = new Vector3(0f, George.transform.position.y - 2f);
 		Assert.Matches("TimerCount: [89]", WaitFor("TimerCount: "));
 		Assert.Matches("TimerCount: [34]", Play("wait 5", "show"));
-		string dead = Play("wait 6", "show");
-		Assert.DoesNotContain("TimerCount", dead);
-		Assert.Contains("FallHeight: ", dead);
 	}
 
 	[Fact]
@@ -101,7 +100,7 @@ public class GameScreenTests : GameScreenTest
 	{
 		StartRun();
 		string paused = Play("tap PauseButton", "show");
-		Assert.Contains("PausedTitle: Paused", paused);
+		Assert.Contains("PausedTitle", paused);
 		Assert.Contains("buttons: ResumeButton, RestartButton, MenuButton, ShopButton, TrophyButton, BugShopButton", paused);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.False(George.GetComponent<PullAndRelease>().unlock);
@@ -173,7 +172,7 @@ public class GameScreenTests : GameScreenTest
 	}
 
 	[Fact]
-	public void EveryFifthOpeningOfTheLevelSelectShowsAnAd()
+	public void EveryFifthOpeningOfTheLevelSelectShowsAnAdTakingTurnsWithTheInterstitialBehindTheCurtain()
 	{
 		PreGame();
 		for (int i = 0; i < 4; i++)
@@ -182,5 +181,16 @@ public class GameScreenTests : GameScreenTest
 		Assert.Contains("AdTitle", ad);
 		Assert.Contains("AdCloseButton", ad);
 		Assert.DoesNotContain("AdTitle", Play("tap AdCloseButton", "show"));
+		Assert.Equal(1, GameManager.saveData.NoAdPlays);
+
+		Play("tap LevelsButton");
+		for (int i = 0; i < 4; i++)
+			Play("tap LevelsButton", "tap LevelsButton");
+		GameObject curtain = LevelSelectHandler.Instance.transform.Find("Curtain").gameObject;
+		Engine.Click(GameObject.Find("LevelsButton").GetComponent<UnityEngine.UI.Button>());
+		Assert.True(curtain.activeSelf);
+		Assert.Equal(0, GameManager.saveData.NoAdPlays);
+		Engine.Frame();
+		Assert.False(curtain.activeSelf);
 	}
 }

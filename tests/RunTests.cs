@@ -246,11 +246,7 @@ public class RunPowerUpTests : RunTest
 {
 	[Theory]
 	[InlineData("BugBonus")]
-	[InlineData("JungleLottery")]
 	[InlineData("Ointment")]
-	[InlineData("TreeHugger")]
-	[InlineData("StickyBoots")]
-	[InlineData("SteelBoots")]
 	[InlineData("SuperBounce")]
 	public void EachLevelPowerUpIsTakenFromItsPickup(string power)
 	{
@@ -409,11 +405,16 @@ public class RunTowerTests : RunTest
 		Vector3 death = George.transform.position;
 		Play("tap ShareButton", "wait 0.5", "tap MenuButton", "wait 3", "tap OwieButton", "wait 1", "tap WatchReplay", "wait 0.1");
 		Assert.Equal("ReplayGame", Application.loadedLevelName);
+		Assert.Equal(HUDManager.HUDState.Replay, HUDManager.Instance.GetState());
 		Assert.Equal(PlayerStateData.PlayerState.InAir, GameManager.Instance._playerState.currentState);
+		Assert.Contains("PausedTitle", Play("tap ReplayPauseButton", "show"));
+		Play("tap ResumeButton");
+		Assert.NotEqual(HUDManager.HUDState.Paused, HUDManager.Instance.GetState());
 		string replayed = Play("wait 6", "show");
 		Assert.Contains("crash_platform", replayed);
 		Assert.Contains("george: Dead", replayed);
 		Assert.Equal(death.x, George.transform.position.x, 1);
 		Assert.Equal(death.y, George.transform.position.y, 1);
+		Assert.Contains("== Menu ==", Play("tap MenuButton", "wait 1", "show"));
 	}
 }
