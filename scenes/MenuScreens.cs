@@ -85,11 +85,14 @@ public static partial class MenuScene
 		OwieListObject owie = row.AddComponent<OwieListObject>();
 		owie.Set("m_Title", Parts.Label("ReplayTitle", row.transform)).Set("m_DateTime", Parts.Label("ReplayDate", row.transform)).Set("m_Likes", Parts.Label("Likes", row.transform));
 		Tap("WatchReplay", row.transform, owie, "SelectReplay");
+		RectTransform rows = Scroll("OwieScroll", t, 700, 900);
+		RectTransform end = Parts.Ui("OwieScrollTab", rows, 0, -450).GetComponent<RectTransform>();   // the end of the list: on its bottom edge
+		end.anchorMin = end.anchorMax = new Vector2(0.5f, 0f);
 		handler.Set("m_DateTimeButton", Tap("DateSort", toggles.transform, handler, "SetSorting", "DateTime", -150, 450).gameObject)
 			.Set("m_HeightButton", Tap("HeightSort", toggles.transform, handler, "SetSorting", "Height", 150, 450).gameObject)
 			.Set("m_TitleText", Parts.Label("OwieTitle", t)).Set("m_FlavourText", Parts.Label("OwieFlavour", t, "See how far the others fell."))
-			.Set("m_OwieScrollObject", Scroll("OwieScroll", t, 700, 900)).Set("m_OwiePrefab", row)
-			.Set("m_ScrollTab", Parts.Ui("OwieScrollTab", t)).Set("m_BottomMarker", Parts.Ui("OwieBottomMarker", t, 0, 100));
+			.Set("m_OwieScrollObject", rows).Set("m_OwiePrefab", row)
+			.Set("m_ScrollTab", end.gameObject).Set("m_BottomMarker", Parts.Ui("OwieBottomMarker", t, 0, -450));   // the view's bottom edge
 		return screen;
 	}
 

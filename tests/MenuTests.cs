@@ -151,6 +151,16 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
+	public void DraggingTheReplayListToItsEndListsTheNextPage()
+	{
+		for (int i = 0; i < 11; i++)
+			ReplayServer.Upload("r" + i, "Sideways", "Day", System.Text.Json.JsonSerializer.Serialize(new Replay { Replay_ID = "r" + i, Height = i,
+				Level = "Sideways", TimeOfDay = "Day", CreationDateTime = System.DateTime.UtcNow.AddMinutes(-i) }, new System.Text.Json.JsonSerializerOptions { IncludeFields = true }));
+		Assert.Equal(10, Menu("tap OwieButton", "wait 0.1", "show").Split("ReplayTitle:").Length - 1);
+		Assert.Equal(11, Play("drag 360 300 360 1100", "wait 0.5", "show").Split("ReplayTitle:").Length - 1);
+	}
+
+	[Fact]
 	public void OptionsSetVolumesMuteCreditsAndShare()
 	{
 		Menu("tap OptionsButton", "slide MusicSlider 0.5", "slide SFXSlider 0.25", "tap MuteButton", "tap ShareButton");

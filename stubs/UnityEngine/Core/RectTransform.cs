@@ -1,10 +1,12 @@
-// Stand-in for Unity's UnityEngine.RectTransform: plain, only what the game calls (anchoredPosition = localPosition.xy).
+// Stand-in for Unity's UnityEngine.RectTransform: plain, only what the game calls (anchoredPosition = localPosition.xy;
+// the anchors only place the children when the rect is resized).
 // sizeDelta starts at zero, so only what a scene sizes can cover another graphic (see Engine.Click).
 namespace UnityEngine
 {
     public sealed class RectTransform : Transform
     {
         [SerializeField] Vector2 m_SizeDelta;
+        [SerializeField] Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f), m_AnchorMax = new Vector2(0.5f, 0.5f);
 
         internal RectTransform() { }
 
@@ -13,7 +15,20 @@ namespace UnityEngine
             get { return new Vector2(m_LocalPosition.x, m_LocalPosition.y); }
             set { m_LocalPosition = new Vector3(value.x, value.y, m_LocalPosition.z); }
         }
-        public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
+        public Vector2 anchorMin { get { return m_AnchorMin; } set { m_AnchorMin = value; } }
+        public Vector2 anchorMax { get { return m_AnchorMax; } set { m_AnchorMax = value; } }
+        // A resize keeps each child where its anchors hold it (e.g. on the bottom edge); the children's sizes stay.
+        public Vector2 sizeDelta
+        {
+            get { return m_SizeDelta; }
+            set
+            {
+                foreach (Transform c in m_Children)
+                    if (c is RectTransform r)
+                        r.m_LocalPosition += Vector3.Scale((r.m_AnchorMin + r.m_AnchorMax) * 0.5f - new Vector2(0.5f, 0.5f), value - m_SizeDelta);
+                m_SizeDelta = value;
+            }
+        }
         // Whether the screen point lies inside this rect (centred on the position, scaled as the object is).
         internal bool Covers(Vector3 point)
         {
