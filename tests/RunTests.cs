@@ -274,6 +274,17 @@ public class RunPowerUpTests : RunTest
 				break;
 		}
 	}
+
+	[Fact]
+	public void TreeHuggerClingsToAWallAboveTheFirstScreen()
+	{
+		StartRun("TreeHugger");
+		Jump(1);
+		Jump(2);
+		Assert.Contains("hug", Play(Aim(new Vector3(4.8f, 12f)), "wait 1.5", "show"));
+		Assert.True(George.animator.GetBool("tree"));
+		Assert.True(George.transform.position.y > 11f);
+	}
 }
 
 public class RunFriendTests : RunTest
