@@ -16,6 +16,13 @@ public abstract class MenuTest : GameTest
 
 public class MenuTests : MenuTest
 {
+	// A fall shared on the replay server in the day.
+	static void Shared(string id, string level, float height, System.DateTime at)
+	{
+		ReplayServer.Upload(id, level, "Day", System.Text.Json.JsonSerializer.Serialize(new Replay { Replay_ID = id, Height = height,
+			Level = level, TimeOfDay = "Day", CreationDateTime = at }, new System.Text.Json.JsonSerializerOptions { IncludeFields = true }));
+	}
+
 	[Fact]
 	public void SplashThenMainMenuAndStatusBarTabs()
 	{
@@ -139,8 +146,7 @@ public class MenuTests : MenuTest
 	public void ReplayBrowserListsTheLevelsSharedFallsByDateOrHeight()
 	{
 		foreach ((string id, float height, int daysAgo) in new[] { ("a", 120f, 2), ("b", 80f, 1) })
-			ReplayServer.Upload(id, "Thicket", "Day", System.Text.Json.JsonSerializer.Serialize(new Replay { Replay_ID = id, Height = height,
-				Level = "Thicket", TimeOfDay = "Day", CreationDateTime = System.DateTime.UtcNow.AddDays(-daysAgo) }, new System.Text.Json.JsonSerializerOptions { IncludeFields = true }));
+			Shared(id, "Thicket", height, System.DateTime.UtcNow.AddDays(-daysAgo));
 		LevelManager.Instance.LevelsUnlocked = 2;
 		string byDate = Menu("tap OwieButton 2", "wait 0.1", "show");
 		Assert.Contains("OwieTitle: Thicket Day Owie Owies", byDate);
@@ -154,8 +160,7 @@ public class MenuTests : MenuTest
 	public void DraggingTheReplayListToItsEndListsTheNextPage()
 	{
 		for (int i = 0; i < 11; i++)
-			ReplayServer.Upload("r" + i, "Sideways", "Day", System.Text.Json.JsonSerializer.Serialize(new Replay { Replay_ID = "r" + i, Height = i,
-				Level = "Sideways", TimeOfDay = "Day", CreationDateTime = System.DateTime.UtcNow.AddMinutes(-i) }, new System.Text.Json.JsonSerializerOptions { IncludeFields = true }));
+			Shared("r" + i, "Sideways", i, System.DateTime.UtcNow.AddMinutes(-i));
 		Assert.Equal(10, Menu("tap OwieButton", "wait 0.1", "show").Split("ReplayTitle:").Length - 1);
 		Assert.Equal(11, Play("drag 360 300 360 1100", "wait 0.5", "show").Split("ReplayTitle:").Length - 1);
 	}

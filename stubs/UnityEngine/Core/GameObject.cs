@@ -76,7 +76,11 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(componentType, true);
             Attach(c);
             // A box added beside a sprite takes the sprite's size and centre, as in Unity.
-            if (c is BoxCollider2D box && GetComponent<SpriteRenderer>()?.sprite is Sprite sprite) { box.size = sprite.bounds.size; box.offset = sprite.bounds.center; }
+            if (c is BoxCollider2D box && GetComponent<SpriteRenderer>()?.sprite is Sprite sprite)
+            {
+                box.size = sprite.bounds.size;
+                box.offset = sprite.bounds.center;
+            }
             if (LiveActive) Engine.Activate(c);
             return c;
         }
