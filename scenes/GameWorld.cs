@@ -84,7 +84,7 @@ public static class GameWorld
 		terrain.gameMode = replay ? TerrainGeneration.GameMode.Replay : TerrainGeneration.GameMode.FreePlay;
 		terrain.isRandom = true;
 		terrain.initialPlatformCount = 2;
-		terrain.platformsAhead = 6;
+		terrain.platformsAhead = 8;   // enough that the block above the camera's always holds something
 		terrain.minBugDist = 8f;
 		terrain.minPowerUpDist = 30f;
 		terrain.Set("maxChunksPerDifficulty", 10);
@@ -157,7 +157,8 @@ public static class GameWorld
 		return Platform(Prefab(name));
 	}
 
-	// A branch: the root carries Platform and its body; child 0 "up" holds the landing, spike and modifier parts.
+	// A branch: the root carries Platform and its body; child 0 "up" holds the landing, spike and modifier parts
+	// ("up" at half x-scale: a slider weighs George's distance in the world against its box's own width).
 	static GameObject Platform(GameObject root)
 	{
 		root.tag = "Platform";
@@ -169,7 +170,8 @@ public static class GameWorld
 		root.AddComponent<Rigidbody2D>().isKinematic = true;
 		Box(root, 2f, 0.4f);
 		root.AddComponent<RIPDer>();
-		Box(up, 2f, 0.5f);
+		up.transform.localScale = new Vector3(0.5f, 1f, 1f);
+		Box(up, 4f, 0.5f);
 		Landable(up, platform);
 		Death_Trigger spikes = up.AddComponent<Death_Trigger>();
 		spikes.parent = platform;
@@ -205,10 +207,10 @@ public static class GameWorld
 		return root;
 	}
 
-	// A ledge at a branch's end: George flying into it grabs it, hangs below it and climbs up; too hard a hit kills.
+	// A ledge at a branch's end, below its top: George flying into it grabs it, hangs below it and climbs up; too hard a hit kills.
 	static void Ledge(Transform root, Platform platform, float side)
 	{
-		GameObject ledge = Parts.Node(side < 0f ? "LedgeLeft" : "LedgeRight", root, 1.2f * side, 0f);
+		GameObject ledge = Parts.Node(side < 0f ? "LedgeLeft" : "LedgeRight", root, 1.2f * side, -0.4f);
 		Box(ledge, 0.4f, 0.6f);
 		Climbable_Trigger climb = ledge.AddComponent<Climbable_Trigger>();
 		climb.parent = platform;

@@ -104,7 +104,7 @@ public static partial class GeorgeRig
 		fly.AddBehaviour<forceLandBehavior>();
 		fly.AddBehaviour<forceScaleResetter>();
 		fly.AddBehaviour<boolSetter>().OnEnterFalse.Add("climbed");
-		fly.AddTransition(climb).When("climb", true);
+		fly.AddTransition(climb).When("climb", true).When("jump", false);
 		fly.AddTransition(swing).When("vine", true);
 		fly.AddExitTransition().When("land", true).When("jump", false);
 		air.AddTransition(land);

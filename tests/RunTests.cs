@@ -10,12 +10,14 @@ public abstract class RunTest : GameTest
 {
 	protected static PlayerData George { get { return GameManager.Instance._playerState.GetComponent<PlayerData>(); } }
 	protected static TerrainGeneration Tower { get { return TerrainGeneration.Instance; } }
+	protected LevelManager.LevelArt Art = LevelManager.LevelArt.Sideways;
 
 	// Play from the menu card, then the pre-game Play and the intro, on a tower of a fixed seed. With a chunk: past the
 	// tutorial, and with a chunk name the tower is that chunk over and over (the generator's chunk test mode).
 	protected void StartRun(string chunk = null, params string[] preGame)
 	{
 		Play("wait 3.5", "tap PlayButton", "wait 1");
+		LevelManager.Instance.currentArt = Art;
 		Tower.isRandom = false;
 		Tower.seed = 1;
 		if (chunk != null)
@@ -198,9 +200,26 @@ public class RunPlatformTests : RunTest
 		string landed = Jump(1);
 		Assert.Contains("platform_slide", landed);
 		float y = George.transform.position.y;
-		Play("wait 1.5");
-		Assert.True(George.transform.position.y < y - 0.3f);
-		Assert.Contains("george: Dead", Play("wait 2.5", "show"));
+		Play("wait 2.5");
+		Assert.True(George.transform.position.y < y - 0.5f);
+		Assert.Contains("george: Grounded at (0.00, 0.00)", Play("wait 2", "show"));
+	}
+
+	// Every Waterfall branch slides: George jumps off each onto the next, over the obstacles, up to Tookie's branch.
+	[Fact]
+	public void JumpsOffTheWaterfallsSlidingBranchesClimbToTookie()
+	{
+		Art = LevelManager.LevelArt.Waterfall;
+		StartRun("");
+		for (int branch = 1, i = 0; i < 45 && !GameManager.saveData.FriendSaves[(int)Friend_Platform_Property.Buddy.Tookie]; i++, branch = Mathf.Max(branch + 1, Tower.GeorgePlatform + 1))
+		{
+			for (int frame = 0; frame < 600 && GameManager.Instance._playerState.currentState == PlayerStateData.PlayerState.InAir; frame++)
+				Engine.Frame();
+			Vector3 latch = Tower.instantiatedPlatforms[branch].GetComponent<Platform>().latchPoint.transform.position;
+			bool blocked = Object.FindObjectsOfType<ObstacleProperty>().Any(o => o.transform.position.y > George.transform.position.y && o.transform.position.y < latch.y);
+			Play(Aim(latch, blocked ? 3f : 1f), "wait 1.2");
+		}
+		Assert.True(GameManager.saveData.FriendSaves[(int)Friend_Platform_Property.Buddy.Tookie]);
 	}
 
 	[Fact]
@@ -239,6 +258,18 @@ public class RunBugTests : RunTest
 		string hit = Play(Aim(obstacle.position + Vector3.up * 0.5f, 0.3f), "wait 1.5", "show");
 		Assert.Contains("spike_death", hit);
 		Assert.Contains("george: Dead", hit);
+	}
+
+	// Killed hanging from a ledge, George starts the next run standing on the ground, and his jumps work again.
+	[Fact]
+	public void AfterDyingOnALedgeTheRestartStandsGeorgeOnTheGround()
+	{
+		StartRun("Obstacles");
+		Jump(1);
+		Assert.Contains("spike_death", Jump(2));
+		Assert.True(George.animator.GetBool("climb"));
+		Assert.Contains("george: Grounded at (0.00, 0.00)", Play("wait 2", "tap RestartButton", "wait 2", "tap GoButton", "tap PlayButton", "wait 0.5", "show"));
+		Assert.Contains("george: Grounded at (-1.21, ", Jump(1));
 	}
 }
 
