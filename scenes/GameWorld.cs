@@ -84,7 +84,7 @@ public static class GameWorld
 		terrain.gameMode = replay ? TerrainGeneration.GameMode.Replay : TerrainGeneration.GameMode.FreePlay;
 		terrain.isRandom = true;
 		terrain.initialPlatformCount = 2;
-		terrain.platformsAhead = 8;   // enough that the block above the camera's always holds something
+		terrain.platformsAhead = 8;   // enough that the block above the camera always holds something
 		terrain.minBugDist = 8f;
 		terrain.minPowerUpDist = 30f;
 		terrain.Set("maxChunksPerDifficulty", 10);
