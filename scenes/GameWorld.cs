@@ -271,7 +271,6 @@ public static class GameWorld
 		trigger.onExitAnim = Bools("vine", false);
 		trigger.secondaryLatch = trigger.climbPos = trigger.grabPos = platform.latchPoint.transform;
 		vine.AddComponent<Vine_Swing_Property>();
-		vine.AddComponent<Vine_Disable_Property>();
 		// The snake coiled where the vine hangs from its branch bites George coming from above; it keeps away
 		// while he hangs on the vine, and comes back once he stands elsewhere
 		SpriteRenderer snake = Sprite("Snake", vine.transform, 0f, 0.3f, 0.6f, 0.4f);

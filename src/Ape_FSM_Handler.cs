@@ -102,7 +102,7 @@ public class Ape_FSM_Handler : MonoBehaviour {
             george.GetComponent<HingeJoint2D>().enabled = false;
             // Only x is moved onto the latch point; the hero keeps his current height and zero
             // velocity, then falls in the jump state.
-            george.rb.position = new Vector2(targetPlatform.GetComponent<Platform>().latchPoint.transform.position.x, george.transform.position.y);
+            if (targetPlatform) george.rb.position = new Vector2(targetPlatform.GetComponent<Platform>().latchPoint.transform.position.x, george.transform.position.y);
             george.rb.velocity = Vector2.zero;
             george.animator.SetBool("dead", false);
             george.mainCol.enabled = true;

@@ -176,6 +176,7 @@ public class DeadBehavior : StateMachineBehaviour
         done = false;
         _canLand = _handler._playerData.GetComponent<CanLand>();
         noOfPlatformsHit = 0;
+        raycastCol = null;
         _dtctr = _handler._playerData.GetComponent<CollisionDetector>();
 
         foreach (var col in _handler._playerData.deathCol)

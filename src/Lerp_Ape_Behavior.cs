@@ -30,6 +30,7 @@ public class Lerp_Ape_Behavior : StateMachineBehaviour {
         {
             _handler.ApeParent.position = _handler.targetPlatform.GetComponent<Platform>().latchPoint.transform.position;
             animator.SetTrigger("place");
+            _handler.StopCoroutine("ApeSaveErrorAnalytics");
             _handler.StartCoroutine("ApeSaveErrorAnalytics");
         }
     }

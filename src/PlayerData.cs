@@ -802,6 +802,7 @@ public class PlayerData : MonoBehaviour
         {
             SoundManager.Instance.PlaySound(SoundManager.SoundType.Voice,"bugs_bitten");
             playingGeorgeBite = true;
+            StartCoroutine(BiteSoundInterval());
         }
     }
 

@@ -117,7 +117,7 @@ public class PowerTimerManager : MonoBehaviour {
 	public void KillInfectTimer()
 	{
 		if(Application.loadedLevelName == "Game" && InfectedZone.Instance.infectedTimer < 2 && InfectedZone.Instance.infectedTimer > 0 &&
-		   GameManager.Instance._playerState.GetComponent<PlayerData>()._state.currentState == PlayerStateData.PlayerState.Dead)
+		   GameManager.Instance._playerState.GetComponent<PlayerData>()._state.currentState != PlayerStateData.PlayerState.Dead)
 		{
 			AchievementMonitor.Instance.UpdateAchievement(AchievementMonitor.Achieve.CloseCall);
 		}

@@ -109,6 +109,8 @@ public class PullAndRelease : Controller
 
     private void Reset()
     {
+        if (started) TurnOffDots();
+        soundPlayed = false;
         startPos = Vector2.zero;
         currentPos = Vector2.zero;
         mag = 0f;

@@ -14,6 +14,7 @@ public class StickyBoots : CollectiblePowerUps {
 	IEnumerator coroutine;
 	
 	public override void Enter () {
+		StopAllCoroutines();
 		AddBootSprites(true);
 		base.Enter ();
 	}

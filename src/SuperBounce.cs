@@ -152,6 +152,7 @@ public class SuperBounce : LevelPowerUpBehavior
     protected override void Exit()
     {
         landed = false;
+        StopAllCoroutines();
         InfectedZone.Instance.Move();
         InfectedZone.Instance.gameObject.transform.parent = null;
         _data.animator.SetBool("jumpReady", false);

@@ -29,11 +29,8 @@ public class Vine_Swing_Property : Trigger_Properties
 
 	public override void OnGeorgeExit()
 	{
-		if (!locked)
-		{
-			swing = false;
-			base.OnGeorgeExit ();
-		}
+		swing = false;
+		base.OnGeorgeExit ();
 	}
 
 	public override void OnUpdate()

@@ -44,6 +44,11 @@ public class Vine_Trigger : Platform_Triggers {
 		}
 	}
 	protected override void OnGeorgeExit(Collider2D col) {
+		foreach(Trigger_Properties prop in myProperties) {
+			if(prop.enabled) {
+				prop.OnGeorgeExit();
+			}
+		}
 		if(!GameManager.Instance._playerState.GetComponent<PlayerData>().animator.GetBool("falling")) {
 			foreach(AnimBool member in onExitAnim) {
 				currentGameObject.GetComponent<PlayerData>().animator.SetBool(member.boolName, member.value);

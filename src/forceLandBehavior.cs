@@ -12,6 +12,7 @@ public class forceLandBehavior : StateMachineBehaviour
 	
 	public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) {
 		_handler = animator.GetComponent<Player_FSM_Handler>();
+		forceTimer = 0;
 	}
 	
 	override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) {

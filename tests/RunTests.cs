@@ -152,6 +152,7 @@ public class RunHazardTests : RunTest
 		Assert.Contains("george: Swinging at (-1.", caught);
 		Assert.True(George.animator.GetBool("reached") || George.animHandler.snapToLatch);
 		Assert.Contains("george: Grounded at (3.63, ", Jump(2));
+		Assert.False(Modifier<Vine_Swing_Property>(1).swing);
 	}
 
 	[Fact]
