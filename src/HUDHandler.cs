@@ -179,8 +179,8 @@ public class HUDHandler : MonoBehaviour
 
         if(GameManager.Instance.heightAttained > 100 && _bud == Friend_Platform_Property.Buddy.Ape)
         {
-            Time.timeScale = 0;
             ResetPopup();
+            Time.timeScale = 0;
             StartTimer();
             UpdateFriends();
             if (GameManager.saveData.FriendSaves[(int)_bud])
@@ -193,8 +193,8 @@ public class HUDHandler : MonoBehaviour
         }
         else if(_bud == Friend_Platform_Property.Buddy.Magnolia)
         {
-            Time.timeScale = 0;
             ResetPopup();
+            Time.timeScale = 0;
             StartTimer();
             UpdateFriends();
             if (GameManager.saveData.FriendSaves[(int)_bud])
@@ -219,9 +219,9 @@ public class HUDHandler : MonoBehaviour
             m_MagPopupArea.SetActive(false);
             m_FriendPopupArea.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, m_PopupOffY, 0);
             m_FriendPopupArea.SetActive(false);
+            StatusBarManager.Instance.SetState(m_LastBarState);
         }
         Time.timeScale = 1;
-        StatusBarManager.Instance.SetState(m_LastBarState);
     }
 
     public void ObstaclePanel()

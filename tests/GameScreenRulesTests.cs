@@ -61,6 +61,7 @@ public class GameScreenRulesTests : GameScreenTest
 		StartRun();
 		InfectedZone.Instance.transform.position = new Vector3(0f, -2f);
 		Assert.Contains("PopupTimer: 2", WaitFor("MagnoliaPopupButton"));
+		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(0.5f, InfectedZone.Instance.infectedTimer, 2);
 		Assert.Contains("Pack5Title: Magnolia", Play("tap MagnoliaPopupButton", "show"));
 		Assert.Equal(0f, Time.timeScale);
