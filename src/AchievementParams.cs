@@ -10,7 +10,7 @@ using System;
 public class AchievementParams
 {
 	public int PowersThisRun;
-	public int totalMinutesPlayed;
+	public float totalMinutesPlayed;
 	public float[] LevelCompletions = new float[4];	// best height per level, indexed by LevelArt
 	public float TotalHeight, TotalFall, HighestFall, TotalInfection, TotalBugs;
 	public bool firstShare, firstPurchase, realMoney;

@@ -350,7 +350,7 @@ public class HUDManager : MonoBehaviour {
                 float minutesRun = TimeOfRun();
                 minutesRun /= 60f;
 
-                AchievementMonitor.Instance.AParams.totalMinutesPlayed += (int)minutesRun;
+                AchievementMonitor.Instance.AParams.totalMinutesPlayed += minutesRun;
 
                 GameManager.saveData.AParams = AchievementMonitor.Instance.AParams;
 

@@ -49,6 +49,7 @@ public class GameScreenTests : GameScreenTest
 		Play("tap BugBonus", "tap PowerShopClose", "tap CostumeShopButton", "tap TopHat", "tap BuyButton", "wait 0.1");
 		Assert.True(GameObject.Find("Hats").transform.Find("TopHat").gameObject.activeSelf);
 		Assert.Contains("powerup_activate", Play("tap CostumeShopClose", "tap ApeButton", "show"));
+		Assert.Equal(StatusBarManager.BarState.PreGame, StatusBarManager.Instance.GetCurState());
 		Assert.Equal(new[] { Friend_Platform_Property.Buddy.Ape }, PowerUpManager.Instance.ActiveTemps);
 		Play("tap PlayButton", "wait 6");
 		Assert.Equal(new[] { "JungleLottery", "Ointment" }, TerrainGeneration.Instance.permPowerUps);
@@ -128,6 +129,7 @@ public class GameScreenTests : GameScreenTest
 		Assert.Contains("FallBugs: " + GameManager.Instance.bugsCollected, fell);
 		Assert.Contains("FallPowers: 0", fell);
 		Assert.Matches("FallTime: 0:[23]", fell);
+		Assert.Equal(HUDManager.Instance.TimeOfRun() / 60f, AchievementMonitor.Instance.AParams.totalMinutesPlayed, 4);
 		float best = GameManager.Instance.BestHieghtAttained, bugs = GameManager.Instance.TotalBugs;
 		Assert.Equal(best, GameManager.saveData.LevelData[0].dHeight);
 		Assert.Equal(bugs, GameManager.saveData.Currency);
