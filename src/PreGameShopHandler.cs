@@ -141,7 +141,8 @@ public class PreGameShopHandler : MonoBehaviour {
                 GameManager.Instance.googleAnalytics.LogEvent("Shop", "Undo costume purchase", SelectedItem.Title, SelectedItem.Cost);
 				break;
 			}
-			GameManager.Instance.EarnBugs(SelectedItem.Cost);
+			if(SelectedItem.PowerUpType != ShopItem.PowerType.Temp)
+				GameManager.Instance.EarnBugs(SelectedItem.Cost);
 		}
 		Save ();
 	}

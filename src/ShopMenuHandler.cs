@@ -229,8 +229,8 @@ public class ShopMenuHandler : MonoBehaviour {
 
 
 			// Undo clears InUse on every matching row, removes the item from its loadout, logs
-			// Perma and Vanity undos, then refunds SelectedItem.Cost through EarnBugs for all
-			// three types.
+			// Perma and Vanity undos, then refunds SelectedItem.Cost through EarnBugs for those
+			// two, as a Temp buy here spends nothing.
 			for(int i = 0; i < ShopItems.Count; i++) {
 				if(ShopItems[i].GetComponent<ShopItemObject>().Title.text == SelectedItem.Title) {
 					ShopItems[i].GetComponent<ShopItemObject>().InUse = false;
@@ -268,7 +268,8 @@ public class ShopMenuHandler : MonoBehaviour {
 			}
 
 			//Undo
-			GameManager.Instance.EarnBugs(SelectedItem.Cost);
+			if(SelectedItem.PowerUpType != ShopItem.PowerType.Temp)
+				GameManager.Instance.EarnBugs(SelectedItem.Cost);
 		}
 	}
 
