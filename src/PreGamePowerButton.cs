@@ -187,6 +187,7 @@ public class PreGamePowerButton : MonoBehaviour
                 m_Backing.color = PreGameShopHandler.Instance.Darkener;
                 Icon.color = Color.white;
                 PreGameScreenHandler.Instance.SetEquipedImages();
+                PreGameScreenHandler.Instance.SetCostumes();
                 break;
             case ButtonState.Locked:
                 m_Lock.SetActive(true);

@@ -259,6 +259,7 @@ public class PreGameScreenHandler : MonoBehaviour
     {
         m_HeadGlow = false;
         m_BodyGlow = false;
+        System.Array.Clear(m_PowerGlowBools, 0, m_PowerGlowBools.Length);
 
         m_BottomBacking.color = m_BottomGlowFrom;
         m_BottomBackingArrow.color = m_BottomGlowFrom;

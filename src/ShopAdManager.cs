@@ -144,7 +144,7 @@ public class ShopAdManager : MonoBehaviour {
         }
         else
         {
-            if (!GameManager.Instance.WebVersion)
+            if (!GameManager.Instance.WebVersion && m_RandomAd.Plat != Platform.WebOnly)
             {
                 if (m_RandomAd.Name.Contains("Fast Mode") && !GameManager.Instance.GetShouldPlayAds())
                 {

@@ -230,7 +230,7 @@ public class StatusBarManager : MonoBehaviour
 		{
 			if(PowerUpManager.Instance.ShopListings[i].PowerUpType != ShopItem.PowerType.Temp)
 			{
-				if(PowerUpManager.Instance.ShopListings[i].Cost > 0 && PowerUpManager.Instance.ShopListings[i].Cost < GameManager.Instance.TotalBugs)
+				if(PowerUpManager.Instance.ShopListings[i].Cost > 0 && PowerUpManager.Instance.ShopListings[i].Cost < GameManager.Instance.TotalBugs && !PowerUpManager.Instance.ShopListings[i].Owned)
 				{
 					temp++;
 				}
