@@ -29,7 +29,6 @@ public class ArriveBehaviour : SeekBehaviour
             // Speed is distance / (Deceleration · 1.25), capped at MaxSpeed: a distance of 2 with
             // Deceleration 2 gives 0.8.
             speed = (speed < steeringComponent.MaxSpeed) ? speed : steeringComponent.MaxSpeed;
-            toTarget.Normalize();
             float distanceScalar = speed / distance;
             Vector3 newVelocity = toTarget * distanceScalar;
             return newVelocity - steeringComponent.Velocity;

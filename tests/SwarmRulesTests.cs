@@ -1,4 +1,4 @@
-// The swarm's rules: a bug below the bug line joins the swarm; George climbing back above it with little time left is a close call.
+// The swarm's rules: a bug below the bug line joins the swarm and eases into its centre; George climbing back above it with little time left is a close call.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -16,6 +16,10 @@ public class SwarmRulesTests : RunTest
 		zone.transform.position = new Vector3(start.x, bug.transform.position.y + 1f, start.z);
 		Play("wait 0.5");
 		Assert.Equal(BugBehaviour.EnemyState.Follow, bug.GetState());
+		Transform centre = zone.transform.FindChild("BugsCentre");
+		bug.transform.position = centre.position - new Vector3(2.5f, 0f, 0f);
+		Play("wait 4");
+		Assert.True(Vector3.Distance(bug.transform.position, centre.position) < 0.7f);
 
 		zone.transform.position = new Vector3(start.x, George.transform.position.y + 1f, start.z);
 		Play("wait 0.5");
