@@ -155,6 +155,7 @@ public class WaterfallBubbleGenerator : MonoBehaviour
 
         StopAllCoroutines();
 
+        bubbleQueue.Clear();
         for (int i = 0; i < bubbles.Count; ++i)
         {
             bubbles[i].GetComponent<BackgroundScroll>().Stop();
@@ -162,6 +163,7 @@ public class WaterfallBubbleGenerator : MonoBehaviour
             bubbleQueue.Enqueue(bubbles[i]);
         }
 
+        streakQueue.Clear();
         for (int i = 0; i < streaks.Count; ++i)
         {
             streaks[i].GetComponent<BackgroundScroll>().Stop();

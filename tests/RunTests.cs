@@ -437,6 +437,25 @@ public class RunTowerTests : RunTest
 		Assert.NotEqual(first, Branches());
 	}
 
+	// Each restart sets the Waterfall's bubbles and streaks out afresh, each in a place of its own, so the falls look
+	// the same two seconds into every run.
+	[Fact]
+	public void EachRestartOfAWaterfallRunSetsOutTheFallsAfresh()
+	{
+		Art = LevelManager.LevelArt.Waterfall;
+		StartRun("");
+		string[] falls = new string[2];
+		for (int i = 0; i < 2; i++)
+		{
+			Play("wait 3");
+			Tower.Reset();
+			Play("wait 2");
+			falls[i] = string.Join(" ", Object.FindObjectsOfType<BackgroundScroll>().Where(s => s.GetComponent<SpriteRenderer>().enabled)
+				.Select(s => s.name + s.transform.position.y.ToString("0.0", CultureInfo.InvariantCulture)).OrderBy(s => s));
+		}
+		Assert.Equal(falls[0], falls[1]);
+	}
+
 	[Fact]
 	public void ASharedReplayPlaysBackInReplayGameToTheSameDeath()
 	{
