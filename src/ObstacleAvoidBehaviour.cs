@@ -44,9 +44,8 @@ public class ObstacleAvoidBehaviour : SteeringBehaviourBase
             steeringForce.y = (circleCollider.radius - relativePos.y) * scaleReduction;
             float tunningFactorX = 0.2f;
             steeringForce.x = (circleCollider.radius - relativePos.x) * tunningFactorX;
-            // TransformPoint converts it as a point, so the result includes the object's world
-            // position.
-            steeringForce = gameObject.transform.TransformPoint(steeringForce);
+            // Turned into world space as a vector: the object's own position is taken off.
+            steeringForce = gameObject.transform.TransformPoint(steeringForce) - gameObject.transform.position;
         }
     }
 

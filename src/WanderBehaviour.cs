@@ -14,7 +14,7 @@ public class WanderBehaviour : SteeringBehaviourBase
     public float WanderRadius = 1;
 
     //The random wander angle which gets added to on each recalculation of the wander force
-    //within a range of -1/2 WanderJitter to +1/2 WanderJitter.
+    //within a range of -1/2 WanderJitter to +1/2 WanderJitter, in degrees.
     public float WanderJitter = 20;
 
     //Variable declerations.
@@ -48,8 +48,8 @@ public class WanderBehaviour : SteeringBehaviourBase
         displacement.y = Mathf.Sin(wanderAngle) * len;
 
         //Add to the angle so that the next time it updates the target will be a bit differnet but still close
-        wanderAngle += (Random.value * WanderJitter) - (WanderJitter * .5f);
-        Vector3 wanderTarget = circleCenter + displacement;
+        wanderAngle += ((Random.value * WanderJitter) - (WanderJitter * .5f)) * Mathf.Deg2Rad;
+        Vector3 wanderTarget = this.gameObject.transform.position + circleCenter + displacement;
 
         wanderTarget -= this.gameObject.transform.position;
         wanderTarget.Normalize();
