@@ -27,6 +27,8 @@ public class DummyCamFollow : MonoBehaviour
     {
         if (George.transform.position.y - transform.position.y > 2)
         {
+            if (cameraMoveRoutine != null)
+                StopCoroutine(cameraMoveRoutine);
             cameraMoveRoutine = MoveCamera(new Vector3(0, George.transform.position.y, -10));
             StartCoroutine(cameraMoveRoutine);
         }

@@ -24,7 +24,7 @@ public class RotateAroundObject : MonoBehaviour {
 		float x = radius * Mathf.Cos(theta);
 		float y = radius * Mathf.Sin(theta);
 
-		transform.position = target.position + new Vector3(x, y, transform.position.z);
+		transform.position = target.position + new Vector3(x, y, 0);
 
 		if(theta > Mathf.PI*2f)
 		{
