@@ -68,13 +68,13 @@ public class RandomNumber {
 		int newMin = 0;
 		int newMax = 0;
 		// dp is the larger count of fraction digits in the round-trip strings, or 1 when both
-		// values print as one character; RandomFloat(0.5, 2.25) gives dp 2, draws from 50..225 and
+		// values are whole numbers; RandomFloat(0.5, 2.25) gives dp 2, draws from 50..225 and
 		// divides by 100.
-		if (_min.ToString ("R").Length == 1 && _max.ToString ("R").Length == 1) {
+		if (_min.ToString ("R").IndexOf('.') < 0 && _max.ToString ("R").IndexOf('.') < 0) {
 			dp = 1;
-		} else if (_min.ToString ("R").Length == 1) {//不是1整数
+		} else if (_min.ToString ("R").IndexOf('.') < 0) {//不是1整数
             dp = (_max.ToString("R").Split('.')[1]).Length;
-        } else if (_max.ToString ("R").Length == 1) {
+        } else if (_max.ToString ("R").IndexOf('.') < 0) {
             dp = (_min.ToString("R").Split('.')[1]).Length;
         } else if (_min.ToString ("R").Split('.')[1].Length> _max.ToString ("R").Split ('.')[1].Length) {
 			dp = (_min.ToString("R").Split('.')[1]).Length;
