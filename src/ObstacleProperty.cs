@@ -78,7 +78,7 @@ public class ObstacleProperty : MonoBehaviour
 		bugAnim = transform.parent.FindChild("BugGraphic").GetComponent<Animator>();
 		bugAnim.SetBool ("fly", true);
         m_georgeAnimator = GameManager.Instance._playerState.GetComponent<PlayerData>().animator;
-		m_georgeAlive = m_georgeAnimator.GetBool("dead");
+		m_georgeAlive = !m_georgeAnimator.GetBool("dead");
 		InitializeObstacle();
 	}
 
@@ -91,6 +91,7 @@ public class ObstacleProperty : MonoBehaviour
 	}
 
 	void Update(){
+		m_timer += Time.deltaTime;
 		if (m_timer > m_checkTime) {
 			if (m_georgeAlive) {
 				if (m_georgeAnimator.GetBool ("dead")) {
@@ -98,7 +99,7 @@ public class ObstacleProperty : MonoBehaviour
 					m_georgeAlive = false;
 				}
 			} else {
-				if (m_georgeAnimator.GetBool ("dead")) {
+				if (!m_georgeAnimator.GetBool ("dead")) {
 					m_georgeAlive = true;
 				}
 			}
@@ -198,7 +199,7 @@ public class ObstacleProperty : MonoBehaviour
 
 			moveTimer = 0.0f;
 
-			if (Mathf.Abs(endPos.x - startPos.x) < 0.0f) {
+			if (Mathf.Abs(endPos.x - startPos.x) > 0.0f) {
 				bugAnim.SetBool ("turn", true);
 			} 
 		}	
@@ -212,8 +213,8 @@ public class ObstacleProperty : MonoBehaviour
 	IEnumerator RotateObstacle()
 	{
 		while (true) {
-			// rotate the node - (0,0, angularSpeed) where angularSpeed is modified by the Chunk/Level tool to how many dgeress each frame is incremeneted by!
-			transform.Rotate (0, 0, angularSpeed);
+			// rotate the node - (0,0, angularSpeed) where angularSpeed is modified by the Chunk/Level tool to how many degrees each second it turns by
+			transform.Rotate (0, 0, angularSpeed * Time.deltaTime);
 
 			// wait for a new frame to be rendered
 			yield return null;
