@@ -14,7 +14,8 @@ public class AdditionalChunks : MonoBehaviour {
 	    if(combine)
         {
             ChunkContainer containerRef = FindObjectOfType<ChunkContainer>();
-            containerRef.levelChunks.RemoveRange(50, containerRef.levelChunks.Count - 50);
+            if (containerRef.levelChunks.Count > 50)
+                containerRef.levelChunks.RemoveRange(50, containerRef.levelChunks.Count - 50);
             containerRef.levelChunks.AddRange(levelChunks);
             numChunks = containerRef.levelChunks.Count;
             combine = false;

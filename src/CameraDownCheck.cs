@@ -18,7 +18,7 @@ public class CameraDownCheck : MonoBehaviour {
 		if (transform.position.y < blockBelowPos + colliderHalfHeight)
 		{
 			downCondition = true;
-			if (transform.position.y > blockBelowPos - colliderHalfHeight && downCondition)
+			if (transform.position.y < blockBelowPos - colliderHalfHeight && downCondition)
 			{
 				TerrainGeneration.Instance.UpdateBlocks (blockIndex, "Down");	// update
 				TerrainGeneration.Instance.lastHitBlock = blockIndex;

@@ -34,7 +34,7 @@ public class ChunkText
 			{
 				pos = ArrowPosition.Right;
 			}
-			else
+			else if (pos == ArrowPosition.Right)
 			{
 				pos = ArrowPosition.Left;
 			}

@@ -14,7 +14,7 @@ public class MatchAngle : MonoBehaviour {
     {
         if (objectToMatch)
         {
-            transform.rotation = objectToMatch.localRotation;
+            transform.rotation = objectToMatch.rotation;
         }
     }
 }

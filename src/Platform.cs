@@ -110,10 +110,9 @@ public class Platform : MonoBehaviour
 			collisionTimer += Time.deltaTime;
 			if (collisionTimer > 0.2f) {
 				gameObject.layer = LayerMask.NameToLayer("Default");
+				isGeorgeDead = false;
+				collisionTimer = 0.0f;
 			}
-
-			isGeorgeDead = false;
-			collisionTimer = 0.0f;
 		}
 	}
 		

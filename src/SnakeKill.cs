@@ -15,7 +15,7 @@ public class SnakeKill : MonoBehaviour {
 
 		if(col.attachedRigidbody.transform.position.x > transform.position.x)
 		{
-			snakeAnim.transform.localScale =new Vector3 (-snakeAnim.transform.localScale.x,snakeAnim.transform.localScale.y,snakeAnim.transform.localScale.z);
+			snakeAnim.transform.localScale =new Vector3 (-Mathf.Abs(snakeAnim.transform.localScale.x),snakeAnim.transform.localScale.y,snakeAnim.transform.localScale.z);
 		}
 	}
 }

@@ -2626,6 +2626,7 @@ public class TerrainGeneration : MonoBehaviour
 			AddToBlock(newParallaxObject.transform);
 			parallaxObjects.Add(newParallaxObject);
 			AddArt(newParallaxObject);
+			parallaxPos = parallaxObjects[parallaxObjects.Count - 1].transform.position;
 		}
 	}
 

@@ -20,7 +20,7 @@ public class TimedMoveBehavior : StateMachineBehaviour {
 			animator.transform.parent.position += (Vector3)velocity * Time.deltaTime;
 		}
 		else{
-			animator.SetTrigger("next");
+			animator.SetTrigger(nextString);
 		}
 	}
 }
