@@ -189,19 +189,19 @@ public class SuperBounce : LevelPowerUpBehavior
     private float laneMidPoint(float x)
     {
         float[] lanes = new float[] { -3.63f, -1.21f, -1.21f, -3.63f};
-        float thatValue = 2.42f;
-        float noo = thatValue;
-        float num = 0;
+        float laneSpacing = 2.42f;
+        float nearestDistance = laneSpacing;
+        float nearestLane = 0;
 
         foreach (float lane in lanes)
         {
-            if (Mathf.Abs(lane - x) < noo)
+            if (Mathf.Abs(lane - x) < nearestDistance)
             {
-                noo = Mathf.Abs(lane - x);
-                num = lane;
+                nearestDistance = Mathf.Abs(lane - x);
+                nearestLane = lane;
             }
         }
-        return num;
+        return nearestLane;
     }
 
     IEnumerator PlayWhee()
