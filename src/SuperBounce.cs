@@ -172,17 +172,17 @@ public class SuperBounce : LevelPowerUpBehavior
 
 	private Vector2 CalculateFlickForce(Transform start, Transform end)
 	{
-		float totalHeight = 2.0f;
+		float flightTime = 2.0f;
         // Flight time t = sqrt(|2·dy / gravityScale|) + 0.5; for dy 8 and a gravityScale of
         // magnitude 4 this gives 2 + 0.5 = 2.5.
-        totalHeight = Mathf.Sqrt(Mathf.Abs(2f * (end.position.y - start.position.y) / GetComponent<PlayerData>().gravityScale)) + 0.5f;
-        tJump = totalHeight;
+        flightTime = Mathf.Sqrt(Mathf.Abs(2f * (end.position.y - start.position.y) / GetComponent<PlayerData>().gravityScale)) + 0.5f;
+        tJump = flightTime;
         Vector2 launchVelocity = Vector2.zero;
         
-        launchVelocity.x = (end.position.x - start.position.x) / totalHeight;
+        launchVelocity.x = (end.position.x - start.position.x) / flightTime;
         // vx covers dx in time t, and vy solves dy = vy·t + ½·gravityScale·t² for vy; the vector
         // is then scaled by totalMass.
-        launchVelocity.y = (end.position.y - start.position.y - 0.5f * GetComponent<PlayerData>().gravityScale * totalHeight * totalHeight) / totalHeight;
+        launchVelocity.y = (end.position.y - start.position.y - 0.5f * GetComponent<PlayerData>().gravityScale * flightTime * flightTime) / flightTime;
         return launchVelocity * GetComponent<PlayerData>().totalMass;
     }
 
