@@ -41,7 +41,7 @@ public class SuperBounce : LevelPowerUpBehavior
     /// <summary>
     /// Keeps the jetpack sound, jet and smoke to a single start per bounce.
     /// </summary>
-    private bool playSound;
+    private bool soundPlayed;
 
     private Transform cameraDown;
     private Transform zoneTop;
@@ -62,7 +62,7 @@ public class SuperBounce : LevelPowerUpBehavior
 
     public override void Enter()
     {
-        playSound = false;     
+        soundPlayed = false;     
         GameManager.Instance._playerState.Invincibility(true);
         if (GameManager.Instance._playerState.currentState == PlayerStateData.PlayerState.InAir)
         {
@@ -111,13 +111,13 @@ public class SuperBounce : LevelPowerUpBehavior
             if(_data.rb.velocity.y > 0 && landed)
             {
                 _data.animator.GetComponent<Collider2D>().enabled = false;
-                if (!playSound)
+                if (!soundPlayed)
                 {                  
              
                     SoundManager.Instance.PlaySoundRandom(SoundManager.SoundType.SFX, "jetpack");
                     jet.gameObject.SetActive(true);
                     smoke.Play();
-                    playSound = true;
+                    soundPlayed = true;
                 }  
                 
             }
@@ -165,7 +165,7 @@ public class SuperBounce : LevelPowerUpBehavior
         }
         smoke.Stop();
         GameManager.Instance._playerState.ResetInvincibility();
-        playSound = false;
+        soundPlayed = false;
 
 		base.Exit();
     }
