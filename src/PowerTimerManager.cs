@@ -70,22 +70,22 @@ public class PowerTimerManager : MonoBehaviour {
 	{
 		if(InfectTimer == null && GameManager.Instance._playerState.currentState != PlayerStateData.PlayerState.Dead && GameManager.Instance.GetState() != GameManager.GameState.Replay)
 		{
-			InfectTimer = Instantiate(m_Prefab) as GameObject;
+			InfectTimer = Instantiate(m_Prefab);
 			InfectTimer.GetComponent<PowerTimer>().PowerType =  PowerUps.Infect;
 			(InfectTimer.gameObject.transform as RectTransform).SetParent(this.gameObject.transform);
 			InfectTimer.GetComponent<PowerTimer>().transform.localScale = new Vector3(1,1,1);
-			(InfectTimer.transform as RectTransform).anchoredPosition = new Vector3(m_RightSpawn,(float)m_SpawnLine ,(InfectTimer.transform as RectTransform).position.z);
+			(InfectTimer.transform as RectTransform).anchoredPosition = new Vector3(m_RightSpawn,m_SpawnLine ,(InfectTimer.transform as RectTransform).position.z);
 			InfectTimer.GetComponent<PowerTimer>().MoveOver(TimerSlots[4]);
 		}
 		else if (GameManager.Instance._playerState.currentState != PlayerStateData.PlayerState.Dead && 
 		         InfectTimer != null && InfectTimer.GetComponent<PowerTimer>().Dieing())
 		{
 			Destroy(InfectTimer);
-			InfectTimer = Instantiate(m_Prefab) as GameObject;
+			InfectTimer = Instantiate(m_Prefab);
 			InfectTimer.GetComponent<PowerTimer>().PowerType =  PowerUps.Infect;
 			(InfectTimer.gameObject.transform as RectTransform).SetParent(this.gameObject.transform);
 			InfectTimer.GetComponent<PowerTimer>().transform.localScale = new Vector3(1,1,1);
-			(InfectTimer.transform as RectTransform).anchoredPosition = new Vector3(m_RightSpawn,(float)m_SpawnLine ,(InfectTimer.transform as RectTransform).position.z);
+			(InfectTimer.transform as RectTransform).anchoredPosition = new Vector3(m_RightSpawn,m_SpawnLine ,(InfectTimer.transform as RectTransform).position.z);
 			InfectTimer.GetComponent<PowerTimer>().MoveOver(TimerSlots[4]);
 		}
 	}
@@ -127,14 +127,14 @@ public class PowerTimerManager : MonoBehaviour {
 
 	public PowerTimer AddTimer(PowerUps power)
 	{
-		GameObject obj = Instantiate(m_Prefab) as GameObject;
+		GameObject obj = Instantiate(m_Prefab);
 		bool valid  = false;
 		if(GameManager.Instance.GetState() != GameManager.GameState.Replay && GameManager.Instance._playerState.GetComponent<PlayerData>()._state.currentState != PlayerStateData.PlayerState.Dead)
 		{
 			obj.GetComponent<PowerTimer>().PowerType =  power;
 			(obj.gameObject.transform as RectTransform).SetParent(this.gameObject.transform);
 			obj.GetComponent<PowerTimer>().transform.localScale = new Vector3(1,1,1);
-			(obj.transform as RectTransform).anchoredPosition = new Vector3(m_LeftSpawn,(float)m_SpawnLine ,(obj.transform as RectTransform).position.z);
+			(obj.transform as RectTransform).anchoredPosition = new Vector3(m_LeftSpawn,m_SpawnLine ,(obj.transform as RectTransform).position.z);
 		
 			ShiftTimers(PowerTimers.Count);
 			obj.GetComponent<PowerTimer>().MoveOver(TimerSlots[0]);
@@ -152,14 +152,14 @@ public class PowerTimerManager : MonoBehaviour {
 	
 	public PowerTimer AddGoTimer(PowerUps power)
 	{
-		GameObject obj = Instantiate(m_Prefab) as GameObject;
+		GameObject obj = Instantiate(m_Prefab);
 		bool valid = false;
 		if(GameManager.Instance.GetState() != GameManager.GameState.Replay && GameManager.Instance._playerState.GetComponent<PlayerData>()._state.currentState != PlayerStateData.PlayerState.Dead)
 		{
 			obj.GetComponent<PowerTimer>().PowerType =  power;
 			(obj.gameObject.transform as RectTransform).SetParent(this.gameObject.transform);
 			obj.GetComponent<PowerTimer>().transform.localScale = new Vector3(1,1,1);
-			(obj.transform as RectTransform).anchoredPosition = new Vector3(m_LeftSpawn,(float)m_SpawnLine ,(obj.transform as RectTransform).position.z);
+			(obj.transform as RectTransform).anchoredPosition = new Vector3(m_LeftSpawn,m_SpawnLine ,(obj.transform as RectTransform).position.z);
 			
 			obj.GetComponent<PowerTimer>().MoveOver(TimerSlots[0]);
 			
