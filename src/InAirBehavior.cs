@@ -143,7 +143,7 @@ public class InAirBehavior : StateMachineBehaviour
                 {
                     if (instantiationPos.y > GameManager.Instance.bugLineIndicator.position.y + 0.2f)
                     {
-                        GameObject obj = (GameObject)Instantiate(_handler.bug, (Vector3)IthTrajectoryPoint(i, _handler._playerData) + _handler._playerData.transform.position, Quaternion.identity);
+                        GameObject obj = Instantiate(_handler.bug, (Vector3)IthTrajectoryPoint(i, _handler._playerData) + _handler._playerData.transform.position, Quaternion.identity);
                         obj.transform.GetChild(1).GetComponent<SpriteRenderer>().color = Color.magenta;
                         TerrainGeneration.Instance.AddToBlock(obj.transform);
                     }
