@@ -68,7 +68,7 @@ public class PullAndRelease : Controller
                 // Direction indicator
                 if (direction.magnitude <= 0.01f)
                 {
-                    direction = new Vector2(0.0f, -1.0f);
+                    direction = Vector2.down;
                 }
                 else if (Vector2.Angle(direction, Vector2.down) > halfMaxAngle)
                 {
