@@ -116,7 +116,7 @@ public class PowerTimer : MonoBehaviour
 				m_MultiplierArea.SetActive(false);
 				m_Backing.material = PowerTimerManager.Instance.RedMat;
 				m_FillImage.material = PowerTimerManager.Instance.RedFillMat;
-				m_Art.sprite = PowerTimerManager.Instance.PowerupTimerSprites[2];
+				m_Art.sprite = PowerTimerManager.Instance.PowerupTimerSprites[(int)PowerTimerManager.PowerUps.Ointment];
 				if (!m_BugShield)
 				{
 					m_Art.gameObject.SetActive(false);
