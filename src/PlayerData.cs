@@ -448,7 +448,7 @@ public class PlayerData : MonoBehaviour
     
     public void ColorDots()
     {
-        float maxHeight = TerrainGeneration.Instance.levelDifficulty.difficultyLevels[2].maxLevelHeight;
+        float maxHeight = TerrainGeneration.Instance.levelDifficulty.difficultyLevels[(int)LevelDifficulty.Difficulty.Hard].maxLevelHeight;
         float dotAlpha = 0;
         
         if (TerrainGeneration.Instance.currentDifficulty <= LevelDifficulty.Difficulty.Hard)
