@@ -159,12 +159,12 @@ public class Ape_FSM_Handler : MonoBehaviour {
     }
 
     /// <summary>
-    /// While the player state stays 0, counts down 2 seconds and logs one debug event if it never
-    /// changes; exits quietly as soon as the state changes.
+    /// While the player stays Grounded, counts down 2 seconds and logs one debug event if he never
+    /// leaves it; exits quietly as soon as the state changes.
     /// </summary>
     IEnumerator ApeSaveErrorAnalytics() {
         float timer = 2f;
-        while (george.GetComponent<PlayerStateData>().currentState == 0) {
+        while (george.GetComponent<PlayerStateData>().currentState == PlayerStateData.PlayerState.Grounded) {
             timer -= Time.deltaTime;
             if (timer <= 0f) {
                 GameManager.Instance.googleAnalytics.LogEvent("Debug", "Ape didn't drop George", "Friends", 1);
