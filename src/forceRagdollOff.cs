@@ -1,5 +1,5 @@
 /*
- * While this state runs, it turns the ragdoll back on: if the hip object is inactive, the dead
+ * While this state runs, it turns the ragdoll off again: if the hip object is inactive, the dead
  * flag is off and graphicSwitchLock is clear, it reactivates the hip and hides every limb sprite.
  */
 using UnityEngine;
