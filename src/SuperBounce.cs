@@ -41,7 +41,7 @@ public class SuperBounce : LevelPowerUpBehavior
     /// <summary>
     /// Keeps the jetpack sound, jet and smoke to a single start per bounce.
     /// </summary>
-    private bool playSound;
+    private bool soundPlayed;
 
     private Transform cameraDown;
     private Transform zoneTop;
@@ -62,7 +62,7 @@ public class SuperBounce : LevelPowerUpBehavior
 
     public override void Enter()
     {
-        playSound = false;     
+        soundPlayed = false;     
         GameManager.Instance._playerState.Invincibility(true);
         if (GameManager.Instance._playerState.currentState == PlayerStateData.PlayerState.InAir)
         {
@@ -111,13 +111,13 @@ public class SuperBounce : LevelPowerUpBehavior
             if(_data.rb.velocity.y > 0 && landed)
             {
                 _data.animator.GetComponent<Collider2D>().enabled = false;
-                if (!playSound)
+                if (!soundPlayed)
                 {                  
              
                     SoundManager.Instance.PlaySoundRandom(SoundManager.SoundType.SFX, "jetpack");
                     jet.gameObject.SetActive(true);
                     smoke.Play();
-                    playSound = true;
+                    soundPlayed = true;
                 }  
                 
             }
@@ -165,43 +165,43 @@ public class SuperBounce : LevelPowerUpBehavior
         }
         smoke.Stop();
         GameManager.Instance._playerState.ResetInvincibility();
-        playSound = false;
+        soundPlayed = false;
 
 		base.Exit();
     }
 
 	private Vector2 CalculateFlickForce(Transform start, Transform end)
 	{
-		float totalHeight = 2.0f;
+		float flightTime = 2.0f;
         // Flight time t = sqrt(|2·dy / gravityScale|) + 0.5; for dy 8 and a gravityScale of
         // magnitude 4 this gives 2 + 0.5 = 2.5.
-        totalHeight = Mathf.Sqrt(Mathf.Abs(2f * (end.position.y - start.position.y) / GetComponent<PlayerData>().gravityScale)) + 0.5f;
-        tJump = totalHeight;
+        flightTime = Mathf.Sqrt(Mathf.Abs(2f * (end.position.y - start.position.y) / GetComponent<PlayerData>().gravityScale)) + 0.5f;
+        tJump = flightTime;
         Vector2 launchVelocity = Vector2.zero;
         
-        launchVelocity.x = (end.position.x - start.position.x) / totalHeight;
+        launchVelocity.x = (end.position.x - start.position.x) / flightTime;
         // vx covers dx in time t, and vy solves dy = vy·t + ½·gravityScale·t² for vy; the vector
         // is then scaled by totalMass.
-        launchVelocity.y = (end.position.y - start.position.y - 0.5f * GetComponent<PlayerData>().gravityScale * totalHeight * totalHeight) / totalHeight;
+        launchVelocity.y = (end.position.y - start.position.y - 0.5f * GetComponent<PlayerData>().gravityScale * flightTime * flightTime) / flightTime;
         return launchVelocity * GetComponent<PlayerData>().totalMass;
     }
 
     private float laneMidPoint(float x)
     {
         float[] lanes = new float[] { -3.63f, -1.21f, -1.21f, -3.63f};
-        float thatValue = 2.42f;
-        float noo = thatValue;
-        float num = 0;
+        float laneSpacing = 2.42f;
+        float nearestDistance = laneSpacing;
+        float nearestLane = 0;
 
         foreach (float lane in lanes)
         {
-            if (Mathf.Abs(lane - x) < noo)
+            if (Mathf.Abs(lane - x) < nearestDistance)
             {
-                noo = Mathf.Abs(lane - x);
-                num = lane;
+                nearestDistance = Mathf.Abs(lane - x);
+                nearestLane = lane;
             }
         }
-        return num;
+        return nearestLane;
     }
 
     IEnumerator PlayWhee()
