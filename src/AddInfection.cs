@@ -22,10 +22,10 @@ public class AddInfection : MonoBehaviour {
     private void OnTriggerEnter2D(Collider2D col)
     {
 
-        Vector3 okTwo = col.bounds.center;
+        Vector3 colCentre = col.bounds.center;
         if (col.name == "CameraDown")
         {
-            if (checkCollider.bounds.center.y < okTwo.y)
+            if (checkCollider.bounds.center.y < colCentre.y)
             {
                 downCondition = true;
             }
@@ -36,11 +36,11 @@ public class AddInfection : MonoBehaviour {
 
     private void OnTriggerExit2D(Collider2D col)
     {
-        Vector3 okTwo = col.bounds.center;
+        Vector3 colCentre = col.bounds.center;
 
         if (downCondition && col.name == "CameraDown")
         {
-            if (checkCollider.bounds.center.y > okTwo.y)
+            if (checkCollider.bounds.center.y > colCentre.y)
             {
   
                     if ((artIndex + 1) == transform.parent.transform.childCount)
