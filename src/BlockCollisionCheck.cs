@@ -17,17 +17,17 @@ public class BlockCollisionCheck : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D col) {
 
-        Vector3 okTwo = col.bounds.center;
+        Vector3 colCentre = col.bounds.center;
         if (col.name == "CameraUp")
         {
-            if (checkCollider.bounds.center.y > okTwo.y)
+            if (checkCollider.bounds.center.y > colCentre.y)
             {
                 upCondition = true;
             }
         }
         if (col.name == "CameraDown")
         {
-            if (checkCollider.bounds.center.y < okTwo.y)
+            if (checkCollider.bounds.center.y < colCentre.y)
             {
                 downCondition = true;
             }
@@ -37,11 +37,11 @@ public class BlockCollisionCheck : MonoBehaviour {
 
     void OnTriggerExit2D(Collider2D col)
     {
-        Vector3 okTwo = col.bounds.center;
+        Vector3 colCentre = col.bounds.center;
 
         if(upCondition)
         {
-            if (checkCollider.bounds.center.y < okTwo.y)
+            if (checkCollider.bounds.center.y < colCentre.y)
             {
                 TerrainGeneration.Instance.UpdateBlocks(blockIndex, "Up");
 
@@ -51,7 +51,7 @@ public class BlockCollisionCheck : MonoBehaviour {
         }
         if(downCondition)
         {
-            if (checkCollider.bounds.center.y > okTwo.y)
+            if (checkCollider.bounds.center.y > colCentre.y)
             {
                 TerrainGeneration.Instance.UpdateBlocks(blockIndex, "Down");
 
