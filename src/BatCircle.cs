@@ -63,7 +63,7 @@ public class BatCircle : MonoBehaviour
         batAnim.SetBool("turn", false);
         float Delta;
 
-        if ((int)TerrainGeneration.Instance.gameMode == 0)
+        if (TerrainGeneration.Instance.gameMode == TerrainGeneration.GameMode.FreePlay)
         {
             if(Time.timeSinceLevelLoad > 0f)
             {
