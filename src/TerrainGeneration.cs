@@ -1561,7 +1561,7 @@ public class TerrainGeneration : MonoBehaviour
 					backgrounds.Add(leftBackgroundTransition);
 					AddToBlock(leftBackgroundTransition.transform);
 					AddArt(leftBackgroundTransition);
-					if ((int)gameArt == 0)
+					if (gameArt == LevelManager.LevelArt.Sideways)
 					{
 						leftBackgroundMiddleTransition.transform.localScale = new Vector3(-leftBackgroundMiddleTransition.transform.localScale.x, leftBackgroundMiddleTransition.transform.localScale.y, leftBackgroundMiddleTransition.transform.localScale.z);
 						rightBackgroundTransition.transform.localScale = new Vector3(-rightBackgroundTransition.transform.localScale.x, rightBackgroundTransition.transform.localScale.y, rightBackgroundTransition.transform.localScale.z);
@@ -2094,7 +2094,7 @@ public class TerrainGeneration : MonoBehaviour
 				Vector3 latchPointWithoutSlide = levelChunkPlatforms[platform].GetComponent<Platform>().latchPoint.transform.position;
 
 				Vector3 offset = Vector3.zero;
-				if ((int)gameChunk.platforms[platform].slideDirection == 0)
+				if (gameChunk.platforms[platform].slideDirection == PlatformChunk.SlideDirection.Left)
 				{
 					levelChunkPlatforms[platform].transform.Rotate(new Vector3(0f, 0f, 30f));
 					offset = 0.6f * levelChunkPlatforms[platform].transform.right;
@@ -2390,7 +2390,7 @@ public class TerrainGeneration : MonoBehaviour
 				Vector3 arrowOffset = t.GetComponent<MeshRenderer>().bounds.extents + new Vector3(0.5f, 0);
 
 				GameObject tArrow = (GameObject)Instantiate(playerData.arrow, textPos, Quaternion.identity);
-				if ((int)gameChunk.chunkTexts[chunk].pos == 0)
+				if (gameChunk.chunkTexts[chunk].pos == ChunkText.ArrowPosition.Left)
 				{
 					arrowOffset.x = -arrowOffset.x;
 				}
@@ -2543,7 +2543,7 @@ public class TerrainGeneration : MonoBehaviour
 			{
 				GameObject leftBackground = (GameObject)Instantiate(newBackground, new Vector3(-backgrounds[backgrounds.Count - 1].GetComponent<SpriteRenderer>().bounds.size.x, newBackground.transform.position.y, 0f), Quaternion.identity);
 				GameObject rightBackground = (GameObject)Instantiate(newBackground, new Vector3(backgrounds[backgrounds.Count - 1].GetComponent<SpriteRenderer>().bounds.size.x, newBackground.transform.position.y, 0f), Quaternion.identity);
-				if ((int)gameArt == 0)
+				if (gameArt == LevelManager.LevelArt.Sideways)
 				{
 					leftBackground.transform.localScale = new Vector3(-leftBackground.transform.localScale.x, leftBackground.transform.localScale.y, leftBackground.transform.localScale.z);
 					rightBackground.transform.localScale = new Vector3(-rightBackground.transform.localScale.x, rightBackground.transform.localScale.y, rightBackground.transform.localScale.z);
