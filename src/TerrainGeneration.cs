@@ -308,7 +308,7 @@ public class TerrainGeneration : MonoBehaviour
 
 				if (!GameManager.saveData.FirstPlayDay[(int)LevelManager.Instance.currentArt])
 				{
-					heightMarkerClone = (GameObject)Instantiate(heightMarker,
+					heightMarkerClone = Instantiate(heightMarker,
 					new Vector3(0,
 						GameManager.saveData.LevelData[(int)LevelManager.Instance.currentArt].dHeight /
 						GameManager.Instance.heightPerWorldUnit * 30f, 0),
@@ -324,7 +324,7 @@ public class TerrainGeneration : MonoBehaviour
 
 				if (!GameManager.saveData.FirstPlayNight[(int)LevelManager.Instance.currentArt])
 				{
-					heightMarkerClone = (GameObject)Instantiate(heightMarker,
+					heightMarkerClone = Instantiate(heightMarker,
 					new Vector3(0,
 						GameManager.saveData.LevelData[(int)LevelManager.Instance.currentArt].nHeight /
 						GameManager.Instance.heightPerWorldUnit * 30f, 0),
@@ -381,7 +381,7 @@ public class TerrainGeneration : MonoBehaviour
 			gameBlocksParent = GameObject.Find("GameBlocks").transform;
 		}
 
-		GameObject b = (GameObject)Instantiate(block, new Vector3(0, camPos, 0), Quaternion.identity);
+		GameObject b = Instantiate(block, new Vector3(0, camPos, 0), Quaternion.identity);
 		b.name = "Block0";
 		gameBlocks.Add(b);
 		b.transform.parent = gameBlocksParent;
@@ -402,7 +402,7 @@ public class TerrainGeneration : MonoBehaviour
 		for (int i = 0; i < levelStartPrefabs[(int)gameArt].transform.childCount; i++)
 		{
 			GameObject startSceneObject =
-			(GameObject)Instantiate(levelStartPrefabs[(int)gameArt].transform.GetChild(i).gameObject,
+			Instantiate(levelStartPrefabs[(int)gameArt].transform.GetChild(i).gameObject,
 				levelStartPrefabs[(int)gameArt].transform.GetChild(i).transform.position,
 				levelStartPrefabs[(int)gameArt].transform.GetChild(i).transform.rotation);
 
@@ -484,7 +484,7 @@ public class TerrainGeneration : MonoBehaviour
 		
 		while(blockIndex >= gameBlocks.Count)
 		{
-			GameObject b = (GameObject)Instantiate(block, new Vector3(0,
+			GameObject b = Instantiate(block, new Vector3(0,
 				gameBlocks[gameBlocks.Count - 1].transform.position.y + 2 * cameraYSize,  0), Quaternion.identity);
 			b.name = "Block" + gameBlocks.Count;
 			b.GetComponent<Block>().blockIndex = gameBlocks.Count;
@@ -636,7 +636,7 @@ public class TerrainGeneration : MonoBehaviour
 
 				if (!GameManager.saveData.FirstPlayDay[(int)LevelManager.Instance.currentArt])
 				{
-					heightMarkerClone = (GameObject)Instantiate(heightMarker,
+					heightMarkerClone = Instantiate(heightMarker,
 					new Vector3(0,
 						GameManager.saveData.LevelData[(int)LevelManager.Instance.currentArt].dHeight /
 						GameManager.Instance.heightPerWorldUnit * 30f, 0),
@@ -652,7 +652,7 @@ public class TerrainGeneration : MonoBehaviour
 
 				if (!GameManager.saveData.FirstPlayNight[(int)LevelManager.Instance.currentArt])
 				{
-					heightMarkerClone = (GameObject)Instantiate(heightMarker,
+					heightMarkerClone = Instantiate(heightMarker,
 					new Vector3(0,
 						GameManager.saveData.LevelData[(int)LevelManager.Instance.currentArt].nHeight /
 						GameManager.Instance.heightPerWorldUnit * 30f, 0),
@@ -709,7 +709,7 @@ public class TerrainGeneration : MonoBehaviour
 
 				if (!GameManager.saveData.FirstPlayDay[(int)LevelManager.Instance.currentArt])
 				{
-					heightMarkerClone = (GameObject)Instantiate(heightMarker,
+					heightMarkerClone = Instantiate(heightMarker,
 					new Vector3(0,
 						GameManager.saveData.LevelData[(int)LevelManager.Instance.currentArt].dHeight /
 						GameManager.Instance.heightPerWorldUnit * 30f, 0),
@@ -725,7 +725,7 @@ public class TerrainGeneration : MonoBehaviour
 
 				if (!GameManager.saveData.FirstPlayNight[(int)LevelManager.Instance.currentArt])
 				{
-					heightMarkerClone = (GameObject)Instantiate(heightMarker,
+					heightMarkerClone = Instantiate(heightMarker,
 					new Vector3(0,
 						GameManager.saveData.LevelData[(int)LevelManager.Instance.currentArt].nHeight /
 						GameManager.Instance.heightPerWorldUnit * 30f, 0),
@@ -925,7 +925,7 @@ public class TerrainGeneration : MonoBehaviour
 		{
 			bugX = from.x + initVel.x * (time * (i + 1) / 5);
 			bugY = from.y + initVel.y * (time * (i + 1) / 5) + 0.5f * playerData.gravityScale * (time * (i + 1) / 5) * (time * (i + 1) / 5);
-			GameObject b = (GameObject)Instantiate(bug, new Vector3(bugX, bugY, 0), Quaternion.identity);
+			GameObject b = Instantiate(bug, new Vector3(bugX, bugY, 0), Quaternion.identity);
 			b.GetComponent<BugBehaviour>().seed = (uint)System.DateTime.Now.Ticks + (uint)i;
 			b.GetComponent<BugBehaviour>().InitializeSound();
 			bugs.Add(b);
@@ -941,10 +941,10 @@ public class TerrainGeneration : MonoBehaviour
 		SpriteRenderer s = backgrounds[backgrounds.Count - 1].GetComponent<SpriteRenderer>();
 		s.sortingOrder = s.sortingOrder - 1;
 
-		GameObject backTransition = (GameObject)Instantiate(backgroundPrefab, new Vector3(0f, transitionHeight, 0f), Quaternion.identity);
+		GameObject backTransition = Instantiate(backgroundPrefab, new Vector3(0f, transitionHeight, 0f), Quaternion.identity);
 
-		GameObject leftWallTransition = (GameObject)Instantiate(transitionWallPrefab, new Vector3(-5.533f, transitionHeight, 0f), Quaternion.identity);
-		GameObject rightWallTransition = (GameObject)Instantiate(transitionWallPrefab, new Vector3(5.5333f, transitionHeight, 0f), Quaternion.identity);
+		GameObject leftWallTransition = Instantiate(transitionWallPrefab, new Vector3(-5.533f, transitionHeight, 0f), Quaternion.identity);
+		GameObject rightWallTransition = Instantiate(transitionWallPrefab, new Vector3(5.5333f, transitionHeight, 0f), Quaternion.identity);
 
 		backTransition.name = "BackgroundTransition";
 		backTransition.GetComponent<SpriteRenderer>().sprite = LevelManager.
@@ -964,10 +964,10 @@ public class TerrainGeneration : MonoBehaviour
 
 		if (gameArt != LevelManager.LevelArt.Waterfall)
 		{
-			GameObject leftWallFillerTransition = (GameObject)Instantiate(leftWallTransition, leftWallTransition.transform.position, Quaternion.identity);
+			GameObject leftWallFillerTransition = Instantiate(leftWallTransition, leftWallTransition.transform.position, Quaternion.identity);
 			leftWallFillerTransition.transform.localScale = new Vector3(-leftWallFillerTransition.transform.localScale.x, leftWallFillerTransition.transform.localScale.y, leftWallFillerTransition.transform.localScale.z);
 
-			GameObject rightWallFillerTransition = (GameObject)Instantiate(rightWallTransition, rightWallTransition.transform.position, Quaternion.identity);
+			GameObject rightWallFillerTransition = Instantiate(rightWallTransition, rightWallTransition.transform.position, Quaternion.identity);
 			rightWallFillerTransition.transform.localScale = new Vector3(-rightWallFillerTransition.transform.localScale.x, rightWallFillerTransition.transform.localScale.y, rightWallFillerTransition.transform.localScale.z);
 
 			AddToBlock(leftWallFillerTransition.transform);
@@ -975,8 +975,8 @@ public class TerrainGeneration : MonoBehaviour
 			AddToBlock(rightWallFillerTransition.transform);
 			AddArt(rightWallFillerTransition);
 
-			GameObject backLeftFillerTransition = (GameObject)Instantiate(backTransition, new Vector3(-(backTransition.GetComponent<SpriteRenderer>().bounds.size.x), backTransition.transform.position.y, 0f), Quaternion.identity);
-			GameObject backRightFillerTransition = (GameObject)Instantiate(backTransition, new Vector3((backTransition.GetComponent<SpriteRenderer>().bounds.size.x), backTransition.transform.position.y, 0f), Quaternion.identity);
+			GameObject backLeftFillerTransition = Instantiate(backTransition, new Vector3(-(backTransition.GetComponent<SpriteRenderer>().bounds.size.x), backTransition.transform.position.y, 0f), Quaternion.identity);
+			GameObject backRightFillerTransition = Instantiate(backTransition, new Vector3((backTransition.GetComponent<SpriteRenderer>().bounds.size.x), backTransition.transform.position.y, 0f), Quaternion.identity);
 
 			AddToBlock(backLeftFillerTransition.transform);
 			AddArt(backLeftFillerTransition);
@@ -995,7 +995,7 @@ public class TerrainGeneration : MonoBehaviour
 
 		if (gameArt == LevelManager.LevelArt.Waterfall)
 		{
-			GameObject waterfallTransition = (GameObject)Instantiate(backgroundPrefab, Vector3.zero, Quaternion.identity);
+			GameObject waterfallTransition = Instantiate(backgroundPrefab, Vector3.zero, Quaternion.identity);
 			waterfallTransition.GetComponent<SpriteRenderer>().sprite = LevelManager.Instance.sprites[(int)gameArt].miscTransition;
 			waterfallTransition.GetComponent<SpriteRenderer>().sortingOrder = -8;
 			waterfallTransition.transform.position = new Vector3(0f, transitionHeight - backTransition.
@@ -1143,11 +1143,11 @@ public class TerrainGeneration : MonoBehaviour
 			int vineProb = rand.RandomInt(0, 10);
 			if (vineProb <= 1 && (lane == 1 || lane == 2))
 			{
-				newPlatform = (GameObject)Instantiate(vinePrefab, Vector3.zero, Quaternion.identity);
+				newPlatform = Instantiate(vinePrefab, Vector3.zero, Quaternion.identity);
 			}
 			else
 			{
-				newPlatform = (GameObject)Instantiate(platformPrefab, Vector3.zero, Quaternion.identity);
+				newPlatform = Instantiate(platformPrefab, Vector3.zero, Quaternion.identity);
 			}
 			newPlatform.GetComponent<Platform>().platformIndex = instantiatedPlatforms.Count;
 			newPlatform.GetComponent<Platform>().latchPtLocalOffset = newPlatform.GetComponent<Platform>().
@@ -1536,7 +1536,7 @@ public class TerrainGeneration : MonoBehaviour
 				{
 					LevelManager.LevelArt oldArt = gameArt;
 					gameArt = newArt;
-					GameObject leftBackgroundTransition = (GameObject)Instantiate(backgroundPrefab, Vector3.zero, Quaternion.identity);
+					GameObject leftBackgroundTransition = Instantiate(backgroundPrefab, Vector3.zero, Quaternion.identity);
 					leftBackgroundTransition.GetComponent<SpriteRenderer>().sprite = LevelManager.Instance.sprites[(int)gameArt].backgroundBase;
 					if (oldArt == LevelManager.LevelArt.Waterfall)
 					{
@@ -1556,8 +1556,8 @@ public class TerrainGeneration : MonoBehaviour
 						SpriteRenderer s = leftBackgroundTransition.GetComponent<SpriteRenderer>();
 						s.sortingOrder = s.sortingOrder + 1;
 					}
-					GameObject rightBackgroundTransition = (GameObject)Instantiate(leftBackgroundTransition, new Vector3(-leftBackgroundTransition.GetComponent<SpriteRenderer>().bounds.size.x, leftBackgroundTransition.transform.position.y, 0f), Quaternion.identity);
-					GameObject leftBackgroundMiddleTransition = (GameObject)Instantiate(leftBackgroundTransition, new Vector3(leftBackgroundTransition.GetComponent<SpriteRenderer>().bounds.size.x, leftBackgroundTransition.transform.position.y, 0f), Quaternion.identity);
+					GameObject rightBackgroundTransition = Instantiate(leftBackgroundTransition, new Vector3(-leftBackgroundTransition.GetComponent<SpriteRenderer>().bounds.size.x, leftBackgroundTransition.transform.position.y, 0f), Quaternion.identity);
+					GameObject leftBackgroundMiddleTransition = Instantiate(leftBackgroundTransition, new Vector3(leftBackgroundTransition.GetComponent<SpriteRenderer>().bounds.size.x, leftBackgroundTransition.transform.position.y, 0f), Quaternion.identity);
 					backgrounds.Add(leftBackgroundTransition);
 					AddToBlock(leftBackgroundTransition.transform);
 					AddArt(leftBackgroundTransition);
@@ -1573,11 +1573,11 @@ public class TerrainGeneration : MonoBehaviour
 
 					if (gameArt != LevelManager.LevelArt.Waterfall)
 					{
-						GameObject lightstreakTransition = (GameObject)Instantiate(lightStreakPrefab, new Vector3(0f, transitionHeight + 4f, 0f), lightStreakPrefab.transform.rotation);
+						GameObject lightstreakTransition = Instantiate(lightStreakPrefab, new Vector3(0f, transitionHeight + 4f, 0f), lightStreakPrefab.transform.rotation);
 						lightStreaks.Add(lightstreakTransition);
 						AddToBlock(lightstreakTransition.transform);
 						AddArt(lightstreakTransition);
-						GameObject parallaxTransition = (GameObject)Instantiate(parallaxPrefab, new Vector3(5.5f, transitionHeight + 8f, 0f), Quaternion.identity);
+						GameObject parallaxTransition = Instantiate(parallaxPrefab, new Vector3(5.5f, transitionHeight + 8f, 0f), Quaternion.identity);
 						parallaxTransition.GetComponent<SpriteRenderer>().sprite = LevelManager.Instance.
 						sprites[(int)gameArt].parallaxing[0];
 						parallaxObjects.Add(parallaxTransition);
@@ -1586,12 +1586,12 @@ public class TerrainGeneration : MonoBehaviour
 
 						if (gameArt == LevelManager.LevelArt.Thicket)
 						{
-							GameObject bottomBackgroundTransition = (GameObject)Instantiate(backgroundPrefab, Vector3.zero, Quaternion.identity);
+							GameObject bottomBackgroundTransition = Instantiate(backgroundPrefab, Vector3.zero, Quaternion.identity);
 							bottomBackgroundTransition.GetComponent<SpriteRenderer>().sprite = LevelManager.Instance.sprites[(int)gameArt].backgroundBottom;
 							bottomBackgroundTransition.transform.position = new Vector3(0f, leftBackgroundTransition.transform.position.y + bottomBackgroundTransition.GetComponent<SpriteRenderer>().bounds.extents.y, 0f);
 							bottomBackgroundTransition.transform.localScale = new Vector3(.7377779f, .7377779f, .7377779f);
-							GameObject leftBottomBackgroundTransition = (GameObject)Instantiate(bottomBackgroundTransition, new Vector3(-bottomBackgroundTransition.GetComponent<SpriteRenderer>().bounds.size.x, bottomBackgroundTransition.transform.position.y, 0f), Quaternion.identity);
-							GameObject rightBottomBackgroundTransition = (GameObject)Instantiate(bottomBackgroundTransition, new Vector3(bottomBackgroundTransition.GetComponent<SpriteRenderer>().bounds.size.x, bottomBackgroundTransition.transform.position.y, 0f), Quaternion.identity);
+							GameObject leftBottomBackgroundTransition = Instantiate(bottomBackgroundTransition, new Vector3(-bottomBackgroundTransition.GetComponent<SpriteRenderer>().bounds.size.x, bottomBackgroundTransition.transform.position.y, 0f), Quaternion.identity);
+							GameObject rightBottomBackgroundTransition = Instantiate(bottomBackgroundTransition, new Vector3(bottomBackgroundTransition.GetComponent<SpriteRenderer>().bounds.size.x, bottomBackgroundTransition.transform.position.y, 0f), Quaternion.identity);
 							backgrounds.Add(bottomBackgroundTransition);
 							AddToBlock(bottomBackgroundTransition.transform);
 							AddArt(bottomBackgroundTransition);
@@ -1634,7 +1634,7 @@ public class TerrainGeneration : MonoBehaviour
 								{
 									Vector3 powerUpPos = newPlatform.transform.position +
 														 0.9f * newPlatform.transform.up;
-									GameObject powerup = (GameObject)Instantiate(powerUpPrefab,
+									GameObject powerup = Instantiate(powerUpPrefab,
 														 powerUpPos, Quaternion.identity);
 									powerup.GetComponent<LevelPowerUpTrigger> ().
 										targetBehavior = permPowerUps[index];
@@ -1758,7 +1758,7 @@ public class TerrainGeneration : MonoBehaviour
 							platformLanes[gameChunk.platforms[0].lane].xPosition)
 						{
 						// Instantiate a new platform as a buffer to bounce the player to.
-							GameObject bufferPlatform = (GameObject)Instantiate(platformPrefab,
+							GameObject bufferPlatform = Instantiate(platformPrefab,
 							new Vector3(platformLanes[currentPlatform.transform.GetChild(0).
 							GetComponent<Bounce_Platform_Property>().bounceDestinationLane].xPosition, 0f, 0f), Quaternion.identity);
 							bufferPlatform.transform.FindChild("BackGraphic").GetComponent<Animator>().enabled = false;
@@ -1822,7 +1822,7 @@ public class TerrainGeneration : MonoBehaviour
 						}
 						if (instantiateBufferPlat)
 						{
-							GameObject bufferPlatform = (GameObject)Instantiate(platformPrefab,
+							GameObject bufferPlatform = Instantiate(platformPrefab,
 							new Vector3(platformLanes[bufferPlatformLane].xPosition, 0f, 0f), Quaternion.identity);
 							bufferPlatform.transform.FindChild("BackGraphic").GetComponent<Animator>().enabled = false;
 							bufferPlatform.transform.FindChild("BugGraphic").GetComponent<Animator>().enabled = false;
@@ -1906,12 +1906,12 @@ public class TerrainGeneration : MonoBehaviour
 
 			if (gameChunk.platforms[platform].isVine)
 			{
-				newPlat = (GameObject) Instantiate(vinePrefab, Vector3.zero, Quaternion.identity);
+				newPlat = Instantiate(vinePrefab, Vector3.zero, Quaternion.identity);
 			}
 
 			else
 			{
-				newPlat = (GameObject)Instantiate(platformPrefab, Vector3.zero, Quaternion.identity);
+				newPlat = Instantiate(platformPrefab, Vector3.zero, Quaternion.identity);
 			}
 
 			newPlat.GetComponent<Platform>().platformIndex = instantiatedPlatforms.Count;
@@ -2058,16 +2058,16 @@ public class TerrainGeneration : MonoBehaviour
 				switch (gameChunk.friend)
 				{
 				case Friend_Platform_Property.Buddy.Ape:
-					buddyPrefab = (GameObject)Instantiate(friends[0], friendPos, Quaternion.identity);
+					buddyPrefab = Instantiate(friends[0], friendPos, Quaternion.identity);
 					break;
 				case Friend_Platform_Property.Buddy.Shep:
-					buddyPrefab = (GameObject)Instantiate(friends[1], friendPos, Quaternion.identity);
+					buddyPrefab = Instantiate(friends[1], friendPos, Quaternion.identity);
 					break;
 				case Friend_Platform_Property.Buddy.Tookie:
-					buddyPrefab = (GameObject)Instantiate(friends[2], friendPos, Quaternion.identity);
+					buddyPrefab = Instantiate(friends[2], friendPos, Quaternion.identity);
 					break;
 				case Friend_Platform_Property.Buddy.Magnolia:
-					buddyPrefab = (GameObject)Instantiate(friends[3], friendPos, Quaternion.identity);
+					buddyPrefab = Instantiate(friends[3], friendPos, Quaternion.identity);
 					break;
 				}
 
@@ -2235,7 +2235,7 @@ public class TerrainGeneration : MonoBehaviour
 			{
 				Vector3 powerUpPos = levelChunkPlatforms[platform].transform.position +
 				0.9f * levelChunkPlatforms[platform].transform.up;
-				GameObject powerup = (GameObject)Instantiate(powerUpPrefab,
+				GameObject powerup = Instantiate(powerUpPrefab,
 				powerUpPos, Quaternion.identity);
 				powerup.GetComponent<LevelPowerUpTrigger>().targetBehavior = 
 				gameChunk.powerUp.ToString();
@@ -2277,7 +2277,7 @@ public class TerrainGeneration : MonoBehaviour
 			float xPos = Mathf.Lerp(platformLanes[0].xPosition, platformLanes[3].xPosition, gameChunk.bugPositions[bug].x);
 			float yPos = 2 * cameraYSize * gameChunk.bugPositions[bug].y;
 			Vector3 bugPos = new Vector3(xPos, levelChunkPlatforms[0].transform.position.y + yPos, 0f);
-			GameObject b = (GameObject)Instantiate(this.bug, bugPos, Quaternion.identity);
+			GameObject b = Instantiate(this.bug, bugPos, Quaternion.identity);
 			if (gameChunk.randomizeBugMovement)
 			{
 				b.GetComponent<BugBehaviour>().seed = (uint)(bugSeed + bug);
@@ -2297,7 +2297,7 @@ public class TerrainGeneration : MonoBehaviour
 			float xPos = Mathf.Lerp(platformLanes[0].xPosition, platformLanes[3].xPosition, gameChunk.purpleBugPositions[bug].x);
 			float yPos = 2 * cameraYSize * gameChunk.purpleBugPositions[bug].y;
 			Vector3 bugPos = new Vector3(xPos, levelChunkPlatforms[0].transform.position.y + yPos, 0f);
-			GameObject b = (GameObject)Instantiate(this.bug, bugPos, Quaternion.identity);
+			GameObject b = Instantiate(this.bug, bugPos, Quaternion.identity);
 			if (gameChunk.randomizeBugMovement)
 			{
 				b.GetComponent<BugBehaviour>().seed = (uint)(bugSeedTwo + bug);
@@ -2328,7 +2328,7 @@ public class TerrainGeneration : MonoBehaviour
 			{
 				obstaclePos = new Vector3(xPos, levelChunkPlatforms[0].transform.position.y + yPos, 0f);
 			}
-			GameObject o = (GameObject)Instantiate(obstaclePrefab, obstaclePos, Quaternion.identity);
+			GameObject o = Instantiate(obstaclePrefab, obstaclePos, Quaternion.identity);
 			o.transform.GetChild(0).GetComponent<ObstacleProperty>().topFace = gameChunk.obstacles[obstacleNo].topFace;
 			o.transform.GetChild(0).GetComponent<ObstacleProperty>().bottomFace = gameChunk.obstacles[obstacleNo].bottomFace;
 			o.transform.GetChild(0).GetComponent<ObstacleProperty>().initialZRotation = gameChunk.obstacles[obstacleNo].initialZRotation;
@@ -2373,7 +2373,7 @@ public class TerrainGeneration : MonoBehaviour
 				textPos = new Vector3(xPos, levelChunkPlatforms[0].transform.position.y + yPos, 0f);
 			}
 
-			GameObject t = (GameObject)Instantiate(chunkText, textPos, Quaternion.identity);
+			GameObject t = Instantiate(chunkText, textPos, Quaternion.identity);
 
 			string displayText = gameChunk.chunkTexts[chunk].text;
 
@@ -2389,7 +2389,7 @@ public class TerrainGeneration : MonoBehaviour
 			{
 				Vector3 arrowOffset = t.GetComponent<MeshRenderer>().bounds.extents + new Vector3(0.5f, 0);
 
-				GameObject tArrow = (GameObject)Instantiate(playerData.arrow, textPos, Quaternion.identity);
+				GameObject tArrow = Instantiate(playerData.arrow, textPos, Quaternion.identity);
 				if (gameChunk.chunkTexts[chunk].pos == ChunkText.ArrowPosition.Left)
 				{
 					arrowOffset.x = -arrowOffset.x;
@@ -2429,7 +2429,7 @@ public class TerrainGeneration : MonoBehaviour
 		{
 			// Create a platform if in Chunk Test mode.
 			Vector3 hackPlatformPos = new Vector3(0.5f, levelChunkPlatforms[levelChunkPlatforms.Count - 1].transform.position.y + 5, 0f);
-			GameObject hackPlatform = (GameObject)Instantiate(platformPrefab, hackPlatformPos, Quaternion.identity);
+			GameObject hackPlatform = Instantiate(platformPrefab, hackPlatformPos, Quaternion.identity);
 			hackPlatform.GetComponent<Platform>().platformIndex = instantiatedPlatforms.Count;
 			instantiatedPlatforms.Add(hackPlatform);
 			AddArt(hackPlatform);
@@ -2445,7 +2445,7 @@ public class TerrainGeneration : MonoBehaviour
 		{
 			if (platformYPos > wallRightY)
 			{
-				GameObject newRightWall = (GameObject)Instantiate(rightWallPrefab, Vector3.zero, Quaternion.identity);
+				GameObject newRightWall = Instantiate(rightWallPrefab, Vector3.zero, Quaternion.identity);
 				newRightWall.GetComponent<SpriteRenderer>().sprite = LevelManager.Instance.sprites[(int)gameArt].wall;
 				newRightWall.transform.position = new Vector3(cameraXSize, wallRightY +
 				newRightWall.GetComponent<SpriteRenderer>().bounds.extents.y, 0f);
@@ -2466,7 +2466,7 @@ public class TerrainGeneration : MonoBehaviour
 				AddArt(newRightWall);
 				if (wideScreen && gameArt == LevelManager.LevelArt.Waterfall)
 				{
-					GameObject wallFillerLeft = (GameObject)Instantiate(wallFillerPrefab, newRightWall.transform.position, Quaternion.identity);
+					GameObject wallFillerLeft = Instantiate(wallFillerPrefab, newRightWall.transform.position, Quaternion.identity);
 					wallFillerLeft.transform.position += 1.5f * Vector3.right;
 					wallFillerLeft.transform.localScale = new Vector3(1.25f * -wallFillerLeft.transform.localScale.x,
 					-wallFillerLeft.transform.localScale.y,
@@ -2477,7 +2477,7 @@ public class TerrainGeneration : MonoBehaviour
 			}
 			if (platformYPos >= wallLeftY)
 			{
-				GameObject newLeftWall = (GameObject)Instantiate(leftWallPrefab, Vector3.zero, Quaternion.identity);
+				GameObject newLeftWall = Instantiate(leftWallPrefab, Vector3.zero, Quaternion.identity);
 				newLeftWall.GetComponent<SpriteRenderer>().sprite = LevelManager.Instance.sprites[(int)gameArt].wall;
 				newLeftWall.transform.position = new Vector3(-cameraXSize, wallLeftY +
 				newLeftWall.GetComponent<SpriteRenderer>().bounds.extents.y, 0f);
@@ -2497,7 +2497,7 @@ public class TerrainGeneration : MonoBehaviour
 				AddArt(newLeftWall);
 				if (wideScreen && gameArt == LevelManager.LevelArt.Waterfall)
 				{
-					GameObject wallFillerRight = (GameObject)Instantiate(wallFillerPrefab, newLeftWall.transform.position, Quaternion.identity);
+					GameObject wallFillerRight = Instantiate(wallFillerPrefab, newLeftWall.transform.position, Quaternion.identity);
 					wallFillerRight.transform.position -= 1.5f * Vector3.right;
 					wallFillerRight.transform.localScale = new Vector3(1.25f * -wallFillerRight.transform.localScale.x,
 					-wallFillerRight.transform.localScale.y,
@@ -2518,7 +2518,7 @@ public class TerrainGeneration : MonoBehaviour
 		float backgroundY = backgrounds[backgrounds.Count - 1].transform.position.y + backgrounds[backgrounds.Count - 1].GetComponent<SpriteRenderer>().bounds.extents.y;
 		while (platformYPos > backgroundY)
 		{
-			GameObject newBackground = (GameObject)Instantiate(backgroundPrefab, Vector3.zero, Quaternion.identity);
+			GameObject newBackground = Instantiate(backgroundPrefab, Vector3.zero, Quaternion.identity);
 			if (backgrounds[backgrounds.Count - 1].GetComponent<SpriteRenderer>().sprite == LevelManager.Instance.sprites[(int)gameArt].backgroundBottom)
 			{
 				newBackground.GetComponent<SpriteRenderer>().sprite =
@@ -2541,8 +2541,8 @@ public class TerrainGeneration : MonoBehaviour
 			backgroundY = backgrounds[backgrounds.Count - 1].transform.position.y + backgrounds[backgrounds.Count - 1].GetComponent<SpriteRenderer>().bounds.extents.y;
 			if (wideScreen)
 			{
-				GameObject leftBackground = (GameObject)Instantiate(newBackground, new Vector3(-backgrounds[backgrounds.Count - 1].GetComponent<SpriteRenderer>().bounds.size.x, newBackground.transform.position.y, 0f), Quaternion.identity);
-				GameObject rightBackground = (GameObject)Instantiate(newBackground, new Vector3(backgrounds[backgrounds.Count - 1].GetComponent<SpriteRenderer>().bounds.size.x, newBackground.transform.position.y, 0f), Quaternion.identity);
+				GameObject leftBackground = Instantiate(newBackground, new Vector3(-backgrounds[backgrounds.Count - 1].GetComponent<SpriteRenderer>().bounds.size.x, newBackground.transform.position.y, 0f), Quaternion.identity);
+				GameObject rightBackground = Instantiate(newBackground, new Vector3(backgrounds[backgrounds.Count - 1].GetComponent<SpriteRenderer>().bounds.size.x, newBackground.transform.position.y, 0f), Quaternion.identity);
 				if (gameArt == LevelManager.LevelArt.Sideways)
 				{
 					leftBackground.transform.localScale = new Vector3(-leftBackground.transform.localScale.x, leftBackground.transform.localScale.y, leftBackground.transform.localScale.z);
@@ -2576,7 +2576,7 @@ public class TerrainGeneration : MonoBehaviour
 			float streakAdd = rand.RandomFloat(0.31f, 0.59f);
 			Vector3 lightStreakPos = new Vector3(0f, lightStreakY + streakAdd * lightStreakPrefab.
 				GetComponent<SpriteRenderer>().bounds.extents.y, 0f);
-			GameObject newStreak = (GameObject)Instantiate(lightStreakPrefab, lightStreakPos, Quaternion.identity);
+			GameObject newStreak = Instantiate(lightStreakPrefab, lightStreakPos, Quaternion.identity);
 			if (gameArt == LevelManager.LevelArt.Thicket)
 			{
 				thicketStreakColor.a = newStreak.GetComponent<SpriteRenderer>().color.a;
@@ -2606,7 +2606,7 @@ public class TerrainGeneration : MonoBehaviour
 
 			parallaxPos = parallaxObjects[parallaxObjects.Count - 1].transform.position;
 			int index = rand.RandomInt(0, LevelManager.Instance.sprites[(int)gameArt].parallaxing.Count - 1);
-			GameObject newParallaxObject = (GameObject)Instantiate(parallaxPrefab, Vector3.zero, Quaternion.identity);
+			GameObject newParallaxObject = Instantiate(parallaxPrefab, Vector3.zero, Quaternion.identity);
 			newParallaxObject.GetComponent<SpriteRenderer>().sprite =
 			LevelManager.Instance.sprites[(int)gameArt].parallaxing[index];
 			if (parallaxPos.x == -5.5f)
@@ -3042,12 +3042,12 @@ public class TerrainGeneration : MonoBehaviour
 		{
 			if (!levelLight)
 			{
-				levelLight = (GameObject)Instantiate(lightPrefab, lightPrefab.transform.position,
+				levelLight = Instantiate(lightPrefab, lightPrefab.transform.position,
 				initialLightRotation);
 			}
 			if (!GameManager.saveData.FirstPlayDay[(int)LevelManager.Instance.currentArt])
 			{
-				heightMarkerClone = (GameObject)Instantiate(heightMarker,
+				heightMarkerClone = Instantiate(heightMarker,
 				new Vector3(0,
 					GameManager.saveData.LevelData[(int)LevelManager.Instance.currentArt].dHeight /
 					GameManager.Instance.heightPerWorldUnit * 30f, 0),
@@ -3065,7 +3065,7 @@ public class TerrainGeneration : MonoBehaviour
 
 			if (!GameManager.saveData.FirstPlayNight[(int)LevelManager.Instance.currentArt])
 			{
-				heightMarkerClone = (GameObject)Instantiate(heightMarker,
+				heightMarkerClone = Instantiate(heightMarker,
 				new Vector3(0,
 					GameManager.saveData.LevelData[(int)LevelManager.Instance.currentArt].
 					nHeight / GameManager.Instance.heightPerWorldUnit *
