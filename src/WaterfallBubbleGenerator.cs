@@ -80,7 +80,7 @@ public class WaterfallBubbleGenerator : MonoBehaviour
 
             if (bubbleQueue.Count == 0)
             {
-                newBubble = (GameObject)Instantiate(waterfallBubble, new Vector3(0, startYPos, 0), Quaternion.identity);
+                newBubble = Instantiate(waterfallBubble, new Vector3(0, startYPos, 0), Quaternion.identity);
                 newBubble.GetComponent<BackgroundScroll>().rand.SetSeed((uint) (System.DateTime.Now.Ticks + i));
                 newBubble.GetComponent<BackgroundScroll>().maxOffset = maxOffset;
                 newBubble.GetComponent<BackgroundScroll>().georgeStartYPos = georgeTrans.position.y;
@@ -124,7 +124,7 @@ public class WaterfallBubbleGenerator : MonoBehaviour
 
             if (streakQueue.Count == 0)
             {
-                newStreak = (GameObject)Instantiate(waterfallStreak, new Vector3(0, startYPos, 0), Quaternion.identity);
+                newStreak = Instantiate(waterfallStreak, new Vector3(0, startYPos, 0), Quaternion.identity);
                 newStreak.GetComponent<BackgroundScroll>().rand.SetSeed((uint)(System.DateTime.Now.Ticks + i));
                 newStreak.GetComponent<BackgroundScroll>().maxOffset = maxOffset;
                 newStreak.GetComponent<BackgroundScroll>().georgeStartYPos = georgeTrans.position.y;
@@ -198,7 +198,7 @@ public class WaterfallBubbleGenerator : MonoBehaviour
 
             if (bubbleQueue.Count == 0)
             {
-                bubble = (GameObject)Instantiate(waterfallBubble, new Vector3(0, yPosition, 0), Quaternion.identity);
+                bubble = Instantiate(waterfallBubble, new Vector3(0, yPosition, 0), Quaternion.identity);
                 bubble.GetComponent<BackgroundScroll>().seed = (uint) System.DateTime.Now.Ticks;
                 bubble.GetComponent<BackgroundScroll>().maxOffset = maxOffset;
                 bubble.GetComponent<BackgroundScroll>().speed = bubbleSpeed;
@@ -243,7 +243,7 @@ public class WaterfallBubbleGenerator : MonoBehaviour
 
             if (streakQueue.Count == 0)
             {
-                streak = (GameObject)Instantiate(waterfallStreak, new Vector3(0, yPosition, 0), Quaternion.identity);
+                streak = Instantiate(waterfallStreak, new Vector3(0, yPosition, 0), Quaternion.identity);
                 streak.GetComponent<BackgroundScroll>().seed = (uint) System.DateTime.Now.Ticks;
                 streak.GetComponent<BackgroundScroll>().maxOffset = maxOffset;
                 streak.GetComponent<BackgroundScroll>().speed = streakSpeed;
