@@ -42,7 +42,7 @@ public class RedZoneGenerator : MonoBehaviour
                     downCondition = false;
                    
                     // At most one tile spawns per frame.
-                    GameObject instance = (GameObject)Instantiate(redZonePrefab, Vector3.zero, Quaternion.identity);
+                    GameObject instance = Instantiate(redZonePrefab, Vector3.zero, Quaternion.identity);
                     instance.transform.localScale = redZoneSprites[spriteToTrack].transform.localScale;
                     // Places the new tile's top edge on the tracked tile's bottom edge: with the
                     // tracked tile at y 0 and both half-heights 5, the new tile goes to y -10.
