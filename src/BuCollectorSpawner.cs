@@ -15,7 +15,7 @@ public class BuCollectorSpawner : MonoBehaviour {
 
     public void Spawn(int _no, Vector3 pos) {
         for (int i = 0; i < _no; i++) {
-            GameObject _go = (GameObject)Instantiate(pref, pos, Quaternion.identity);
+            GameObject _go = Instantiate(pref, pos, Quaternion.identity);
             if (i == (_no - 1)) {
                 _go.GetComponent<MoveToUi>().LastOne = true;
             }
