@@ -35,7 +35,7 @@ public class WanderBehaviour : SteeringBehaviourBase
         circleCenter *= WanderDistance;
 
         //Create the displacement target outside the circle
-        Vector3 displacement = new Vector3(1, 0, 0) * WanderRadius;
+        Vector3 displacement = Vector3.right * WanderRadius;
 
         // len equals WanderRadius when the radius is not negative.
         float len = displacement.magnitude;
