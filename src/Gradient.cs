@@ -63,27 +63,27 @@ public class Gradient : BaseMeshEffect {
                 }
                 break;
             case Type.Horizontal:
-                float right = vertices[0].position.x;
                 float left = vertices[0].position.x;
+                float right = vertices[0].position.x;
                 float x = 0f;
 
                 for (int i = count - 1; i >= 1; --i) {
                     x = vertices[i].position.x;
-                    // Here left ends up as the largest x and right as the smallest, so (x − right)
+                    // Here left ends up as the smallest x and right as the largest, so (x − left)
                     // runs from 0 at the left edge to the full width at the right.
-                    if (x > left) {
-                        left = x;
-                    } else if (x < right) {
+                    if (x > right) {
                         right = x;
+                    } else if (x < left) {
+                        left = x;
                     }
                 }
 
-                float uiElementWidth = 1 / (left - right);
+                float uiElementWidth = 1 / (right - left);
 
                 UIVertex vertex2 = new UIVertex();
                 for (int i = 0; i < helper.currentVertCount; i++) {
                     helper.PopulateUIVertex(ref vertex2, i);
-                    vertex2.color = Color32.Lerp(EndColor, StartColor, ((vertex2.position.x - right) * uiElementWidth) - Offset);
+                    vertex2.color = Color32.Lerp(EndColor, StartColor, ((vertex2.position.x - left) * uiElementWidth) - Offset);
                     helper.SetUIVertex(vertex2, i);
                 }
                 break;
