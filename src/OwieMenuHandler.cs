@@ -171,8 +171,8 @@ public class OwieMenuHandler : MonoBehaviour
 
 	private void ClearList()
 	{
-		int num = Owies.Count;
-		for (int i = 0; i < num; i++)
+		int count = Owies.Count;
+		for (int i = 0; i < count; i++)
 		{
 			Destroy(Owies[0]);
 			Owies.RemoveAt(0);
