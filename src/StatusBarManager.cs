@@ -225,34 +225,34 @@ public class StatusBarManager : MonoBehaviour
 
 	public void UpdateCounters()
     {
-		int temp = 0;
+		int shops = 0;
 		for(int i = 0; i < PowerUpManager.Instance.ShopListings.Count; i++)
 		{
 			if(PowerUpManager.Instance.ShopListings[i].PowerUpType != ShopItem.PowerType.Temp)
 			{
 				if(PowerUpManager.Instance.ShopListings[i].Cost > 0 && PowerUpManager.Instance.ShopListings[i].Cost < GameManager.Instance.TotalBugs && !PowerUpManager.Instance.ShopListings[i].Owned)
 				{
-					temp++;
+					shops++;
 				}
 			}
 			else
 			{
 				if(PowerUpManager.Instance.ShopListings[i].Cost > 0 && (PowerUpManager.Instance.ShopListings[i].Cost * 5) < GameManager.Instance.TotalBugs)
 				{
-					temp++;
+					shops++;
 				}
 			}
 			
 		}
 
-		if(temp == 0)
+		if(shops == 0)
 		{
 			m_ShopCount.transform.parent.gameObject.SetActive(false);
 		}
 		else
 		{
 			m_ShopCount.transform.parent.gameObject.SetActive(true);
-			m_ShopCount.text = temp.ToString ();
+			m_ShopCount.text = shops.ToString ();
 		}
 		
 		m_LightBugCounter.text = GameManager.Instance.bugsCollected.ToString();
