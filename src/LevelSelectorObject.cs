@@ -38,7 +38,7 @@ public class LevelSelectorObject : MonoBehaviour {
 
 		m_OwieButtonText.text = level.ToString () + " Owie Owies";
 
-		float Percent = ((float)AchievementMonitor.Instance.AParams.LevelCompletions[(int)level]/m_TargetHeight);
+		float Percent = (AchievementMonitor.Instance.AParams.LevelCompletions[(int)level]/m_TargetHeight);
 		m_Completion.text = ((int)(Percent*100 <= 100 ? Percent*100 : 100)).ToString () + "%";
 		ChangeTime ();
 		WebCheck ();
