@@ -214,7 +214,7 @@ public class PreGameScreenHandler : MonoBehaviour
             i++;
         }
 
-        float completion = ((float)AchievementMonitor.Instance.AParams.LevelCompletions[(int)LevelManager.Instance.currentArt] / LevelHeightGoals[(int)LevelManager.Instance.currentArt]);
+        float completion = (AchievementMonitor.Instance.AParams.LevelCompletions[(int)LevelManager.Instance.currentArt] / LevelHeightGoals[(int)LevelManager.Instance.currentArt]);
         m_CompletionText.text = ((int)((completion * 100) <= 100 ? (completion * 100) : 100)).ToString() + "%";
     }
 
