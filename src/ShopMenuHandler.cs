@@ -118,7 +118,7 @@ public class ShopMenuHandler : MonoBehaviour {
 
 
 			if(PowerUpManager.Instance.ShopListings[i].PowerUpType == m_CurrentListing || PowerUpManager.Instance.ShopListings[i].PowerUpType == ShopItem.PowerType.Temp && m_CurrentListing == ShopItem.PowerType.Perma) {
-				GameObject g = GameObject.Instantiate(m_ItemPrefab) as GameObject;
+				GameObject g = GameObject.Instantiate(m_ItemPrefab);
 
 				g.name = PowerUpManager.Instance.ShopListings[i].Title + "_" + m_ItemPrefab.name;
 
