@@ -41,7 +41,7 @@ public class OwieListObject : MonoBehaviour
         else
         {
             ReplayManager.Instance.CurrentReplay = ReplayManager.Instance.RetrieveReplay(ReplayID);
-            LevelManager.Instance.currentArt = (LevelManager.LevelArt)(int)System.Enum.Parse(typeof(LevelManager.LevelArt), ReplayManager.Instance.CurrentReplay.Level);
+            LevelManager.Instance.currentArt = (LevelManager.LevelArt)System.Enum.Parse(typeof(LevelManager.LevelArt), ReplayManager.Instance.CurrentReplay.Level);
         }
         GameManager.Instance.SetState(GameManager.GameState.Replay);
     }    
