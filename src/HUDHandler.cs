@@ -301,18 +301,18 @@ public class HUDHandler : MonoBehaviour
 
     public void ToggleShepTookie()
     {
-        if(GameManager.saveData.FriendSaves[1] || GameManager.saveData.FriendSaves[2])
+        if(GameManager.saveData.FriendSaves[(int)Friend_Platform_Property.Buddy.Shep] || GameManager.saveData.FriendSaves[(int)Friend_Platform_Property.Buddy.Tookie])
         {
         m_ShepTookieButs.SetActive(!m_ShepTookieButs.activeSelf);
         if(m_ShepTookieButs.activeSelf)
             UpdateFriends();
 
-        if (!GameManager.saveData.FriendSaves[1])
+        if (!GameManager.saveData.FriendSaves[(int)Friend_Platform_Property.Buddy.Shep])
         {
             m_ShepArea.SetActive(false);
         }
 
-        if (!GameManager.saveData.FriendSaves[2])
+        if (!GameManager.saveData.FriendSaves[(int)Friend_Platform_Property.Buddy.Tookie])
         {
             m_TookieArea.SetActive(false);
         }
