@@ -183,7 +183,7 @@ public class HUDManager : MonoBehaviour {
 
                 //Check for popups
 
-                if (!HUDHandler.Instance.PopupOn() && InfectedZone.Instance.infectedTimer <= .5f && GameManager.Instance._playerState.currentState != PlayerStateData.PlayerState.Dead && GameManager.saveData.FriendSaves[3] && !HUDHandler.Instance.GetMagUsed())
+                if (!HUDHandler.Instance.PopupOn() && InfectedZone.Instance.infectedTimer <= .5f && GameManager.Instance._playerState.currentState != PlayerStateData.PlayerState.Dead && GameManager.saveData.FriendSaves[(int)Friend_Platform_Property.Buddy.Magnolia] && !HUDHandler.Instance.GetMagUsed())
                 {
                    InfectedZone.Instance.ToPause(true);
                    HUDHandler.Instance.SetMagUsed(true);
@@ -594,7 +594,7 @@ public class HUDManager : MonoBehaviour {
             PowerTimerManager.Instance.KillInfectTimer();
 
 
-            if (GameManager.saveData.FriendSaves[0] && !HUDHandler.Instance.GetApeUsed() && GameManager.Instance.heightAttained > 39.0f)//Ape popup
+            if (GameManager.saveData.FriendSaves[(int)Friend_Platform_Property.Buddy.Ape] && !HUDHandler.Instance.GetApeUsed() && GameManager.Instance.heightAttained > 39.0f)//Ape popup
             {
                HUDHandler.Instance.FriendPopupOn(Friend_Platform_Property.Buddy.Ape);
             }
