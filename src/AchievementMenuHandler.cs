@@ -72,7 +72,7 @@ public class AchievementMenuHandler : MonoBehaviour
         for (int i = 0; i < AchievementMonitor.Instance.Achievements.Count; i++)
         {
             if (AchievementMonitor.Instance.Achievements[i].timeToAchieve == GameManager.Instance.timeMode ||
-                AchievementMonitor.Instance.Achievements[i].timeToAchieve == 0)
+                AchievementMonitor.Instance.Achievements[i].timeToAchieve == GameManager.TimeMode.Day)
             {
                 objAmount++;
             }
@@ -86,7 +86,7 @@ public class AchievementMenuHandler : MonoBehaviour
         for (int i = 0; i < AchievementMonitor.Instance.Achievements.Count; i++)
         {
             if (AchievementMonitor.Instance.Achievements[i].timeToAchieve == GameManager.Instance.timeMode ||
-                AchievementMonitor.Instance.Achievements[i].timeToAchieve == 0)
+                AchievementMonitor.Instance.Achievements[i].timeToAchieve == GameManager.TimeMode.Day)
             {
                 m_Offset = (m_ScrollObject.parent.GetComponent<RectTransform>().sizeDelta.x / c_ColumnCount) * 0.1f * 3f / 4f;
 
