@@ -105,7 +105,7 @@ public class AchievementMonitor : MonoBehaviour
 	{
 		int i = (int)achievement;
 		Achievement ach = Achievements[i];
-		if (ach.Achieved || (ach.timeToAchieve != 0 && ach.timeToAchieve != GameManager.Instance.timeMode) ||
+		if (ach.Achieved || (ach.timeToAchieve != GameManager.TimeMode.Day && ach.timeToAchieve != GameManager.Instance.timeMode) ||
 			Measure(achievement) < Thresholds[i])
 			return;
 
