@@ -116,35 +116,35 @@ public class DeadBehavior : StateMachineBehaviour
 		                                              .SetEventValue((long)GameManager.Instance.BestHieghtAttained)
 		                                              .SetCustomDimension(4, GameManager.Instance.timeMode.ToString()));
 
-        var temp = (int)GameManager.Instance.TotalBugs;
-        string tmp_value = string.Empty;
-        if (temp == 0)
+        var bugs = (int)GameManager.Instance.TotalBugs;
+        string bugRange = string.Empty;
+        if (bugs == 0)
         {
-            tmp_value = "0";
+            bugRange = "0";
         }
-        else if (temp <= 100)
+        else if (bugs <= 100)
         {
-            tmp_value = "1-100";
+            bugRange = "1-100";
         }
-        else if (temp <= 500)
+        else if (bugs <= 500)
         {
-            tmp_value = "101-500";
+            bugRange = "101-500";
         }
-        else if (temp <= 2000)
+        else if (bugs <= 2000)
         {
-            tmp_value = "501-2000";
+            bugRange = "501-2000";
         }
-        else if (temp <= 5000)
+        else if (bugs <= 5000)
         {
-            tmp_value = "2001-5000";
+            bugRange = "2001-5000";
         }
-        else if (temp <= 10000)
+        else if (bugs <= 10000)
         {
-            tmp_value = "5001-10000";
+            bugRange = "5001-10000";
         }
         else
         {
-            tmp_value = "10000+";
+            bugRange = "10000+";
         }
 
         GameManager.Instance.googleAnalytics.LogEvent(new EventHitBuilder()
@@ -153,7 +153,7 @@ public class DeadBehavior : StateMachineBehaviour
         .SetEventLabel("Die")
         .SetEventValue((long)GameManager.Instance.bugsCollected)
         .SetCustomDimension(6, GameManager.Instance.TotalBugs.ToString())
-        .SetCustomDimension(7, tmp_value));
+        .SetCustomDimension(7, bugRange));
         animator.GetComponent<Player_FSM_Handler>()._playerData.torso.freezeRotation = false;
         CameraSystem.Instance.SetMode(CameraSystem.CameraMode.Attached);
 
