@@ -87,17 +87,17 @@ public class shepShootBehavior : StateMachineBehaviour {
 		// Release limbs and add the velocity
 		_handler._playerData.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 		// Every body is zeroed and made dynamic before the impulses, so each starts from rest.
-		foreach(Ragdoll_Limbs temp in _handler._playerData.limbs){
-			temp.GetComponent<Rigidbody2D>().isKinematic = false;
-			temp.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+		foreach(Ragdoll_Limbs limb in _handler._playerData.limbs){
+			limb.GetComponent<Rigidbody2D>().isKinematic = false;
+			limb.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 		}
 		_handler._playerData.GetComponent<Rigidbody2D>().isKinematic = false;
 		// The impulse reduces to launchV times this body's mass, so its velocity changes by
 		// exactly launchV; the limbs below get the same, and the ragdoll moves as one.
 		_handler._playerData.GetComponent<Rigidbody2D>().AddForce(launchV*_handler._playerData.totalMass*_handler._playerData.GetComponent<Rigidbody2D>().mass/_handler._playerData.totalMass,ForceMode2D.Impulse);
 		
-		foreach(Ragdoll_Limbs temp in _handler._playerData.limbs){
-			temp.GetComponent<Rigidbody2D>().AddForce(launchV*_handler._playerData.totalMass*(temp.GetComponent<Rigidbody2D>().mass/_handler._playerData.totalMass),ForceMode2D.Impulse);
+		foreach(Ragdoll_Limbs limb in _handler._playerData.limbs){
+			limb.GetComponent<Rigidbody2D>().AddForce(launchV*_handler._playerData.totalMass*(limb.GetComponent<Rigidbody2D>().mass/_handler._playerData.totalMass),ForceMode2D.Impulse);
 		}
 
 		// Restart gravity
