@@ -28,7 +28,6 @@ public class CanJump : MonoBehaviour {
 			if (lastSwipeState && !currentSwipeState && _data.flickForce.magnitude>_data.flickForceThreshold && GetComponent<PullAndRelease> ().enabled) {
 
 				_data.animator.GetComponent<Player_FSM_Handler>().lastForceTime = Time.timeSinceLevelLoad - _data.animator.GetComponent<Player_FSM_Handler>().lastGlobalTime;
-				float forceTime = _data.animator.GetComponent<Player_FSM_Handler>().lastForceTime;
 				_data.animator.GetComponent<Player_FSM_Handler>().lastForce = _data.flickForce;
 				_data.animator.GetComponent<Player_FSM_Handler>().lastFlicked = true;
 				_data.inputReplay.flickx = _data.flickForce.x;

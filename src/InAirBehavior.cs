@@ -128,10 +128,6 @@ public class InAirBehavior : StateMachineBehaviour
 
         if (animator.GetBool("bugSpawn"))
         {
-            float f = _handler._playerData.flickForce.magnitude;
-
-            float fmax = _handler._playerData.flickForceMaxThreshold;
-
             int startIndex = (int) (_handler._playerData.maximumTrajectoryPoints * 2f / 3f);
             int endIndex = (int) (_handler._playerData.maximumTrajectoryPoints / 3f);
 

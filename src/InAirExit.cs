@@ -19,8 +19,6 @@ public class InAirExit : StateMachineBehaviour
     // OnStateExit is called when a transition ends and the state machine finishes evaluating this state
     override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        Player_FSM_Handler handler = animator.gameObject.GetComponent<Player_FSM_Handler>();
-
         animator.GetComponent<Player_FSM_Handler>()._playerData.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
     }
 
